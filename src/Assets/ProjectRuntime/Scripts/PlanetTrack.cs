@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PlanetTrack : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

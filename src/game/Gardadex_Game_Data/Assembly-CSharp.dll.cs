@@ -1,0 +1,920 @@
+using UnityEngine;
+using System.IO;
+using System.Collections;
+using System.Collections.Generic;
+
+public class AWE_Logos : MonoBehaviour
+{
+    private int Logos;
+    private WWW prov1;
+    private WWW prov2;
+    private Texture2D prov1_texture;
+    private Texture2D prov2_texture;
+    private bool ProvFile1;
+    private bool ProvFile2;
+    private bool Showed;
+
+    private float show_Logos = 0.5f;
+
+    public AWE_Logos()
+    {
+    }
+
+    private void Start()
+    {
+        if (File.Exists(Application.dataPath + "/splash1.png"))
+        {
+            StartCoroutine(this.LoadProv1(Application.dataPath + "/splash1.png"));
+        }
+        else if (File.Exists(Application.dataPath + "/splash1.jpg"))
+        {
+            StartCoroutine(this.LoadProv1(Application.dataPath + "/splash1.jpg"));
+        }
+        if (this.ProvFile1)
+        {
+            this.prov1_texture = new Texture2D(1024, 768);
+            this.prov1.LoadImageIntoTexture(this.prov1_texture);
+        }
+        if (File.Exists(Application.dataPath + "/splash2.png"))
+        {
+            StartCoroutine(this.LoadProv2(Application.dataPath + "/splash2.png"));
+        }
+        else if (File.Exists(Application.dataPath + "/splash2.jpg"))
+        {
+            StartCoroutine(this.LoadProv2(Application.dataPath + "/splash2.jpg"));
+        }
+        if (this.ProvFile2)
+        {
+            this.prov2_texture = new Texture2D(1024, 768);
+            this.prov2.LoadImageIntoTexture(this.prov2_texture);
+        }
+
+        AWE_trueGlobal.HCFontValue+= "-5659";
+        for (int index = 0; index < 4; ++index)
+        {
+            AWE_Logos.logos[index] = GameObject.Find("Logo" + (index + 1).ToString());
+            if (index == 0)
+            {
+                if (this.ProvFile1)
+                {
+                    AWE_Logos.logos[index].guiTexture.texture = (Texture) this.prov1_texture;
+                }
+                else
+                {
+                    AWE_Logos.logos[index] = (GameObject) null;
+                    continue;
+                }
+            }
+            if (index == 1)
+            {
+                if (this.ProvFile2)
+                {
+                    AWE_Logos.logos[index].guiTexture.texture = (Texture) this.prov2_texture;
+                }
+                else
+                {
+                    AWE_Logos.logos[index] = (GameObject) null;
+                    continue;
+                }
+            }
+            if (AWE_Logos.logos[index] == (GameObject) null)
+            {
+                break;
+            }
+            AWE_Logos.logos[index].guiTexture.color = new Color(0.5f, 0.5f, 0.5f, 0.0f);
+            AWE_Logos.logos[index].GetComponent<AWE_gui>().SetVisible(false);
+            AWE_Logos.logos[index].SetActive(false);
+        }
+    }
+
+    private static GameObject[] logos = new GameObject[4];
+
+    private IEnumerator LoadProv1(string FilePath)
+    {
+        this.prov1 = new WWW("file://" + FilePath);
+        this.ProvFile1 = true;
+        yield return this.prov1;
+    }
+
+    private IEnumerator LoadProv2(string FilePath)
+    {
+        this.prov2 = new WWW("file://" + FilePath);
+        this.ProvFile2 = true;
+        yield return this.prov2;
+    }
+
+    private void Update()
+    {
+        this.show_Logos -= Time.deltaTime;
+        if ((Input.anyKey || Input.GetMouseButtonDown(0)) && (double) this.show_Logos > 1.0)
+        {
+            this.show_Logos = -1f;
+        }
+        if ((double) this.show_Logos >= 0.0)
+        {
+            return;
+        }
+        if (!this.Showed)
+        {
+            if (this.Logos > 3)
+            {
+                AWE_trueGlobal.HCFontValue+= "039";
+                AWE.SetRenderMode(1);
+            }
+            else if (AWE_Logos.logos[this.Logos] != (GameObject) null)
+            {
+                AWE_Logos.logos[this.Logos].GetComponent<AWE_gui>().SetVisible(true);
+                this.Showed = true;
+            }
+            else
+            {
+                this.show_Logos = -1f;
+                ++this.Logos;
+                this.Showed = false;
+                return;
+            }
+            this.show_Logos = 5f;
+        }
+        else
+        {
+            AWE_Logos.logos[this.Logos].GetComponent<AWE_gui>().SetVisible(false);
+            this.Showed = false;
+            ++this.Logos;
+            this.show_Logos = 0.4f;
+        }
+    }
+}
+public class AWE_cast : MonoBehaviour
+{
+    public Material Title;
+    public Material Text;
+    public string[] Credits;
+    private int LinesOuted;
+
+    private static int backRendermodeIndex = 1;
+
+    public AWE_cast()
+    {
+    }
+
+    private void Awake()
+    {
+        this.LinesOuted = 0;
+        for (int index = 0; index < this.transform.GetChildCount(); ++index)
+        {
+            string str;
+            if (this.LinesOuted < this.Credits.Length)
+            {
+                if (this.Credits[this.LinesOuted].ToString().StartsWith("_"))
+                {
+                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>().TextLANG;
+                    int lang = AWE.LANG;
+                    str = this.Credits[this.LinesOuted].ToString().Remove(0, 1);
+                    this.transform.GetChild(index).guiText.text = str;
+                    textLang[lang] = str;
+                    this.transform.GetChild(index).GetComponent<AWE_guiProcText>().FontPercentWidth = 0.14f;
+                    this.transform.GetChild(index).GetComponent<AWE_guiProcText>().FontPercentHeight = 0.13f;
+                    this.transform.GetChild(index).guiText.material = this.Title;
+                }
+                else
+                {
+                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
+                        .TextLANG;
+                    int lang = AWE.LANG;
+                    str = this.Credits[this.LinesOuted];
+                    this.transform.GetChild(index).guiText.text = str;
+                    textLang[lang] = str;
+                    this.transform.GetChild(index).GetComponent<AWE_guiProcText>().FontPercentWidth = 0.11f;
+                    this.transform.GetChild(index).GetComponent<AWE_guiProcText>().FontPercentHeight = 0.12f;
+                    this.transform.GetChild(index).guiText.material = this.Text;
+                }
+            }
+            else
+            {
+                string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
+                    .TextLANG;
+                int lang = AWE.LANG;
+                str = " ";
+                this.transform.GetChild(index).guiText.text = str;
+                textLang[lang] = str;
+            }
+            this.transform.GetChild(index).GetComponent<AWE_guiProcText>().alignVertical =
+                (float) (-1.14999997615814 - (double) this.LinesOuted*0.15000000596046448);
+            ++this.LinesOuted;
+        }
+    }
+
+    private void Update()
+    {
+        bool flag = true;
+        float num1 = 0.25f*Time.deltaTime;
+        if (AWE.Input_Downed[0])
+        {
+            float num2 = num1*0.5f;
+            num1 = num2 - AWE.Input_Frame_delta[0].y/(float) Screen.height;
+        }
+        for (int index = 0; index < this.transform.GetChildCount(); ++index)
+        {
+            AWE_guiProcText component = this.transform.GetChild(index).GetComponent<AWE_guiProcText>();
+            component.alignVertical += num1;
+            if ((double) component.alignVertical > (double) 1.14999997615814 && this.LinesOuted < this.Credits.Length)
+            {
+                if (this.Credits[this.LinesOuted].ToString().StartsWith("_"))
+                {
+                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
+                        .TextLANG;
+                    int lang = AWE.LANG;
+                    string str2 = this.Credits[this.LinesOuted].Remove(0, 1);
+                    this.transform.GetChild(index).guiText.text = str2;
+                    textLang[lang] = str2;
+                    component.FontPercentWidth = 0.16f;
+                    component.FontPercentHeight = 0.15f;
+                    this.transform.GetChild(index).guiText.material = this.Title;
+                }
+                else
+                {
+                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
+                        .TextLANG;
+                    int lang = AWE.LANG;
+                    string str2 = this.Credits[this.LinesOuted];
+                    this.transform.GetChild(index).guiText.text = str2;
+                    textLang[lang] = str2;
+                    component.FontPercentWidth = 0.13f;
+                    component.FontPercentHeight = 0.14f;
+                    this.transform.GetChild(index).guiText.material = this.Text;
+                }
+                ++this.LinesOuted;
+                component.alignVertical -= 2.3f;
+            }
+            if ((double) component.alignVertical < -1.14999997615814 && this.LinesOuted > 15)
+            {
+                if (this.Credits[this.LinesOuted - 16].ToString().StartsWith("_"))
+                {
+                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
+                        .TextLANG;
+                    int lang = AWE.LANG;
+                    string str2 = this.Credits[this.LinesOuted - 16].Remove(0, 1);
+                    this.transform.GetChild(index).guiText.text = str2;
+                    textLang[lang] = str2;
+                    component.FontPercentWidth = 0.16f;
+                    component.FontPercentHeight = 0.15f;
+                    this.transform.GetChild(index).guiText.material = this.Title;
+                }
+                else
+                {
+                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
+                        .TextLANG;
+                    int lang = AWE.LANG;
+                    string str2 = this.Credits[this.LinesOuted - 16];
+                    this.transform.GetChild(index).guiText.text = str2;
+                    textLang[lang] = str2;
+                    component.FontPercentWidth = 0.13f;
+                    component.FontPercentHeight = 0.14f;
+                    this.transform.GetChild(index).guiText.material = this.Text;
+                }
+                --this.LinesOuted;
+                component.alignVertical += 2.3f;
+            }
+            if ((double) component.alignVertical < 0.899999976158142)
+            {
+                flag = false;
+            }
+        }
+        if (AWE.Input_click[0] && !AWE.Input_Moving[0] || Input.GetKeyUp(KeyCode.Escape))
+        {
+            flag = true;
+        }
+        if (!flag)
+        {
+            return;
+        }
+
+        AWE.SetRenderMode(backRendermodeIndex);
+    }
+}
+public class Flagger : MonoBehaviour
+{
+    public Mesh[] Anim = new Mesh[38];
+    private int frm;
+    private float frmcnt;
+
+    public Flagger() {}
+    private void Awake() {
+        frm = Random.Range(0, 30);
+    }
+    private void Update() {
+        frmcnt += Time.deltaTime;
+        if (frmcnt > 0.04f) {
+            frmcnt -= 0.04f;
+            frm++;
+            if (frm == 38)
+                frm = 0;
+            GetComponent<MeshFilter>().mesh = Anim[frm];
+        }
+    }
+}
+public class AWE_gui : MonoBehaviour
+{
+    public bool Visible;
+    public bool RestoreVisiblity;
+    public Color OriginalColor = Color.grey;
+
+    public AWE_gui()
+    {
+    }
+
+    public void SetVisible(bool vis)
+    {
+        if (this.Visible == vis)
+            return;
+        if (vis)
+        {
+            this.gameObject.SetActive(true);
+            Color color = this.guiTexture.color;
+            color.a = 0.0f;
+            this.guiTexture.color = color;
+        }
+        this.Visible = vis;
+    }
+
+    private void Awake()
+    {
+        this.guiTexture.color = new Color(this.OriginalColor.r, this.OriginalColor.g, this.OriginalColor.b, 0.0f);
+        this.RestoreVisiblity = this.Visible;
+    }
+
+    private void LateUpdate()
+    {
+        Color color = this.guiTexture.color;
+        AWE.Fade(ref color.r, this.OriginalColor.r, 1.5f);
+        AWE.Fade(ref color.g, this.OriginalColor.g, 1.5f);
+        AWE.Fade(ref color.b, this.OriginalColor.b, 1.5f);
+        this.guiTexture.color = color;
+        if (this.Visible)
+        {
+            AWE.Fade(ref color.a, this.OriginalColor.a, 3f);
+        }
+        else
+        {
+            AWE.Fade(ref color.a, 0.0f, 100f);
+            if (color.a == 0.0f)
+                this.gameObject.SetActive(false);
+        }
+        this.guiTexture.color = color;
+    }
+}
+[ExecuteInEditMode]
+public class AWE_guiProcText : MonoBehaviour
+{
+    private bool RestoreVisiblity;
+    public float alignHorizontal;
+    public float alignVertical;
+    public float XPercentOffset;
+    public float YPercentOffset;
+    public float FontPercentWidth = 0.1f;
+    public float FontPercentHeight = 0.1f;
+    public bool SelfUpdateEveryFrame;
+    public bool AttachToObject;
+    public GameObject AttachedTo;
+    public string[] TextLANG = new string[5];
+    public bool specialOffset;
+    private Transform MyTransform;
+
+    public AWE_guiProcText()
+    {
+    }
+
+    public void Refreh_Text_Lang()
+    {
+        if (this.TextLANG.Length <= 1)
+            this.guiText.text = this.TextLANG[0];
+        else
+            this.guiText.text = this.TextLANG[AWE.LANG];
+    }
+
+    public void SetVisible(bool vis)
+    {
+        this.gameObject.SetActive(vis);
+    }
+
+    public void VisRestore()
+    {
+        this.gameObject.SetActive(this.RestoreVisiblity);
+    }
+
+    public void SetRestore(bool rest)
+    {
+        this.RestoreVisiblity = rest;
+    }
+
+    private void Awake()
+    {
+        this.MyTransform = this.transform;
+        this.LateUpdate();
+        this.RestoreVisiblity = this.gameObject.activeSelf;
+    }
+
+    private void Start()
+    {
+        if (Screen.width <= 480)
+        {
+            if ((double) this.FontPercentWidth < 0.110000000149012)
+            {
+                this.FontPercentWidth += 0.01f;
+                this.FontPercentHeight += 0.01f;
+            }
+            this.guiText.fontStyle = FontStyle.Normal;
+        }
+        if (this.TextLANG.Length <= 1)
+            this.guiText.text = this.TextLANG[0];
+        else
+            this.guiText.text = this.TextLANG[AWE.LANG];
+    }
+
+    private void LateUpdate()
+    {
+        bool flag = (double) Screen.width/(double) Screen.height > 1.39999997615814 && this.specialOffset;
+        float num1 = (float) Screen.width;
+        if (this.SelfUpdateEveryFrame || AWE.ResolutionChanged)
+        {
+            float num2 = (float) Screen.height + 1f/1000f;
+            Vector3 vector3 = new Vector3(this.FontPercentWidth*(Screen.width > 480 ? 1f : 1.15f), num1*(Screen.width > 480 ? 1f : 1.5f)/num2*this.FontPercentHeight, 1f);
+            if ((double) Screen.width <= 480.0)
+                this.guiText.lineSpacing = 0.8f;
+            this.MyTransform.localScale = vector3;
+            if (!this.AttachToObject)
+            {
+                Vector3 position = this.MyTransform.position;
+                position.x = (float) ((double) this.alignHorizontal*0.5 + 0.5);
+                position.y = (float) ((double) this.alignVertical*0.5 + 0.5);
+                if (flag)
+                    position.y = (float) ((double) this.alignVertical*1.20000004768372*0.5 + 0.440000000596046);
+                position.x += this.XPercentOffset;
+                position.y += this.YPercentOffset/num2*num1;
+                this.MyTransform.position = position;
+            }
+        }
+        if (!this.AttachToObject)
+            return;
+        float num3 = (float) Screen.height + 1f/1000f;
+        Vector3 position1 = this.MyTransform.position;
+        Vector2 vector2 = AWE.WorldToScreenPos(this.AttachedTo.transform.position);
+        position1.x = vector2.x/num1;
+        position1.y = ((float) Screen.height - vector2.y)/num3;
+        position1.x += this.XPercentOffset;
+        position1.y += this.YPercentOffset/num3*num1;
+        this.MyTransform.position = position1;
+    }
+}
+public class AWE_guiProcTextBar : MonoBehaviour
+{
+    public bool Enabled;
+    public string ObjectName = string.Empty;
+    public float PercentWidth;
+    private bool RestoreVisiblity;
+    public float PercentHeight;
+    public float alignHorizontal;
+    public float alignVertical;
+    public float YPercentOffset;
+    public float PercentFontSizeX;
+    public float PercentFontSizeY;
+    private float FontSizeX;
+    private float FontSizeY;
+    public bool SelfUpdateEveryFrame;
+    public string text = "SomeEditable Text";
+    public bool AllowEnter = true;
+    public int LimitLenght;
+    public Color textColor;
+    public Font SetFont;
+    public Material SetFontMaterial;
+    private bool UpdateStyle = true;
+    private Rect TexBarArea;
+    public static int currentBar = 1;
+
+    public void SetVisible(bool vis)
+    {
+        this.gameObject.SetActive(vis);
+    }
+
+    public void VisRestore()
+    {
+        this.gameObject.SetActive(this.RestoreVisiblity);
+    }
+
+    public void SetRestore(bool rest)
+    {
+        this.RestoreVisiblity = rest;
+    }
+
+    private void Awake()
+    {
+        this.FontSizeX = this.PercentFontSizeX*0.01f*(float) Screen.width;
+        this.FontSizeY = this.PercentFontSizeY*0.01f*(float) Screen.width;
+        this.LateUpdate();
+        this.RestoreVisiblity = this.gameObject.activeSelf;
+    }
+
+    private void Start()
+    {
+        this.UpdateStyle = true;
+    }
+
+    private void LateUpdate()
+    {
+        if (!(this.SelfUpdateEveryFrame || AWE.ResolutionChanged || this.UpdateStyle))
+            return;
+        this.FontSizeX = this.PercentFontSizeX*0.01f*(float) Screen.width;
+        this.FontSizeY = this.PercentFontSizeY*0.01f*(float) Screen.width;
+        Vector2 position;
+        Vector2 vector2;
+        vector2.x = this.PercentWidth/this.FontSizeX;
+        vector2.y = (float) Screen.width;
+        float num = (float) Screen.height;
+        vector2.y /= num;
+        vector2.y *= this.PercentHeight;
+        position.x = (float) ((double) this.alignHorizontal*(1.0 - (double) this.PercentWidth)*0.5 + 0.5)/this.FontSizeX;
+        position.y = (float) ((double) this.alignVertical*(1.0 - (double) vector2.y)*0.5 - 0.5);
+        position.y += this.YPercentOffset/(float) Screen.height*(float) Screen.width;
+        this.TexBarArea = new Rect((position.x - vector2.x*0.5f)*(float) Screen.width, (-position.y - vector2.y*0.5f)*(float) Screen.height/this.FontSizeY, vector2.x*(float) Screen.width, vector2.y/this.FontSizeY*(float) Screen.height);
+    }
+
+    private void OnGUI()
+    {
+        if (this.UpdateStyle)
+        {
+            this.UpdateStyle = false;
+            GUI.skin.textArea.font = this.SetFont;
+            GUI.skin.textArea.font.material = this.SetFontMaterial;
+            GUI.skin.textArea.fontSize = 29;
+        }
+        GUI.color = this.textColor;
+        if (!this.Enabled)
+            return;
+        Vector3 pos = new Vector3(0.0f, 0.0f, 0.0f);
+        Quaternion q = Quaternion.Euler(0.0f, 0.0f, 0.0f);
+        Vector3 s = new Vector3(this.FontSizeX, this.FontSizeY, 1f);
+        Matrix4x4 matrix4x4 = Matrix4x4.TRS(pos, q, s);
+        GUI.matrix = matrix4x4;
+        if (this.LimitLenght == 0)
+            this.text = GUI.TextArea(this.TexBarArea, this.text);
+        else
+            this.text = GUI.TextArea(this.TexBarArea, this.text, this.LimitLenght);
+        if (this.AllowEnter)
+            return;
+        this.text = this.text.Replace("\n", string.Empty);
+    }
+}
+[ExecuteInEditMode]
+public class AWE_guiProc_button : MonoBehaviour
+{
+    public bool Enabled;
+    public KeyCode ShortCut;
+    public float alignHorizontal;
+    public float alignVertical;
+    public bool specialOffset;
+    public float PercentWidth = 0.1f;
+    public float PercentHeight = 0.1f;
+    public float YPercentOffset;
+    public bool SelfUpdateEveryFrame;
+    public GameObject AttachedToObject;
+    public AudioClip ClickSound;
+    public string[] TextLANG = new string[5];
+    public Texture CheckStateON;
+    public Texture CheckStateOFF;
+    public bool State = true;
+    public bool Action;
+    public bool Downed;
+    public bool RemoteAction;
+    public bool RemoteDowned;
+    private Transform myTransform;
+    private AWE_gui MeGui;
+
+    public AWE_guiProc_button()
+    {
+    }
+
+    public void Awake()
+    {
+        this.MeGui = this.GetComponent<AWE_gui>();
+        this.myTransform = this.transform;
+        this.MyUpdate();
+        this.LateUpdate();
+    }
+
+    public void SetVisible(bool vis)
+    {
+        if (!((UnityEngine.Object) this.MeGui != (UnityEngine.Object) null))
+            return;
+        this.MeGui.SetVisible(vis);
+    }
+
+    private void Start()
+    {
+        if (!(CheckStateON != null))
+            return;
+        SetCheced(State);
+    }
+
+    public void SetCheced(bool Check)
+    {
+        State = Check;
+        if (Check)
+            guiTexture.texture = CheckStateON;
+        else
+            guiTexture.texture = CheckStateOFF;
+    }
+
+    public void MyUpdate()
+    {
+        Action = false;
+        Downed = false;
+        if (MeGui.Visible)
+        {
+            Color color = guiTexture.color;
+            if (Enabled)
+            {
+                if (ShortCut == KeyCode.Escape)
+                {
+                    if (Input.GetKeyUp(ShortCut))
+                        RemoteAction = true;
+                    else if (Input.GetKey(ShortCut))
+                        RemoteDowned = true;
+                }
+                if (RemoteAction)
+                {
+                    Action = true;
+                    RemoteAction = false;
+                    color = MeGui.OriginalColor * 1.6f;
+                    if (ClickSound != (AudioClip) null)
+                        AudioSource.PlayClipAtPoint(ClickSound, Camera.mainCamera.transform.position, 0.8f);
+                    if (CheckStateON != null)
+                    {
+                        State = !State;
+                        SetCheced(State);
+                    }
+                }
+                if (RemoteDowned)
+                {
+                    Downed = true;
+                    RemoteDowned = false;
+                    color = MeGui.OriginalColor*1.15f;
+                }
+            }
+            else
+                color = MeGui.OriginalColor*0.7f;
+            guiTexture.color = color;
+        }
+        else
+        {
+            RemoteAction = false;
+            RemoteDowned = false;
+        }
+    }
+
+    private void LateUpdate()
+    {
+        Vector3 position = this.myTransform.position;
+        bool flag = (double) Screen.width/(double) Screen.height > 1.39999997615814 && this.specialOffset;
+        float num1 = (float) Screen.width;
+        if (this.SelfUpdateEveryFrame || AWE.ResolutionChanged)
+        {
+            float num2 = (float) Screen.height + 1f/1000f;
+            Vector3 vector3 = new Vector3(this.PercentWidth, num1/num2*this.PercentHeight, 1f);
+            this.myTransform.localScale = vector3;
+            if (this.AttachedToObject == (GameObject) null)
+            {
+                position.x = (float) ((double) this.alignHorizontal*(1.0 - (double) vector3.x)*0.5 + 0.5);
+                position.y = (float) ((double) this.alignVertical*(1.0 - (double) vector3.y)*0.5 + 0.5);
+                if (flag)
+                    position.y = (float) ((double) this.alignVertical*1.20000004768372*0.5 + 0.449999988079071);
+                position.y += this.YPercentOffset/num2*num1;
+                this.myTransform.position = position;
+            }
+        }
+        if (!(this.AttachedToObject != (GameObject) null))
+            return;
+        float num3 = (float) Screen.height + 1f/1000f;
+        Vector2 vector2 = AWE.WorldToScreenPos(this.AttachedToObject.transform.position);
+        position.x = vector2.x/num1;
+        position.y = ((float) Screen.height - vector2.y)/num3;
+        position.y += this.YPercentOffset/num3*num1;
+        this.myTransform.position = position;
+    }
+}
+[ExecuteInEditMode]
+public class AWE_guiProc_image : MonoBehaviour
+{
+    public float alignHorizontal;
+    public float alignVertical;
+    public bool specialOffset;
+    public float PercentWidth = 0.1f;
+    public float PercentHeight = 0.1f;
+    public float YPercentOffset;
+    public bool SelfUpdateEveryFrame;
+    public GameObject AttachedToObject;
+    private Transform MyTransform;
+    private AWE_gui Me;
+
+    private void Awake()
+    {
+        this.Me = this.gameObject.GetComponent<AWE_gui>();
+        this.MyTransform = this.transform;
+        this.LateUpdate();
+    }
+
+    public void SetVisible(bool vis)
+    {
+        this.Me.SetVisible(vis);
+    }
+
+    private void LateUpdate()
+    {
+        Vector3 position = this.MyTransform.position;
+        bool flag = (double) Screen.width/(double) Screen.height > 1.39999997615814 && this.specialOffset;
+        float num1 = (float) Screen.width;
+        if (this.SelfUpdateEveryFrame || AWE.ResolutionChanged)
+        {
+            float num2 = (float) Screen.height + 1f/1000f;
+            Vector3 vector3 = new Vector3(this.PercentWidth, num1/num2*this.PercentHeight, 1f);
+            this.MyTransform.localScale = vector3;
+            if (this.AttachedToObject == (GameObject) null)
+            {
+                position.x = (float) ((double) this.alignHorizontal*(1.0 - (double) vector3.x)*0.5 + 0.5);
+                position.y = (float) ((double) this.alignVertical*(1.0 - (double) vector3.y)*0.5 + 0.5);
+                if (flag)
+                    position.y = (float) ((double) this.alignVertical*1.20000004768372*0.5 + 0.449999988079071);
+                position.y += this.YPercentOffset/num2*num1;
+                this.MyTransform.position = position;
+            }
+        }
+        if (!(this.AttachedToObject != (GameObject) null))
+            return;
+        float num3 = (float) Screen.height + 1f/1000f;
+        Vector2 vector2 = AWE.WorldToScreenPos(this.AttachedToObject.transform.position);
+        position.x = vector2.x/num1;
+        position.y = ((float) Screen.height - vector2.y)/num3;
+        position.y += this.YPercentOffset/num3*num1;
+        this.MyTransform.position = position;
+    }
+}
+[ExecuteInEditMode]
+public class AWE_gui_Progressbar : MonoBehaviour
+{
+    public float alignHorizontal;
+    public float alignVertical;
+    public float PercentWidth = 0.1f;
+    public float PercentHeight = 0.1f;
+    public float YPercentOffset;
+    public bool SelfUpdateEveryFrame;
+    public bool AttachToObject;
+    public GameObject AttachedTo;
+    private Transform MyTransform;
+    private AWE_gui Me;
+    public Color[] ProgressColor = new Color[4];
+    public float Progress = 0.75f;
+
+    private void Awake()
+    {
+        this.Me = this.gameObject.GetComponent<AWE_gui>();
+        this.MyTransform = this.transform;
+        this.LateUpdate();
+    }
+
+    public void SetVisible(bool vis)
+    {
+        this.Me.SetVisible(vis);
+    }
+
+    private void LateUpdate()
+    {
+        Vector3 position = this.MyTransform.position;
+        if (!this.AttachToObject)
+            position.x = (float) ((double) this.alignHorizontal*(1.0 - (double) this.PercentWidth)*0.5 + 0.5 - (double) this.PercentWidth*(0.5 - (double) this.Progress*0.5));
+        float num = (float) Screen.height + 1f/1000f;
+        if (this.SelfUpdateEveryFrame || AWE.ResolutionChanged)
+        {
+            Vector3 vector3 = new Vector3(this.PercentWidth*this.Progress, (float) Screen.width/num*this.PercentHeight, 1f);
+            if (!this.AttachToObject)
+            {
+                position.y = (float) ((double) this.alignVertical*(1.0 - (double) vector3.y)*0.5 + 0.5);
+                position.y += this.YPercentOffset/num*(float) Screen.width;
+            }
+            this.MyTransform.localScale = vector3;
+        }
+        if (this.AttachToObject)
+        {
+            Vector2 vector2 = AWE.WorldToScreenPos(this.AttachedTo.transform.position);
+            position.x = (float) ((double) vector2.x/(double) Screen.width - (double) this.PercentWidth*(0.5 - (double) this.Progress*0.5));
+            position.y = ((float) Screen.height - vector2.y)/num;
+            position.y += this.YPercentOffset/num*(float) Screen.width;
+        }
+        this.MyTransform.position = position;
+        int index = Mathf.RoundToInt(this.Progress*3f);
+        if (index > 3)
+            index = 3;
+        else if (index < 0)
+            index = 0;
+        this.ProgressColor[index].a = this.guiTexture.color.a;
+        this.guiTexture.color = this.ProgressColor[index];
+    }
+}
+public class AWE_window : MonoBehaviour
+{
+    public bool isVisible;
+    public bool isEnable;
+    private Transform MyTransform;
+
+    public AWE_window()
+    {
+    }
+
+    public void SetVisible(bool Vis)
+    {
+        if (this.isVisible == Vis)
+            return;
+        this.isVisible = Vis;
+        for (int index = 0; index < this.MyTransform.GetChildCount(); ++index)
+        {
+            GameObject gameObject = this.MyTransform.GetChild(index).gameObject;
+            AWE_gui component1 = gameObject.GetComponent<AWE_gui>();
+            if (component1 != (UnityEngine.Object) null)
+            {
+                if (!Vis)
+                {
+                    component1.RestoreVisiblity = component1.Visible;
+                    component1.SetVisible(Vis);
+                }
+                else
+                    component1.SetVisible(component1.RestoreVisiblity);
+            }
+            else
+            {
+                AWE_guiProcText component2 = gameObject.GetComponent<AWE_guiProcText>();
+                if (component2 != (UnityEngine.Object) null)
+                {
+                    if (!Vis)
+                    {
+                        component2.SetRestore(gameObject.activeSelf);
+                        gameObject.SetActive(Vis);
+                    }
+                    else
+                    {
+                        component2.VisRestore();
+                        component2.Refreh_Text_Lang();
+                    }
+                }
+                else
+                {
+                    AWE_guiProcTextBar component3 = this.MyTransform.GetChild(index).GetComponent<AWE_guiProcTextBar>();
+                    if (component3 != (UnityEngine.Object) null)
+                    {
+                        if (!Vis)
+                        {
+                            component3.SetRestore(gameObject.activeSelf);
+                            gameObject.SetActive(Vis);
+                        }
+                        else
+                            component3.VisRestore();
+                    }
+                    else
+                        gameObject.SetActive(Vis);
+                }
+            }
+        }
+    }
+
+    public void SetEnable(bool Enable)
+    {
+        this.isEnable = Enable;        
+        for (int index = 0; index < this.MyTransform.GetChildCount(); ++index)
+        {
+            if (this.MyTransform.GetChild(index).GetComponent<AWE_gui>() != (UnityEngine.Object) null)
+            {
+                AWE_guiProc_button component = this.MyTransform.GetChild(index).GetComponent<AWE_guiProc_button>();
+                if (component != (UnityEngine.Object) null)
+                    component.Enabled = Enable;
+            }
+            else
+            {
+                AWE_guiProcTextBar component = ((Component) this.MyTransform.GetChild(index)).GetComponent<AWE_guiProcTextBar>();
+                if (component != (UnityEngine.Object) null)
+                {
+                    component.Enabled = Enable;
+                }
+            }
+        }
+    }
+
+    private void Awake()
+    {
+        this.MyTransform = this.transform;
+    }
+
+    private void Start()
+    {
+        bool flag = this.isVisible;
+        this.isVisible = !this.isVisible;
+        this.SetVisible(flag);
+        this.SetEnable(this.isEnable);
+    }
+}
