@@ -1,0 +1,7 @@
+// Level 3: the match.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static void Match() { Awe(); MatchDecor(); }
+}

@@ -1,0 +1,11 @@
+public enum gameMode {
+	win,
+	score,
+	lead,
+	twogates,
+	cleansheet,
+	draw,
+	lose,
+	fireball,
+	hockey
+}

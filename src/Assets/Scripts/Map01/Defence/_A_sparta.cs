@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class _A_sparta : MonoBehaviour
+{
+    public GameObject MeAttachedTo;
+
+    private void Update()
+    {
+        if (!AWE_trueGlobal.Pause)
+        {
+            if (MeAttachedTo == null)
+            {
+                Destroy(this.gameObject);
+                return;
+            }
+            transform.position = MeAttachedTo.transform.position + new Vector3(0f, 0.04f, 0.02f);
+        }
+    }
+}
