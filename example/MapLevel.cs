@@ -3,5 +3,5 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    static void Map() { Awe(); }
+    static void Map() { Awe(); MapShops(); }
 }

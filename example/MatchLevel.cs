@@ -3,5 +3,12 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    static void Match() { Awe(); MatchDecor(); }
+    static void Match()
+    {
+        Awe();
+        MatchDecor();
+        A_AbilProc proc = null;
+        MatchAbilities(proc);
+        MatchMultiplayer(proc);
+    }
 }

@@ -1,0 +1,7 @@
+// Level 2's wardrobe, shops, gift packs, daily activity and fortune wheel.
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static void MapShops() { }
+}
