@@ -27,12 +27,22 @@ public static class Play
             if (type.IsGenericTypeDefinition) continue;
             foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            type.TypeInitializer?.Invoke(null, null);
+            if (type.TypeInitializer != null) Rerun(type.TypeInitializer);
         }
         Scenes.Register();
         setup?.Invoke();
         Application.LoadLevel(n);
         Engine.Frame();
+    }
+
+    // ConstructorInfo.Invoke does not run an already-run type initializer again; a direct call does.
+    static void Rerun(ConstructorInfo cctor)
+    {
+        var dm = new System.Reflection.Emit.DynamicMethod("rerun", null, Type.EmptyTypes, cctor.Module, true);
+        var il = dm.GetILGenerator();
+        il.Emit(System.Reflection.Emit.OpCodes.Call, cctor);
+        il.Emit(System.Reflection.Emit.OpCodes.Ret);
+        ((Action)dm.CreateDelegate(typeof(Action)))();
     }
 
     public static void Frames(int count)

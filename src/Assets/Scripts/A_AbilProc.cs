@@ -196,6 +196,7 @@ public class A_AbilProc : MonoBehaviour
                 SendMultiplayerInstrument = InstrumentType;
                 turnSlowMo = 7;
                 AWE_trueGlobal.SelectedAbilsCount7[InstrumentSlot - 1] -= 1;
+                useshijianbianman++;
                 AbilLabel[InstrumentSlot - 1].TextLANG[AWE.LANG] = AWE_trueGlobal.SelectedAbilsCount7[InstrumentSlot - 1].ToString();
                 AbilLabel[InstrumentSlot - 1].Refreh_Text_Lang();
                 if (AWE_trueGlobal.SelectedAbilsCount7[InstrumentSlot - 1] == 0)
@@ -792,6 +793,7 @@ public class A_AbilProc : MonoBehaviour
         AWE_trueGlobal.WinLose = 0;
         Bonus1 = 0;
         Bonus2 = 0;
+        currentstars = 0;
 
         AWE_trueGlobal.BeginMatch = false;
 
@@ -1862,6 +1864,7 @@ public  void addcanon()
                             MultiplayerCoord.y = 1.1f;
                             Instantiate(TornadoPref, MultiplayerCoord, Quaternion.Euler(0, 0, 0));
                             AWE_trueGlobal.SelectedAbilsCount7[InstrumentSlot - 1] -= 1;
+                            uselongjuanfeng++;
   					
                         
                     }
@@ -3235,7 +3238,7 @@ public  void addcanon()
                         {
                             if (AWE_trueGlobal.MapMenuMode == 0)
                             {
-                                stars += 3;
+                                stars = currentstars - 1;
                                 if (thefirstreward)
                                 {
                                     calc_revard = AWE_trueGlobal.gamerewards_money[A_MapPoints.PointSelected];
@@ -3557,6 +3560,7 @@ public  void addcanon()
 					
                     AWE_trueGlobal.Ach_Victories = 0;
                     AudioSource.PlayClipAtPoint(looooser, Vector3.zero);
+                    Win_next.guiTexture.texture = gotomenu;
                     if (Everyplay.IsSupported() && Everyplay.IsRecording() && AWE_trueGlobal.EveryplayOn)
                     {
                         Everyplay.StopRecording();
@@ -3577,6 +3581,9 @@ public  void addcanon()
                         ExtraTime = false;
                         AWE_trueGlobal.WinLose = 0;
                         AWE_trueGlobal.min = 1;
+                        timer.SetActive(true);
+                        TimerLabel.SetVisible(true);
+                        TimerSoundPlayed = false;
                         WinLoseExtra.SetVisible(false);
                         AWE_trueGlobal.Pause = false;
                         extraTimeCost = Mathf.RoundToInt(extraTimeCost * extraTimeCostMul);
@@ -3625,7 +3632,7 @@ public  void addcanon()
                        
                     }
                 }
-                if (MainGameUI.isVisible)
+                if (MainGameUI.isVisible && !AWE_trueGlobal.BeginMatch)
                 {
                     MainGameUI.SetVisible(false);
                 }

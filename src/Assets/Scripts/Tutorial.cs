@@ -22,10 +22,13 @@ public class Tutorial : MonoBehaviour {
 	public AWE_guiProcText text;
 	public AWE_guiProc_button next;
 
-	void Start () {
+	void Awake () {
 		memory = 0;
 		memory1 = 0;
 		isshow = A_MapPoints.PointSelected == 60;
+	}
+
+	void Start () {
 		myself.SetVisible(isshow);
 		if (isshow) Show();
 	}
@@ -36,13 +39,8 @@ public class Tutorial : MonoBehaviour {
 	}
 
 	void Update () {
-		if (!isshow || !next.Action) return;
+		if (!isshow || !next.Action || memory == Tutorialtext.Length - 1) return;
 		memory++;
-		if (memory < Tutorialtext.Length) {
-			Show();
-		} else {
-			isshow = false;
-			myself.SetVisible(false);
-		}
+		Show();
 	}
 }

@@ -6,6 +6,7 @@ public class Tutorial2 : MonoBehaviour {
 	public AWE_guiProc_button replay;
 
 	void Update () {
+		myself.SetVisible(Tutorial.isshow && Tutorial.memory == Tutorial.Tutorialtext.Length - 1 && AWE_trueGlobal.WinLose == 0);
 		if (replay.Action) {
 			myself.SetVisible(false);
 			gotonextscreen = true;

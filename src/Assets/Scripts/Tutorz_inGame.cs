@@ -3,8 +3,15 @@ using UnityEngine;
 public class Tutorz_inGame : MonoBehaviour {
 	public static int currentok = -1;
 	public AWE_window myself;
+	bool guided;
+
+	void Start () {
+		currentok = -1;
+		guided = PlayerPrefs.GetInt("currenttutorial") == 3;
+		if (guided) PlayerPrefs.SetInt("currenttutorial", 4);
+	}
 
 	void Update () {
-		myself.SetVisible(currentok != 0 && A_MapPoints.PointSelected == 0 && PlayerPrefs.GetInt("currenttutorial") == 3);
+		myself.SetVisible(guided && currentok != 0 && AWE_trueGlobal.BeginMatch);
 	}
 }

@@ -104,6 +104,10 @@ public class AWE : MonoBehaviour
         }
         Me = this;
         DontDestroyOnLoad(gameObject);
+        HeroCraft.SDK.ProfileManager.OnPurchase = Monetiz_Window_FREEMIUM.Purchase;
+        // The day of the first start (the gift packs count their 7 days from it).
+        if (PlayerPrefs.GetString("userstartgamefirstuser") == "")
+            SAVE_string("userstartgamefirstuser", System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 
         Buttons.Clear();
         KnownButtons.Clear();

@@ -64,6 +64,14 @@ public class A_MainMenuProc : MonoBehaviour
     {
         AWE_trueGlobal.MapMenuMode = mode;
         PlayChosemode = false;
+        if (mode == 0 && PlayerPrefs.GetInt("currenttutorial") < 2)
+        {
+            // a new profile's first campaign start plays the tutorial level; its end sets currenttutorial 2 and goes to the map
+            A_MapPoints.PointSelected = 60;
+            AWE_trueGlobal.GameModeType = AWE_trueGlobal.TournamentTypeTime[60][0];
+            AWE.SetRenderMode(3);
+            return;
+        }
         AWE.SetRenderMode(2);
     }
 }

@@ -106,7 +106,7 @@ public class A_QuickMatchAI : MonoBehaviour
             if (id2 == 4)
                 break;
 
-            int id3 = Random.Range(0, 23);
+            int id3 = Random.Range(0, 24);
             if (AWE_trueGlobal.ProfileOpenedAbilities[id3])
             {
                 RandomAbils[id] = id3;
@@ -197,9 +197,9 @@ public class A_QuickMatchAI : MonoBehaviour
                     {
                         if (timers[6] <= 0)
                         {
+                            find_ball();
                             if (Mathf.Abs(ball.x - wasballX) > 0.1f)
                             {
-                                find_ball();
                                 wasballX = ball.x;
                                 Instantiate(GluePref, ball, Quaternion.Euler(-90, Random.Range(0, 360), 0));
 
@@ -393,7 +393,7 @@ public class A_QuickMatchAI : MonoBehaviour
                             find_team2();
 
 
-                            if (_team2.GetComponent<A_PlayerAI>().Sparta != 0)
+                            if (_team2.GetComponent<A_PlayerAI>().Sparta == 0)
                             {
                                 _team2.GetComponent<A_PlayerAI>().Sparta = 15;
 

@@ -402,7 +402,7 @@ public class A_tournamentAI : MonoBehaviour
 					if (timers [34] <= 0) {
 
 						find_team2 ();
-						if (_team2.GetComponent<A_PlayerAI> ().Sparta != 0) {
+						if (_team2.GetComponent<A_PlayerAI> ().Sparta == 0) {
 							_team2.GetComponent<A_PlayerAI> ().Sparta = 15;
 							_team2.transform.GetChild (6).gameObject.SetActive (true);
 							_team2.transform.GetChild (7).gameObject.SetActive (true);

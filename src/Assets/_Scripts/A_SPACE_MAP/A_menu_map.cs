@@ -1,20 +1,76 @@
 using UnityEngine;
 
-// The map menu. For now: the profile's SAVE / LOAD through PlayerPrefs, paying prices and ability points,
-// and opening the money shop.
+// The map menu: a click on a level point selects that level and opens its mission briefing; outside the campaign a
+// press on a slot of the slot bar opens the ability book. Also the profile's SAVE / LOAD through PlayerPrefs, paying
+// prices and ability points, and opening the money shop.
 public class A_menu_map : MonoBehaviour
 {
     public static A_menu_map Singletone;
-    // The level being played (set by the map when a level starts).
+    // The level being played (set by the map when a level is clicked).
     public static int PointSelected_curr = 0;
 
     // The money shop windows (Monetiz_Window's and Monetiz_Window_FREEMIUM's SelfWindow).
     public AWE_window MONTEZ_WIN;
     public AWE_window MONTEZ_WIN_FREEMIUM;
+    // The mission briefing (ShowMission's window) and the slot bar.
+    public AWE_window showmission;
+    public AbilsPanel abilsPanel;
+
+    private AWE_guiProc_button[] PointButtons = new AWE_guiProc_button[60];
 
     void Awake()
     {
         Singletone = this;
+        // The map starts with an empty loadout and every ability point free (after a match A_AbilProc has already
+        // returned the charges left in the slots to RecvAndroidMessage.CurrentSkills and saved them).
+        for (int i = 0; i < 7; i++)
+        {
+            AWE_trueGlobal.SelectedAbilsType7[i] = 24;
+            AWE_trueGlobal.SelectedAbilsCount7[i] = 0;
+        }
+        AWE_trueGlobal.CurrentAbilPoints = AWE_trueGlobal.OpenedAbilPoints;
+    }
+
+    void Start()
+    {
+        for (int i = 0; i < 60; i++)
+        {
+            GameObject point = GameObject.Find("A_Levelpoint" + i);
+            if (point != null) PointButtons[i] = point.transform.GetChild(0).GetComponent<AWE_guiProc_button>();
+        }
+    }
+
+    void Update()
+    {
+        if (AWE_trueGlobal.MapMenuMode == 0)
+        {
+            for (int i = 0; i < 60; i++)
+            {
+                if (PointButtons[i] != null && PointButtons[i].Action) SelectLevel(i);
+            }
+        }
+        else if (abilsPanel != null)
+        {
+            for (int i = 0; i < abilsPanel.AbilBtn.Length; i++)
+            {
+                if (abilsPanel.AbilBtn[i].Action)
+                {
+                    abilsPanel.opmenabil();
+                    break;
+                }
+            }
+        }
+    }
+
+    // Campaign level i: its game mode, the level the match plays, then the mission briefing.
+    private void SelectLevel(int i)
+    {
+        A_MapPoints.PointSelected = i;
+        A_MapPoints.targObj = PointButtons[i].transform.parent.gameObject;
+        PointSelected_curr = i;
+        AWE_trueGlobal.GameModeType = AWE_trueGlobal.TournamentTypeTime[i][0];
+        ShowMission.refresh = true;
+        showmission.SetVisible(true);
     }
 
     void OnDestroy()

@@ -219,9 +219,9 @@ public class A_quickMatch_AI : MonoBehaviour {
 			{
 				if(timers[6] <=0)
 				{
+					find_ball();
 					if(Mathf.Abs(ball.x - wasballX) > 0.1f)
 					{
-						find_ball();
 						wasballX = ball.x;
 						Instantiate(GluePref, ball, Quaternion.Euler(-90,Random.Range(0, 360),0));
 					}
@@ -570,7 +570,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 				{
 					find_team2();
 					
-					if(_team2.GetComponent<A_PlayerAI>().Sparta != 0)
+					if(_team2.GetComponent<A_PlayerAI>().Sparta == 0)
 					{
 						_team2.GetComponent<A_PlayerAI>().Sparta = 15.0f;
 						

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+// The "not enough money" dialog (the ability book and the wardrobe open it): closes, or opens the store at the page
+// currentint (the wardrobe's unlock dialog sets 4).
 public class uiwindownomoney : MonoBehaviour {
 	public AWE_window myself;
 	public AWE_guiProc_button gotostore;
@@ -8,9 +10,6 @@ public class uiwindownomoney : MonoBehaviour {
 	public static int currentint;
 
 	void Update () {
-		if (uiwindowunlockgarderpbe.isbuymoney || uiwindowunlockgarderpbe.isbuystars) {
-			myself.SetVisible(true);
-		}
 		if (close.Action) {
 			myself.SetVisible(false);
 		}

@@ -27,7 +27,7 @@ public class A_Raining : MonoBehaviour
                 {
                     FlashTime = Random.Range(3f, 8f);
                     AudioSource.PlayClipAtPoint(FlashRain[Random.Range(0, 3)], this.transform.position);
-                    FlashTex.mainTextureOffset = new Vector2(Random.Range(0, 1) * 0.5f, Random.Range(0, 1) * 0.5f);
+                    FlashTex.mainTextureOffset = new Vector2(Random.Range(0, 2) * 0.5f, Random.Range(0, 2) * 0.5f);
                     GameObject blesk = Instantiate(FlashPrefab, transform.position, Quaternion.Euler(-90f, 0f, 0f)) as GameObject;
                     Destroy(blesk, 0.15f);
                 }

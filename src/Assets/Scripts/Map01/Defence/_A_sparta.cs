@@ -8,8 +8,9 @@ public class _A_sparta : MonoBehaviour
     {
         if (!AWE_trueGlobal.Pause)
         {
-            if (MeAttachedTo == null)
+            if (MeAttachedTo == null || MeAttachedTo.GetComponent<A_PlayerAI>().Sparta == 0)
             {
+                MeAttachedTo = null;
                 Destroy(this.gameObject);
                 return;
             }

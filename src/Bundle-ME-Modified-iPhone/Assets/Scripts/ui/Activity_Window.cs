@@ -487,7 +487,7 @@ public class Activity_Window : MonoBehaviour
             }
         }
 
-        iKey = DailyGetPlayerPrefsState(WeekDaysCounter);
+        iKey = PlayerPrefs.GetInt(WeekDaysCounter, 0);
         iKey++;
         DailySetPlayerPrefsState(WeekDaysCounter, iKey);
         if (iKey > 7)
@@ -990,7 +990,7 @@ public class Activity_Window : MonoBehaviour
                 //set condition
                 isGetBonusTipsDisplaying = true;
                 daziindex = DailyActivity.Length;
-                DailyActivity[daziindex - 1].GetComponent<AWE_guiProcText>().TextLANG[0] = "您已经成功领取了" + iKey + "贡献";
+                DailyActivity[daziindex - 1].GetComponent<AWE_guiProcText>().TextLANG[0] = "您已经成功领取了" + counter + "贡献";
                 DailyActivity[daziindex - 1].GetComponent<AWE_guiProcText>().Refreh_Text_Lang();
                 
             }

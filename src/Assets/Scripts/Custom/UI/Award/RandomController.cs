@@ -29,7 +29,7 @@ public class RandomController : MonoBehaviour {
 			Debug.Log("__________________ x="+x+"_________ pre="+pre+"________ next="+next);
 			if(x>=pre && x<next)
 			{
-				select = i;
+				select = i + 1;
 				break;
 			}
 		}

@@ -167,12 +167,12 @@ public class RotatableGuiItem : MonoBehaviour {
 				turndes.Refreh_Text_Lang();
 				if(angle<0 && angle>-44){
 					PlayerPrefs.SetInt("turntimes",PlayerPrefs.GetInt("turntimes")+1);
-				}else if(angle<-56 && angle>-89){
+				}else if(angle<-46 && angle>-89){
 					AWE_trueGlobal.ChangeMoney(10000);
 				}else if(angle<-91 && angle>-134){
 					AWE_trueGlobal.ProfileOpenedAbilities[16]=true;
 					A_menu_map.SAVE();
-					PlayerPrefs.SetInt("currentskils_16",PlayerPrefs.GetInt("currentskills_16")+10);
+					PlayerPrefs.SetInt("currentskills_16",PlayerPrefs.GetInt("currentskills_16")+10);
 					RecvAndroidMessage.CurrentSkills[16]+=10;
 				}else if(angle<-136 && angle>-174){
 					AWE_trueGlobal.ChangeMoneyStars(100);
