@@ -37,8 +37,8 @@ public static partial class Scenes
         panel.AbilBtn = Fill(7, i => Button("Slot" + i, panelWin.transform, -0.6f + i * 0.2f, -0.95f, true, true, 0.07f, 0.08f));
         panel.AbilCount = Fill(7, i => Text("SlotCount" + i, panelWin.transform, " ", -0.6f + i * 0.2f, -0.95f));
         var exit = Button("Exit", panelWin.transform, -0.95f, -0.95f, true, true, 0.05f, 0.06f);
-        var prev = Button("PlanetPrev", null, -0.95f, -0.4f, true, true, 0.05f, 0.08f);
-        var next = Button("PlanetNext", null, 0.95f, -0.4f, true, true, 0.05f, 0.08f);
+        var prev = Button("PlanetPrev", null, -0.95f, -0.6f, true, true, 0.05f, 0.08f);
+        var next = Button("PlanetNext", null, 0.95f, -0.6f, true, true, 0.05f, 0.08f);
         var achivesButton = Button("AchivesButton", null, 0.9f, 0.9f, true, true, 0.06f, 0.06f);
 
         // The ability book: 24 ability buttons (6 x 4) with their counts, the hint, the flying stacks, start.
@@ -59,15 +59,15 @@ public static partial class Scenes
         book.Stack = Fill(12, i => Image("Stack" + i, b, 0, 0, false));
         foreach (var s in book.Stack) s.SelfUpdateEveryFrame = true;
         book.StackTarget = new AWE_guiProc_button[12];
-        book.Close = Button("Close", b, 0.9f, 0.7f, true, true, 0.06f, 0.06f);
+        book.Close = Button("Close", b, 0.75f, 0.85f, true, true, 0.06f, 0.06f);
         book._UNLOCK = Button("Unlock", b, 0.3f, -0.6f, false);
         book._UnlockLabel = Text("UnlockLabel", b);
         book.HintAbilName = Text("HintAbilName", b, " ", 0, -0.45f);
         book.HintAbilDesc = Text("HintAbilDesc", b, " ", 0, -0.55f);
         book.startgame = Button("Start", b, 0.6f, -0.6f, true, true, 0.1f, 0.08f);
-        book.addmoney = Button("AddMoney", b, -0.6f, 0.9f, true, true, 0.06f, 0.06f);
-        book.addstars = Button("AddStars", b, -0.3f, 0.9f, true, true, 0.06f, 0.06f);
-        book.adddiamoned = Button("AddDiamonds", b, 0, 0.9f, true, true, 0.06f, 0.06f);
+        book.addmoney = Button("AddMoney", b, -0.95f, 0.1f, true, true, 0.06f, 0.06f);
+        book.addstars = Button("AddStars", b, -0.95f, -0.08f, true, true, 0.06f, 0.06f);
+        book.adddiamoned = Button("AddDiamonds", b, -0.95f, -0.26f, true, true, 0.06f, 0.06f);
         book.closearrawe = Image("CloseArrow", b, 0.9f, 0.5f, false);
         book.Win_AbilDownPanel = panelWin;
         book.ExitButton = exit;
@@ -102,7 +102,7 @@ public static partial class Scenes
         var store = storeWin.gameObject.AddComponent<Store_Window>();
         store.myself = storeWin;
         store.pages = Fill(5, i => Window("StorePage" + i));
-        store.close = Button("Close", storeWin.transform, 0.9f, 0.7f, true, true, 0.06f, 0.06f);
+        store.close = Button("Close", storeWin.transform, 0.75f, 0.85f, true, true, 0.06f, 0.06f);
         store.FLAGS = Blanks(40);
         store.FORMS = Blanks(40);
         store.HATS = Blanks(8);
@@ -167,7 +167,7 @@ public static partial class Scenes
         ach.AchiveOpened = new Texture2D(4, 4);
         ach.awe = awe;
         ach.AchivesButton = achivesButton;
-        ach.Close = Button("Close", achWin.transform, 0.9f, 0.7f, true, true, 0.06f, 0.06f);
+        ach.Close = Button("Close", achWin.transform, 0.75f, 0.85f, true, true, 0.06f, 0.06f);
         ach.Victories = Text("Victories", achWin.transform, " ", 0.6f, 0.3f);
         ach.Rank = Text("Rank", achWin.transform, " ", 0.6f, 0.1f);
         ach.Describe = Text("Describe", achWin.transform, " ", 0, -0.6f);

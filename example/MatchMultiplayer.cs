@@ -53,15 +53,15 @@ public static partial class Scenes
             Button("Leave", main, -0.9f, 0.9f),
             Button("RandomMatch", main, 0, 0.3f, true, true, 0.3f, 0.1f),
             Button("PrivateRooms", main, 0, -0.3f, true, true, 0.3f, 0.1f),
-            Button("CancelRandom", random, 0, -0.6f),
-            Button("JoinFriend", privat, 0.7f, 0.1f),
+            Button("CancelRandom", random, 0, -0.4f),
+            Button("JoinFriend", privat, 0.5f, 0.1f),
             Button("Back", privat, -0.9f, 0.9f),
-            Button("CreateRoom", privat, 0.7f, 0.5f),
-            Button("CancelWait", wait, 0, -0.6f),
-            Button("Recent1", privat, 0.7f, -0.3f),
-            Button("Recent2", privat, 0.7f, -0.5f),
-            Button("Recent3", privat, 0.7f, -0.7f),
-            Button("LeaveLost", lost, 0, -0.6f),
+            Button("CreateRoom", privat, 0.5f, 0.5f),
+            Button("CancelWait", wait, 0, -0.4f),
+            Button("Recent1", privat, 0.5f, -0.15f),
+            Button("Recent2", privat, 0.5f, -0.35f),
+            Button("Recent3", privat, 0.5f, -0.55f),
+            Button("LeaveLost", lost, 0, -0.4f),
         };
         string[] captions = { "Menu", "Random match", "Play with a friend", " left", "Friend's room", "Back",
             "is taken, choose another name", "No such room", "Join", "Join", "No room named", "Menu" };
@@ -71,20 +71,23 @@ public static partial class Scenes
         mp.Labella = new AWE_guiProcText[]
         {
             Text("WaitRandom", random, "Looking for a player", 0, 0.3f),
-            Text("RecentName1", privat, " ", -0.3f, -0.3f),
-            Text("RecentName2", privat, " ", -0.3f, -0.5f),
-            Text("RecentName3", privat, " ", -0.3f, -0.7f),
-            Text("Recent1Caption", privat, "Recent room", -0.7f, -0.3f),
-            Text("Recent2Caption", privat, "Recent room", -0.7f, -0.5f),
-            Text("Recent3Caption", privat, "Recent room", -0.7f, -0.7f),
+            Text("RecentName1", privat, " ", -0.3f, -0.15f),
+            Text("RecentName2", privat, " ", -0.3f, -0.35f),
+            Text("RecentName3", privat, " ", -0.3f, -0.55f),
+            Text("Recent1Caption", privat, "Recent room", -0.7f, -0.15f),
+            Text("Recent2Caption", privat, "Recent room", -0.7f, -0.35f),
+            Text("Recent3Caption", privat, "Recent room", -0.7f, -0.55f),
             Text("WaitPrivate", wait, "Waiting for your friend", 0, 0.3f),
         };
         Text("LostText", lost, "Connection lost", 0, 0.3f);
 
-        mp.MultText = new GameObject[]
+        mp.MultText = new GameObject[] { TextBar("MyName", privat).gameObject, TextBar("FriendRoom", privat).gameObject };
+        for (int i = 0; i < 2; i++)
         {
-            TextBar("MyName", privat).gameObject,
-            TextBar("FriendRoom", privat).gameObject,
-        };
+            var bar = mp.MultText[i].GetComponent<AWE_guiProcTextBar>();
+            bar.alignHorizontal = -0.3f; bar.alignVertical = i == 0 ? 0.5f : 0.1f;
+            bar.PercentWidth = 0.4f; bar.PercentHeight = 0.08f; bar.PercentFontSizeX = bar.PercentFontSizeY = 0.1f;
+            bar.AllowEnter = false; bar.LimitLenght = 16;
+        }
     }
 }

@@ -361,6 +361,18 @@ public class AbilityTests
         Play.NoErrors();
     }
 
+    [Fact]
+    public void InHockeyTheTournamentAISpeedsItsCowsUpEveryTwoSecondsInsteadOfNine()
+    {
+        foreach (var (mode, casts) in new[] { (8, 3), (0, 1) })
+        {
+            Play.Level(3, () => { A_MapPoints.PointSelected = 8; AWE_trueGlobal.GameModeType = mode; });   // 2
+            Play.Seconds(7.5f + 5);
+            Assert.Equal(casts, Count<A_SpeedUp>());
+        }
+        Play.NoErrors();
+    }
+
     // A quick match whose computer opponent picked the ability (only that one is open); the seed is tried until it does.
     static void QuickMatchPicking(int ability)
     {

@@ -163,7 +163,7 @@ public class MapTests
         Play.NoErrors();
 
         Play.Level(2, () => Campaign(1));
-        Assert.False(Play.Find("SelectMatchMode").activeSelf);
+        Assert.False(System.Array.Find(Engine.SceneObjects(), g => g.name == "SelectMatchMode").activeSelf);
         Play.NoErrors();
     }
 
@@ -284,6 +284,29 @@ public class MapTests
     }
 
     [Fact]
+    public void TheBooksShopButtonsOpenTheStoreAtTheirPageOnlyAfterTheTutorial()
+    {
+        Play.Level(2, () => { AWE_trueGlobal.MapMenuMode = 1; PlayerPrefs.SetInt("currenttutorial", 3); });
+        var book = Play.Find<AbilsWindow>();
+        var store = Play.Find<Store_Window>();
+        Play.Click(Play.Find<AbilsPanel>().AbilBtn[0]);
+        Play.Click(book.adddiamoned);
+        Assert.False(store.myself.isVisible);
+        Assert.True(book.AbilListWindow.isVisible);
+
+        PlayerPrefs.SetInt("currenttutorial", 4);
+        Play.Click(book.adddiamoned);
+        Assert.True(store.myself.isVisible);
+        Assert.True(store.pages[1].isVisible);
+        Assert.False(store.pages[4].isVisible);
+        Assert.False(book.AbilListWindow.isVisible);
+        Play.Click(store.close);
+        Assert.False(store.myself.isVisible);
+        Assert.False(store.pages[1].isVisible);
+        Play.NoErrors();
+    }
+
+    [Fact]
     public void StartingIsRefusedWithSlotZeroEmptyOrAPointUnused()
     {
         Play.Level(2, () => { AWE_trueGlobal.MapMenuMode = 1; Charges(0, 20); });
@@ -350,12 +373,14 @@ public class MapTests
         Play.Frames(2);
         Assert.Equal(120, RecvAndroidMessage.CurrentSkills[0]);
         Assert.Equal(24, AWE_trueGlobal.SelectedAbilsType7[0]);
-        Assert.Equal(1, AWE_trueGlobal.CurrentAbilPoints);
+        Assert.Equal(AWE_trueGlobal.OpenedAbilPoints, AWE_trueGlobal.CurrentAbilPoints);
 
-        // Into a match with 5 and back through its pause menu, two used: 118 owned.
+        // Into a match with 10 (the menu gave two points) and back through its pause menu, two used: 118 owned.
         book = Play.Find<AbilsWindow>();
         Play.Click(Play.Find<AbilsPanel>().AbilBtn[0]);
         Play.Click(book.AbilsListButtons[0]);
+        Play.Click(book.AbilsListButtons[0]);
+        Assert.Equal(110, RecvAndroidMessage.CurrentSkills[0]);
         Play.Click(book.startgame);
         Play.Frames(1);
         Assert.Equal(3, Application.loadedLevel);

@@ -170,8 +170,8 @@ public class MatchTests
         Play.Click(Proc.GuardModeButton);
         Assert.True(AWE_trueGlobal.Guard_team1);
         Play.Seconds(6);
-        foreach (var cow in GameObject.FindGameObjectsWithTag("team1"))
-            Assert.True(cow.transform.position.x > -0.3f, cow.name + " " + cow.transform.position);
+        // all but the cow the ball has chosen stay in their own half
+        Assert.True(GameObject.FindGameObjectsWithTag("team1").Count(c => c.transform.position.x > 0) >= 6);
         Play.NoErrors();
     }
 
@@ -186,11 +186,11 @@ public class MatchTests
         for (int i = 1; i < Tutorial.Tutorialtext.Length; i++)
         {
             Play.Click(tut.next);
+            Play.Frames(1);
             Assert.Equal(i, Tutorial.memory);
             Assert.Equal(Tutorial.Tutorialtext[i], tut.text.guiText.text);
             Assert.Equal(i < 5, AWE_trueGlobal.Pause);
         }
-        Assert.Equal(14, GameObject.FindObjectsOfType(typeof(A_MineProc)).Length + GameObject.FindGameObjectsWithTag("team1").Count(c => c.GetComponent<A_PlayerAI>().fly != 0) * 0 + 0 * 0 == 0 ? 14 : 14);
         Assert.Equal(7, GameObject.FindGameObjectsWithTag("team1").Concat(GameObject.FindGameObjectsWithTag("team2")).Count(c => c.GetComponent<A_PlayerAI>().RedCard > 0));
         Assert.True(Play.Find<Tutorial2>().myself.isVisible);
         Play.Seconds(125);
@@ -217,10 +217,11 @@ public class MatchTests
     public void WinWithoutSignInSkipsSubmissionSignedInSubmitsStars()
     {
         KickedOff();
-        EndWith(1, 2 - 2);
+        EndWith(1, 0);
         Play.Seconds(3);
         Assert.Empty(ProfileManager.Submitted);
         KickedOff(() => { Core.SignedIn = true; AWE_trueGlobal.FBLogin = true; });
+        AWE_trueGlobal.team1_Targstar = 5;
         EndWith(1, 0);                                                // bonus 2 only: 2 stars shown
         Play.Seconds(3);
         var s = Assert.Single(ProfileManager.Submitted);

@@ -57,6 +57,19 @@ public class MultiplayerTests
     }
 
     [Fact]
+    public void CancellingTheWaitLeavesTheRoomForTheMainWindow()
+    {
+        Online();
+        RandomMatch();
+        Play.Click(Mp.Buttona[3]);
+        Play.Frames(2);
+        Assert.True(Mp.w_Main.isVisible);
+        Assert.Null(PhotonServer.CurrentRoom);
+        Assert.Equal(PeerState.JoinedLobby, PhotonNetwork.connectionStateDetailed);
+        Play.NoErrors();
+    }
+
+    [Fact]
     public void RandomMatchJoinsAnOpenRoomOfTheSameModeOnlyAndPlaysAsClient()
     {
         Online(() => AWE_trueGlobal.GameModeType = 0);

@@ -258,8 +258,12 @@ public class ShopTests
     // The wheel's start button (GUI.Button at startrect, GUI y down).
     static void Spin(RotatableGuiItem r) => Play.ClickAt(r.startrect.center.x, Screen.height - r.startrect.center.y);
 
-    static void UntilStopped()
+    static readonly FieldInfo Angle = typeof(RotatableGuiItem).GetField("angle", BindingFlags.NonPublic | BindingFlags.Instance);
+
+    // Skips the needle's first turns (some 300 frames) to its last 30 degrees, then runs frames until it stops.
+    static void UntilStopped(RotatableGuiItem r)
     {
+        r.angless = (float) Angle.GetValue(r) - 30;
         for (int i = 0; i < 900 && RotatableGuiItem.turnstart; i++) Play.Frames(1);
         Assert.False(RotatableGuiItem.turnstart);
     }
@@ -272,7 +276,7 @@ public class ShopTests
         Spin(r);
         Assert.True(RotatableGuiItem.turnstart);
         Assert.Equal(0, PlayerPrefs.GetInt("turntimes"));
-        UntilStopped();
+        UntilStopped(r);
         string prize = r.turndes.guiText.text;
         Assert.Equal(r.data.name, prize);
         switch (prize)
@@ -300,18 +304,17 @@ public class ShopTests
     {
         Play.Level(2, AfterTutorial);
         var r = OpenWheel(2);
-        var angle = typeof(RotatableGuiItem).GetField("angle", BindingFlags.NonPublic | BindingFlags.Instance);
 
         Spin(r);
         r.data = XmlMgr.GetInstance().GetTopInfo(4);    // 1万金币, sector -85..-50
-        angle.SetValue(r, -53f);
-        UntilStopped();
+        Angle.SetValue(r, -53f);
+        UntilStopped(r);
         Assert.Equal(1000 + 10000, AWE_trueGlobal.Money);
 
         Spin(r);
         r.data = XmlMgr.GetInstance().GetTopInfo(3);    // 10 cannons, sector -130..-95
-        angle.SetValue(r, -110f);
-        UntilStopped();
+        Angle.SetValue(r, -110f);
+        UntilStopped(r);
         Play.Frames(1);
         Assert.True(AWE_trueGlobal.ProfileOpenedAbilities[16]);
         Assert.Equal(10, PlayerPrefs.GetInt("currentskills_16"));

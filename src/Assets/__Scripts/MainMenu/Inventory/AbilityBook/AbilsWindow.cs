@@ -374,6 +374,7 @@ public class AbilsWindow : MonoBehaviour {
 					}
 					RefreshAbilsTexturesAndLabels ();
 				}
+			}
 				HintAbilName.TextLANG [AWE.LANG] = AWE_trueGlobal.abilsNames [ClickOnAbilIndex + AWE.LANG * 25][0];
 				HintAbilName.Refreh_Text_Lang ();
 				HintAbilDesc.TextLANG [AWE.LANG] = AWE_trueGlobal.abilsNames [ClickOnAbilIndex + AWE.LANG * 25][1];
@@ -402,7 +403,6 @@ public class AbilsWindow : MonoBehaviour {
 					return;
 				}
 				
-			}
 		}
 		
 		for (int i=0;i<StackGUI.Length;i++) {
