@@ -29,7 +29,7 @@ public static partial class Scenes
         shop.link = map;
         shop.SelfWindow = paid;
         shop.BaksButton = baks;
-        // 0..4 star packs and 5..9 money packs (two rows, dearest first), 10 no ads, 11 all abilities.
+        // Products: buttons 9, 7, 6, 5, 4 the money packs 1..5; 8, 3, 2, 1, 0 the star packs 6..10; 10 no ads; 11 all abilities.
         shop.MonBut = Fill(12, i => Button("Product" + i, paid.transform, i < 10 ? -0.8f + (i % 5) * 0.4f : (i == 10 ? -0.4f : 0.4f), i < 5 ? 0.4f : (i < 10 ? 0 : -0.5f), true, true, 0.08f, 0.08f));
         shop.CloseMonetiz = Button("Close", paid.transform, 0.75f, 0.85f, true, true, 0.06f, 0.06f);
         shop.label_AdsRem = Text("NoAdsLabel", paid.transform, "No ads", -0.4f, -0.65f).guiText;

@@ -62,7 +62,11 @@ namespace UnityEngine
             return sb.ToString();
         }
 
-        static void Set(string key, char type, string value) { Data[key] = (type, value); dirty = true; }
+        static void Set(string key, char type, string value)
+        {
+            if (Data.TryGetValue(key, out var e) && e.type == type && e.value == value) return;
+            Data[key] = (type, value); dirty = true;
+        }
         static bool Get(string key, char type, out string value)
         {
             value = null;

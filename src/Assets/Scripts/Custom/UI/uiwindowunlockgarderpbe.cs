@@ -85,7 +85,7 @@ public class uiwindowunlockgarderpbe : MonoBehaviour {
 				Debug.Log("_______________ 3333333333333333");
 				titledes.TextLANG[AWE.LANG]="解锁眼饰";
 				titledes.Refreh_Text_Lang();
-				moneydes.TextLANG[AWE.LANG]=Mathf.Abs(AWE_trueGlobal.EyesCost[Garderobe_Window.EyesOpen]).ToString();
+				moneydes.TextLANG[AWE.LANG]=Mathf.Abs(AWE_trueGlobal.EyesCost[Garderobe_Window.EyesOpen-1]).ToString();
 				moneydes.Refreh_Text_Lang();
 				starsdes.TextLANG[AWE.LANG]=Mathf.Abs(AWE_trueGlobal.EyesCost_stars[Garderobe_Window.EyesOpen-1]).ToString();
 				starsdes.Refreh_Text_Lang();
