@@ -123,15 +123,15 @@ public static partial class Scenes
         proc.FlagTargTeam1 = Image("FlagTeam1", ui.transform, -0.2f, 0.9f).guiTexture;
         proc.FlagTargTeam2 = Image("FlagTeam2", ui.transform, 0.2f, 0.9f).guiTexture;
 
-        // mission panel
-        proc.Zakaz = Image("Zakaz", t); proc.ZakazText = Text("ZakazText", t);
-        proc.Otriv = Image("Otriv", t); proc.byTime = Image("ByTime", t); proc.CleanSheet = Image("CleanSheet", t);
-        proc.Draw = Image("Draw", t); proc.Lose = Image("Lose", t); proc.Fireballs = Image("Fireballs", t);
-        proc.SpeedPlayers = Image("SpeedPlayers", t);
+        // mission panel (top left, off the pitch)
+        proc.Zakaz = Image("Zakaz", t, -0.9f, 0.7f); proc.ZakazText = Text("ZakazText", t);
+        proc.Otriv = Image("Otriv", t, -0.9f, 0.7f); proc.byTime = Image("ByTime", t, -0.9f, 0.7f); proc.CleanSheet = Image("CleanSheet", t, -0.9f, 0.7f);
+        proc.Draw = Image("Draw", t, -0.9f, 0.7f); proc.Lose = Image("Lose", t, -0.9f, 0.7f); proc.Fireballs = Image("Fireballs", t, -0.9f, 0.7f);
+        proc.SpeedPlayers = Image("SpeedPlayers", t, -0.9f, 0.7f);
         proc.Targ1 = Text("Targ1", t); proc.Targ2 = Text("Targ2", t); proc.Targ3 = Text("Targ3", t); proc.Targ4 = Text("Targ4", t);
         proc.Targ5 = Text("Targ5", t); proc.Targ6 = Text("Targ6", t); proc.Targ7 = Text("Targ7", t); proc.Targ8 = Text("Targ8", t);
         proc.targetmain = Text("TargetMain", t); proc.targetsub1 = Text("TargetSub1", t); proc.targetsub2 = Text("TargetSub2", t);
-        proc.target1 = Image("Target1", t); proc.target2 = Image("Target2", t);
+        proc.target1 = Image("Target1", t, -0.7f, 0.7f); proc.target2 = Image("Target2", t, -0.5f, 0.7f);
 
         // pause
         proc.Pause_Pause = Button("Pause", t, 0.9f, 0.9f);

@@ -88,14 +88,6 @@ public static partial class Scenes
         return i;
     }
 
-    public static AWE_gui_Progressbar Bar(string name, Transform parent, float alignHorizontal = 0, float alignVertical = 0)
-    {
-        var b = Gui(name, parent, true).gameObject.AddComponent<AWE_gui_Progressbar>();
-        b.alignHorizontal = alignHorizontal;
-        b.alignVertical = alignVertical;
-        return b;
-    }
-
     public static AWE_guiProcText Text(string name, Transform parent, string text = " ", float alignHorizontal = 0, float alignVertical = 0)
     {
         var g = Obj(name, parent);

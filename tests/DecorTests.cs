@@ -31,6 +31,25 @@ public class DecorTests
     }
 
     [Fact]
+    public void FlagsWaveThroughTheirFramesFromDifferentStarts()
+    {
+        Play.Level(3);
+        var flags = Object.FindObjectsOfType(typeof(Flagger)).Cast<Flagger>().ToArray();
+        Assert.Equal(4, flags.Length);
+        Play.Frames(2);
+        var seen = flags.Select(f => new System.Collections.Generic.HashSet<Mesh>()).ToArray();
+        for (int f = 0; f < 60; f++)
+        {
+            Engine.Frame();
+            for (int i = 0; i < flags.Length; i++) seen[i].Add(flags[i].GetComponent<MeshFilter>().mesh);
+        }
+        // 25 frames a second through the 38 meshes, each flag from its own random frame.
+        Assert.All(seen, s => Assert.Equal(38, s.Count));
+        Assert.True(flags.Select(f => System.Array.IndexOf(f.Anim, f.GetComponent<MeshFilter>().mesh)).Distinct().Count() > 1);
+        Play.NoErrors();
+    }
+
+    [Fact]
     public void TheCursorFollowsThePointerAndStaysOnThePitch()
     {
         Play.Level(3);

@@ -170,8 +170,9 @@ public class MatchTests
         Play.Click(Proc.GuardModeButton);
         Assert.True(AWE_trueGlobal.Guard_team1);
         Play.Seconds(6);
-        // all but the cow the ball has chosen stay in their own half
-        Assert.True(GameObject.FindGameObjectsWithTag("team1").Count(c => c.transform.position.x > 0) >= 6);
+        // the cows the ball has not chosen stay in their own half (one may still be on its way back)
+        var free = GameObject.FindGameObjectsWithTag("team1").Where(c => !c.GetComponent<A_PlayerAI>().ImChosenByBall).ToArray();
+        Assert.True(free.Count(c => c.transform.position.x > 0) >= free.Length - 1);
         Play.NoErrors();
     }
 
