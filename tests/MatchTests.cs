@@ -82,6 +82,22 @@ public class MatchTests
         KickedOff(() => { AWE_trueGlobal.GameModeType = 2; AWE_trueGlobal.gamemode2 = 3; });
         AWE_trueGlobal.team1_points = 3; Play.Frames(2);             // lead by N wins before time
         Assert.Equal(1, AWE_trueGlobal.WinLose);
+        KickedOff(() => { AWE_trueGlobal.GameModeType = 1; AWE_trueGlobal.team1_TargPoints = 2; AWE_trueGlobal.team2_TargPoints = 1; });
+        AWE_trueGlobal.team1_points = 2; AWE_trueGlobal.team2_points = 2; Play.Frames(2);   // exact score: passing it loses
+        Assert.Equal(-1, AWE_trueGlobal.WinLose);
+        KickedOff(() => { AWE_trueGlobal.GameModeType = 1; AWE_trueGlobal.team1_TargPoints = 2; AWE_trueGlobal.team2_TargPoints = 1; });
+        AWE_trueGlobal.team1_points = 2; AWE_trueGlobal.team2_points = 1; Play.Frames(2);   // ... and hitting it wins
+        Assert.Equal(1, AWE_trueGlobal.WinLose);
+        KickedOff(() => AWE_trueGlobal.GameModeType = 6); EndWith(0, AWE_trueGlobal.lose_diff);  // lose by N wins
+        Assert.Equal(1, AWE_trueGlobal.WinLose);
+        KickedOff(() => AWE_trueGlobal.GameModeType = 7);
+        AWE_trueGlobal.team1_points = AWE_trueGlobal.fireball_need; Play.Frames(2);        // fireball goals win before time
+        Assert.Equal(1, AWE_trueGlobal.WinLose);
+        KickedOff(() => AWE_trueGlobal.GameModeType = 8); EndWith(0, 0);                   // knock-downs not reached by time
+        Assert.Equal(-1, AWE_trueGlobal.WinLose);
+        KickedOff(() => AWE_trueGlobal.GameModeType = 8);
+        AWE_trueGlobal.speedPl_count = AWE_trueGlobal.speedPl_need; Play.Frames(2);        // ... reached: a win
+        Assert.Equal(1, AWE_trueGlobal.WinLose);
         Play.NoErrors();
     }
 
