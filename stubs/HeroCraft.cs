@@ -1,7 +1,8 @@
 // Stand-in for HeroCraft.SDK, the publisher's SDK (billing, sign-in, social network, analytics). It is not the real
 // SDK and talks to no service: nobody is signed in (Core.SignedIn, false unless a test sets it), billing answers
-// unpaid (PurchaseStates.Failed; Succeeded only if a test sets ProfileManager.AnswerPaid), and the social and
-// analytics calls are only recorded in the public lists below. Core.Reset() puts it all back.
+// unpaid (PurchaseStates.Failed; Succeeded only if a test sets ProfileManager.AnswerPaid), purchases and submitted
+// data are recorded in the public lists below, and the other social and analytics calls do nothing.
+// Core.Reset() puts it all back.
 using System.Collections.Generic;
 
 namespace HeroCraft.SDK
@@ -18,9 +19,6 @@ namespace HeroCraft.SDK
             ProfileManager.OnPurchase = null;
             ProfileManager.Purchases.Clear();
             ProfileManager.Submitted.Clear();
-            Natives.Published.Clear();
-            Natives.RateMeShown = 0;
-            ForwardClasses.Analytics.Tracked.Clear();
         }
     }
 
@@ -31,7 +29,7 @@ namespace HeroCraft.SDK
 
     public static class ProfileManager
     {
-        public enum PurchaseStates { Succeeded, Failed, Cancelled }
+        public enum PurchaseStates { Succeeded, Failed }
         public enum SocialNetworkProfiler { Facebook }
 
         public delegate void PurchaseDelegate(int product, PurchaseStates state, Dictionary<string, string> data);
@@ -54,14 +52,9 @@ namespace HeroCraft.SDK
 
     public static class Natives
     {
-        public static readonly List<(ProfileManager.SocialNetworkProfiler network, string link, string name, string caption, string description, string picture, bool a, bool b)> Published
-            = new List<(ProfileManager.SocialNetworkProfiler, string, string, string, string, string, bool, bool)>();
-        public static int RateMeShown;
+        public static void profileSocialNetworkPublish(ProfileManager.SocialNetworkProfiler network, string link, string name, string caption, string description, string picture, bool a, bool b) { }
 
-        public static void profileSocialNetworkPublish(ProfileManager.SocialNetworkProfiler network, string link, string name, string caption, string description, string picture, bool a, bool b)
-            => Published.Add((network, link, name, caption, description, picture, a, b));
-
-        public static void showRateMe() => RateMeShown++;
+        public static void showRateMe() { }
     }
 }
 
@@ -69,7 +62,6 @@ namespace HeroCraft.SDK.ForwardClasses
 {
     public static class Analytics
     {
-        public static readonly List<(string eventName, string param)> Tracked = new List<(string, string)>();
-        public static void Track(string eventName, string param) => Tracked.Add((eventName, param));
+        public static void Track(string eventName, string param) { }
     }
 }

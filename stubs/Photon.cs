@@ -8,9 +8,9 @@
 // the other player) is queued, stamped with Time.frameCount, and carried out on a later frame by the hidden
 // "PhotonMono" object (PhotonHandler, kept across levels, made on first use): its Update runs, in order, what was
 // queued before the current frame and sends the Photon messages as PUN does (SendMessage, no receiver required, to
-// every GameObject that has a MonoBehaviour). PhotonServer.Dispatch() runs the queue at once. Meanwhile the state
-// shows the step in progress (Connecting, Joining, Leaving, Disconnecting).
-// The same Update serializes the views, as PUN does: every PhotonServer.SendInterval seconds (Time.time), while in a
+// every GameObject that has a MonoBehaviour). Meanwhile the state shows the step in progress (Connecting, Joining,
+// Leaving, Disconnecting).
+// The same Update serializes the views, as PUN does: every 0.1 s (PhotonServer.SendInterval, of Time.time), while in a
 // room with someone else and this client controls the views (a scene view belongs to the master client), each
 // PhotonView's observed component gets OnPhotonSerializeView with a writing stream, kept in view.lastWritten.
 using System.Collections.Generic;
@@ -25,10 +25,10 @@ namespace ExitGames.Client.Photon
     public class Hashtable : Dictionary<object, object> { }
 }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered }
+public enum PhotonTargets { All, Others, MasterClient, AllBuffered }
 public enum PeerState { PeerCreated, Connecting, JoinedLobby, Joining, Joined, Leaving, Disconnecting, Disconnected }
 public enum LobbyType : byte { Default = 0, SqlLobby = 2 }
-public enum MatchmakingMode : byte { FillRoom = 0, SerialMatching = 1, RandomMatching = 2 }
+public enum MatchmakingMode : byte { FillRoom = 0 }
 
 public class RoomOptions
 {
@@ -59,9 +59,7 @@ public class PhotonPlayer
 public class PhotonMessageInfo
 {
     public readonly double timestamp;
-    public readonly PhotonPlayer sender;
-    public readonly PhotonView photonView;
-    public PhotonMessageInfo(PhotonPlayer sender, double timestamp, PhotonView view) { this.sender = sender; this.timestamp = timestamp; photonView = view; }
+    public PhotonMessageInfo(double timestamp) { this.timestamp = timestamp; }
 }
 
 public class PhotonStream
@@ -71,8 +69,6 @@ public class PhotonStream
     int index;
     public PhotonStream(bool write, IEnumerable<object> values) { this.write = write; data = values == null ? new List<object>() : new List<object>(values); }
     public bool isWriting => write;
-    public bool isReading => !write;
-    public int Count => data.Count;
     public void SendNext(object obj) => data.Add(obj);
     public object ReceiveNext() => data[index++];
 }
@@ -95,15 +91,11 @@ public class PhotonView : MonoBehaviour
     // Calls the [RPC] methods of that name and arity on every MonoBehaviour of this view's GameObject.
     internal void ExecuteRPC(string methodName, object[] args)
     {
-        bool found = false;
         foreach (var mb in GetComponents<MonoBehaviour>())
         {
             var m = PhotonServer.FindMethod(mb.GetType(), methodName, args.Length);
-            if (m == null || m.GetCustomAttributes(typeof(UnityEngine.RPC), true).Length == 0) continue;
-            m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, args, null);
-            found = true;
+            if (m != null && m.GetCustomAttributes(typeof(UnityEngine.RPC), true).Length > 0) m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, args, null);
         }
-        if (!found) Debug.Log("PhotonView on " + gameObject.name + " has no method \"" + methodName + "\" marked with [RPC] taking " + args.Length + " arguments");
     }
 
     internal void Serialize(PhotonStream stream, PhotonMessageInfo info)
@@ -247,7 +239,7 @@ public static class PhotonServer
     public static Room CurrentRoom { get; private set; }
     public static PhotonPlayer LocalPlayer { get; private set; } = new PhotonPlayer(true, "");
     public static readonly List<(PhotonView view, string method, PhotonTargets target, object[] args)> SentRPCs = new List<(PhotonView, string, PhotonTargets, object[])>();
-    public static float SendInterval = 0.1f;
+    const float SendInterval = 0.1f;
 
     static readonly Queue<(int frame, System.Action action)> queue = new Queue<(int, System.Action)>();
     static PhotonHandler handler;
@@ -307,16 +299,9 @@ public static class PhotonServer
         var copy = new List<object>(values);
         Enqueue(() =>
         {
-            var sender = CurrentRoom?.players.FirstOrDefault(p => !p.isLocal);
             foreach (PhotonView v in Object.FindObjectsOfType(typeof(PhotonView)))
-                v.Serialize(new PhotonStream(false, copy), new PhotonMessageInfo(sender, timestamp ?? PhotonNetwork.time, v));
+                v.Serialize(new PhotonStream(false, copy), new PhotonMessageInfo(timestamp ?? PhotonNetwork.time));
         });
-    }
-
-    // Runs now what is queued at this moment (not what those deliveries queue in turn).
-    public static void Dispatch()
-    {
-        for (int n = queue.Count; n > 0; n--) queue.Dequeue().action();
     }
 
     public static void Reset()
@@ -325,7 +310,6 @@ public static class PhotonServer
         CurrentRoom = null;
         LocalPlayer = new PhotonPlayer(true, "");
         SentRPCs.Clear();
-        SendInterval = 0.1f;
         queue.Clear();
         if (handler != null) Object.Destroy(handler.gameObject);
         handler = null;
@@ -353,7 +337,7 @@ public static class PhotonServer
         foreach (PhotonView v in Object.FindObjectsOfType(typeof(PhotonView)))
         {
             var stream = new PhotonStream(true, null);
-            v.Serialize(stream, new PhotonMessageInfo(LocalPlayer, PhotonNetwork.time, v));
+            v.Serialize(stream, new PhotonMessageInfo(PhotonNetwork.time));
             v.lastWritten = stream;
         }
     }

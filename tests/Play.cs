@@ -19,7 +19,6 @@ public static class Play
         Engine.Reset();
         PhotonServer.Reset();
         HeroCraft.SDK.Core.Reset();
-        Everyplay.Reset();
         PlayerPrefs.Folder = Path.Combine(Root, (++runs).ToString());
         PlayerPrefs.DeleteAll();
         foreach (var type in typeof(AWE).Assembly.GetTypes())

@@ -6,8 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TransparencySortMode { Default = 0, Perspective = 1, Orthographic = 2 }
-    public enum Space { World = 0, Self = 1 }
+    public enum TransparencySortMode { Default = 0, Orthographic = 2 }
 
     public class Component : Object
     {
@@ -17,48 +16,30 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public override string name { get => go.name; set => go.name = value; }
-        public string tag { get => go.tag; set => go.tag = value; }
+        public string tag => go.tag;
         public GUITexture guiTexture => go.guiTexture;
         public GUIText guiText => go.guiText;
         public Renderer renderer => go.renderer;
         public Camera camera => go.camera;
         public ParticleSystem particleSystem => go.particleSystem;
-        public AudioSource audio => go.audio;
 
         public T GetComponent<T>() where T : Component => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T[] GetComponents<T>() where T : Component => go.GetComponents<T>();
-        public T GetComponentInChildren<T>() where T : Component => go.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>() where T : Component => go.GetComponentsInChildren<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component => go.GetComponentsInChildren<T>(includeInactive);
-        public bool CompareTag(string tag) => go.tag == tag;
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => go.SendMessage(methodName, value);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => go.SendMessage(methodName, value, options);
 
-        internal virtual bool IsEnabled => true;
         internal virtual void CopyFrom(Component src, Dictionary<Object, Object> map) { }
         internal virtual void EngineAwake() { }
-        internal virtual void EngineEnable() { }
-        internal virtual void Tick(float dt, float unscaledDt) { }
+        internal virtual void Tick(float dt) { }
     }
 
+    // Nothing disables a behaviour here: enabled is always true.
     public class Behaviour : Component
     {
-        bool _enabled = true;
-        public bool enabled
-        {
-            get => _enabled;
-            set { if (_enabled == value) return; _enabled = value; if (go != null && go.inScene) Engine.Refresh(this); }
-        }
-        internal override bool IsEnabled => _enabled;
-        internal override void CopyFrom(Component src, Dictionary<Object, Object> map) => _enabled = ((Behaviour)src)._enabled;
+        public bool enabled => true;
     }
 
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout { get; set; } = true;
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (!go.activeInHierarchy || destroyed)
@@ -72,30 +53,16 @@ namespace UnityEngine
             Engine.Step(co);
             return co;
         }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in Engine.coroutines) if (c.owner == this && c.stack.Count > 0 && c.stack.ToArray()[c.stack.Count - 1] == routine) c.done = true;
-        }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() { foreach (var c in Engine.coroutines) if (c.owner == this) c.done = true; }
-
-        public void Invoke(string methodName, float time) => Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = -1 });
-        public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-            Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.time + time, repeat = repeatRate });
-        public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
-        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.owner == this && i.method == methodName);
 
         public static void print(object message) => Debug.Log(message);
 
         internal override void CopyFrom(Component src, Dictionary<Object, Object> map)
         {
-            base.CopyFrom(src, map);
             Cloner.CopyFields(src, this, typeof(MonoBehaviour), map, 0);
         }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Vector3 lp, ls = Vector3.one;
         Quaternion lr = Quaternion.identity;
@@ -105,7 +72,6 @@ namespace UnityEngine
         public Vector3 localPosition { get => lp; set => lp = value; }
         public Quaternion localRotation { get => lr; set => lr = value; }
         public Vector3 localScale { get => ls; set => ls = value; }
-        public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
         public Vector3 position
         {
             get => parentField == null ? lp : parentField.TransformPoint(lp);
@@ -116,11 +82,7 @@ namespace UnityEngine
             get => parentField == null ? lr : parentField.rotation * lr;
             set => lr = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value;
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => parentField == null ? ls : Vector3.Scale(parentField.lossyScale, ls);
-        public Vector3 forward => rotation * Vector3.forward;
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -133,8 +95,6 @@ namespace UnityEngine
             var v = Quaternion.Inverse(lr) * (p - lp);
             return new Vector3(Div(v.x, ls.x), Div(v.y, ls.y), Div(v.z, ls.z));
         }
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
         static float Div(float a, float b) => b == 0 ? 0 : a / b;
 
         public Transform parent
@@ -154,7 +114,6 @@ namespace UnityEngine
             }
         }
         public Transform root { get { var t = this; while (t.parentField != null) t = t.parentField; return t; } }
-        public int childCount => children.Count;
         public int GetChildCount() => children.Count;
         public Transform GetChild(int index) => children[index];
         public Transform Find(string name)
@@ -169,23 +128,8 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string name) => Find(name);
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentField) if (t == p) return true; return false; }
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
-        public void Rotate(Vector3 eulerAngles) => Rotate(eulerAngles, Space.Self);
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-        public void Rotate(Vector3 eulerAngles, Space relativeTo)
-        {
-            var q = Quaternion.Euler(eulerAngles);
-            if (relativeTo == Space.Self) lr = lr * q;
-            else rotation = q * rotation;
-        }
-        public void Translate(Vector3 translation) => Translate(translation, Space.Self);
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-        public void Translate(Vector3 translation, Space relativeTo) =>
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-        public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
+        public void Rotate(Vector3 eulerAngles) => lr = lr * Quaternion.Euler(eulerAngles);
 
         internal override void CopyFrom(Component src, Dictionary<Object, Object> map)
         {
@@ -195,17 +139,9 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
-        public bool orthographic { get; set; }
-        public float orthographicSize { get; set; } = 5f;
-        public float depth { get; set; }
-        public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0.02f);
+        // A perspective camera with Unity's defaults: a vertical field of view of 60 degrees, the near plane at 0.3.
+        const float FieldOfView = 60f, NearClipPlane = 0.3f;
         public TransparencySortMode transparencySortMode { get; set; }
-        public float pixelWidth => Screen.width;
-        public float pixelHeight => Screen.height;
-        public float aspect => (float)Screen.width / Screen.height;
 
         public static Camera main
         {
@@ -213,48 +149,28 @@ namespace UnityEngine
             {
                 foreach (var g in Engine.scene)
                     if (!g.destroyed && g.inScene && g.tag == "MainCamera" && g.activeInHierarchy)
-                        foreach (var c in g.components) if (c is Camera cam && !cam.destroyed && cam.enabled) return cam;
+                        foreach (var c in g.components) if (c is Camera cam && !cam.destroyed) return cam;
                 return null;
             }
         }
         public static Camera mainCamera => main;
 
-        float Focal => orthographic ? Screen.height / (2f * orthographicSize) : Screen.height / 2f / (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
+        static float Focal => Screen.height / 2f / (float)Math.Tan(FieldOfView * Mathf.Deg2Rad / 2f);
 
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             var d = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            float f = Focal, k = orthographic ? f : f / d.z;
+            float k = Focal / d.z;
             return new Vector3(Screen.width / 2f + d.x * k, Screen.height / 2f + d.y * k, d.z);
-        }
-        public Vector3 WorldToViewportPoint(Vector3 position)
-        {
-            var s = WorldToScreenPoint(position);
-            return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-        }
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            float f = Focal, k = orthographic ? 1f / f : position.z / f;
-            var local = new Vector3((position.x - Screen.width / 2f) * k, (position.y - Screen.height / 2f) * k, position.z);
-            return transform.position + transform.rotation * local;
         }
         public Ray ScreenPointToRay(Vector3 position)
         {
             float f = Focal;
-            var px = (position.x - Screen.width / 2f) / f; var py = (position.y - Screen.height / 2f) / f;
-            if (orthographic)
-                return new Ray(transform.position + transform.rotation * new Vector3(px, py, nearClipPlane), transform.forward);
-            var local = new Vector3(px, py, 1f);
-            return new Ray(transform.position + transform.rotation * (local * nearClipPlane), transform.rotation * local);
+            var local = new Vector3((position.x - Screen.width / 2f) / f, (position.y - Screen.height / 2f) / f, 1f);
+            return new Ray(transform.position + transform.rotation * (local * NearClipPlane), transform.rotation * local);
         }
 
-        internal override void CopyFrom(Component src, Dictionary<Object, Object> map)
-        {
-            base.CopyFrom(src, map);
-            var c = (Camera)src;
-            fieldOfView = c.fieldOfView; nearClipPlane = c.nearClipPlane; farClipPlane = c.farClipPlane; orthographic = c.orthographic;
-            orthographicSize = c.orthographicSize; depth = c.depth; backgroundColor = c.backgroundColor; transparencySortMode = c.transparencySortMode;
-        }
+        internal override void CopyFrom(Component src, Dictionary<Object, Object> map) => transparencySortMode = ((Camera)src).transparencySortMode;
     }
 
     public class Renderer : Component
@@ -279,37 +195,26 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh mesh { get; set; }
-        public Mesh sharedMesh { get => mesh; set => mesh = value; }
         internal override void CopyFrom(Component src, Dictionary<Object, Object> map) => mesh = ((MeshFilter)src).mesh;
     }
 
     public class ParticleSystem : Component
     {
+        // Unity's defaults: 10 particles a second, each living a second.
+        const float EmissionRate = 10f, StartLifetime = 1f;
         readonly List<float> ages = new List<float>();
         float emitAcc, playTime;
-        bool playing, paused;
+        bool playing;
 
         public bool enableEmission { get; set; } = true;
-        public float emissionRate { get; set; } = 10f;
-        public float startLifetime { get; set; } = 1f;
         public float duration { get; set; } = 5f;
         public bool loop { get; set; } = true;
         public bool playOnAwake { get; set; } = true;
-        public Color startColor { get; set; } = Color.white;
-        public float startSize { get; set; } = 1f;
-        public float startSpeed { get; set; } = 5f;
-        public bool isPlaying => playing && !paused;
-        public bool isPaused => paused;
-        public bool isStopped => !playing && ages.Count == 0;
+        public bool isPlaying => playing;
         public int particleCount => ages.Count;
 
         public void Play() => Play(true);
-        public void Play(bool withChildren) { playing = true; paused = false; Children(withChildren, p => p.Play(false)); }
-        public void Stop() => Stop(true);
-        public void Stop(bool withChildren) { playing = false; paused = false; playTime = 0; Children(withChildren, p => p.Stop(false)); }
-        public void Pause() { if (playing) paused = true; }
-        public void Clear() => ages.Clear();
-        public void Emit(int count) { for (int i = 0; i < count; i++) ages.Add(0f); }
+        public void Play(bool withChildren) { playing = true; Children(withChildren, p => p.Play(false)); }
         void Children(bool on, Action<ParticleSystem> a)
         {
             if (!on) return;
@@ -317,71 +222,34 @@ namespace UnityEngine
         }
 
         internal override void EngineAwake() { if (playOnAwake) playing = true; }
-        internal override void Tick(float dt, float unscaledDt)
+        internal override void Tick(float dt)
         {
-            if (paused) return;
             for (int i = 0; i < ages.Count; i++) ages[i] += dt;
-            ages.RemoveAll(a => a >= startLifetime);
+            ages.RemoveAll(a => a >= StartLifetime);
             if (!playing) return;
             playTime += dt;
             if (!loop && playTime >= duration) { playing = false; return; }
             if (!enableEmission) return;
-            emitAcc += emissionRate * dt;
+            emitAcc += EmissionRate * dt;
             while (emitAcc >= 1f) { ages.Add(0f); emitAcc -= 1f; }
         }
         internal override void CopyFrom(Component src, Dictionary<Object, Object> map)
         {
             var p = (ParticleSystem)src;
-            enableEmission = p.enableEmission; emissionRate = p.emissionRate; startLifetime = p.startLifetime; duration = p.duration;
-            loop = p.loop; playOnAwake = p.playOnAwake; startColor = p.startColor; startSize = p.startSize; startSpeed = p.startSpeed;
+            enableEmission = p.enableEmission; duration = p.duration;
+            loop = p.loop; playOnAwake = p.playOnAwake;
         }
     }
 
     public class AudioSource : Behaviour
     {
-        float remaining;
-        bool playing;
-
-        public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
-        public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
-        public bool isPlaying => playing;
-        public AudioClip lastOneShot { get; private set; }
-
-        public void Play() { if (clip == null) return; playing = true; remaining = clip.length / Math.Max(Math.Abs(pitch), 0.01f); }
-        public void Stop() => playing = false;
-        public void Pause() => playing = false;
-        public void PlayOneShot(AudioClip clip) => PlayOneShot(clip, 1f);
-        public void PlayOneShot(AudioClip clip, float volumeScale) => lastOneShot = clip;
-
-        // Nothing is heard; the last clip played at a point is recorded for the host.
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => PlayClipAtPoint(clip, position, 1f);
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
-        {
-            Engine.LastClipAtPoint = clip; Engine.LastClipPosition = position; Engine.LastClipVolume = volume; Engine.ClipsPlayedAtPoint++;
-        }
-
-        internal override void EngineEnable() { if (playOnAwake && !playing) Play(); }
-        internal override void Tick(float dt, float unscaledDt)
-        {
-            if (!playing || loop) return;
-            remaining -= unscaledDt;
-            if (remaining <= 0) playing = false;
-        }
-        internal override void CopyFrom(Component src, Dictionary<Object, Object> map)
-        {
-            base.CopyFrom(src, map);
-            var a = (AudioSource)src;
-            clip = a.clip; volume = a.volume; pitch = a.pitch; loop = a.loop; mute = a.mute; playOnAwake = a.playOnAwake;
-        }
+        // Nothing is heard.
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 
     public class AudioListener : Behaviour
     {
         public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (the player loop and the host API: Engine; plus Time, Application, Debug,
-// coroutine yield types and the attributes the scripts use). Not Unity itself: a plain C# loop that runs the
+// Coroutine and the attributes the scripts use). Not Unity itself: a plain C# loop that runs the
 // game's scripts headless, driven by the host (example program or tests).
 using System;
 using System.Collections;
@@ -12,32 +12,21 @@ namespace UnityEngine
     public static class Engine
     {
         public const int DefaultSeed = 12345;
-        public static bool Verbose;
         public static readonly List<Exception> Errors = new List<Exception>();
-        public static readonly List<string> LogLines = new List<string>();
-        public static readonly List<string> OpenedURLs = new List<string>();
-        public static bool QuitRequested;
-        public static AudioClip LastClipAtPoint;
-        public static Vector3 LastClipPosition;
-        public static float LastClipVolume;
-        public static int ClipsPlayedAtPoint;
         public static event Action<int, string> LevelLoaded;
-        public static bool InFrame => inFrame;
 
         internal static readonly List<GameObject> scene = new List<GameObject>();
         internal static readonly List<GameObject> prefabs = new List<GameObject>();
         internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         internal static readonly List<Component> tickers = new List<Component>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        internal static readonly List<Invocation> invokes = new List<Invocation>();
         internal static readonly List<Object> destroyQueue = new List<Object>();
         internal static readonly List<(Object obj, float due)> delayed = new List<(Object, float)>();
         internal static readonly SortedDictionary<int, (string name, Action build)> levels = new SortedDictionary<int, (string, Action)>();
         internal static bool inFrame, loading, inGUI, inLoad;
         static int? pendingLevel;
         static float fixedAcc;
-
-        internal sealed class Invocation { public MonoBehaviour owner; public string method; public float due, repeat; }
+        const float FixedDeltaTime = 0.02f;   // Unity's default fixed timestep
 
         // ---- host API ----
 
@@ -67,13 +56,11 @@ namespace UnityEngine
 
         public static void Frame(float deltaTime = 1f / 30f)
         {
-            Time.unscaledDeltaTime = deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.frameCount++;
             Time.realtimeSinceStartup += deltaTime;
             Input.NextFrame();
-            GUI.BeginFrame();
             inFrame = true;
             try
             {
@@ -85,18 +72,17 @@ namespace UnityEngine
                 }
                 float dt = Time.deltaTime; int steps = 0;
                 fixedAcc += dt;
-                while (fixedAcc >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0)
+                while (fixedAcc >= FixedDeltaTime)
                 {
-                    fixedAcc -= Time.fixedDeltaTime;
+                    fixedAcc -= FixedDeltaTime;
                     if (++steps > 10) { fixedAcc = 0; break; }
-                    Time.deltaTime = Time.fixedDeltaTime; Each("FixedUpdate"); Time.deltaTime = dt;
+                    Time.deltaTime = FixedDeltaTime; Each("FixedUpdate"); Time.deltaTime = dt;
                 }
                 Each("Update");
-                RunInvokes();
                 RunCoroutines();
                 Each("LateUpdate");
                 for (int i = 0, m = tickers.Count; i < m; i++)
-                    if (tickers[i].onEnabled && !tickers[i].destroyed) tickers[i].Tick(Time.deltaTime, deltaTime);
+                    if (tickers[i].onEnabled && !tickers[i].destroyed) tickers[i].Tick(Time.deltaTime);
                 inGUI = true;
                 n = behaviours.Count;
                 for (int i = 0; i < n; i++)
@@ -119,13 +105,11 @@ namespace UnityEngine
         {
             foreach (var g in scene) Obliterate(g);
             foreach (var g in prefabs) Obliterate(g);
-            scene.Clear(); prefabs.Clear(); behaviours.Clear(); tickers.Clear(); coroutines.Clear(); invokes.Clear();
+            scene.Clear(); prefabs.Clear(); behaviours.Clear(); tickers.Clear(); coroutines.Clear();
             destroyQueue.Clear(); delayed.Clear(); levels.Clear(); pendingLevel = null;
             inFrame = loading = inGUI = inLoad = false; fixedAcc = 0;
-            Time.Reset(); Input.Reset(); Screen.SetResolution(1024, 768, false); Random.seed = DefaultSeed; GUI.Reset();
-            Errors.Clear(); LogLines.Clear(); OpenedURLs.Clear(); QuitRequested = false;
-            AudioListener.volume = 1f; AudioListener.pause = false;
-            LastClipAtPoint = null; LastClipPosition = Vector3.zero; LastClipVolume = 0; ClipsPlayedAtPoint = 0;
+            Time.Reset(); Input.Reset(); Random.seed = DefaultSeed; GUI.Reset();
+            Errors.Clear();
             Application.Reset();
         }
         static void Obliterate(GameObject g)
@@ -142,11 +126,6 @@ namespace UnityEngine
             if (!levels.ContainsKey(index)) { Debug.LogError("Level " + index + " couldn't be loaded because it is not registered"); return; }
             if (inFrame || loading || inLoad) pendingLevel = index; else LoadNow(index);
         }
-        internal static int LevelIndex(string name)
-        {
-            foreach (var kv in levels) if (kv.Value.name == name) return kv.Key;
-            return -1;
-        }
         static void LoadNow(int index)
         {
             inLoad = true;
@@ -159,7 +138,6 @@ namespace UnityEngine
                 if (!g.destroyed && g.inScene && g.transform.parentField == null && !g.dontDestroy) DestroyNow(g);
             Compact();
             Application.loadedLevel = index; Application.loadedLevelName = lv.name;
-            Time.levelLoadTime = Time.time;
             loading = true;
             try { lv.build?.Invoke(); } catch (Exception e) { Report(e, "level build " + lv.name); } finally { loading = false; }
             AwakenScene();
@@ -187,7 +165,7 @@ namespace UnityEngine
         internal static void Enlist(Component c)
         {
             if (c is MonoBehaviour b) behaviours.Add(b);
-            else if (c is ParticleSystem || c is AudioSource) tickers.Add(c);
+            else if (c is ParticleSystem) tickers.Add(c);
         }
         static void SetSceneTree(GameObject g, bool inScene)
         {
@@ -208,7 +186,6 @@ namespace UnityEngine
             behaviours.RemoveAll(b => b.destroyed || !b.go.inScene);
             tickers.RemoveAll(c => c.destroyed || !c.go.inScene);
             coroutines.RemoveAll(c => c.done);
-            invokes.RemoveAll(i => i.owner.destroyed);
         }
 
         // Awake on first activation (not while a level is being built), then OnEnable / OnDisable as the state changes.
@@ -227,13 +204,12 @@ namespace UnityEngine
                 if (c.destroyed || c.dying) return;
                 act = g.inScene && g.activeInHierarchy;
             }
-            bool on = act && c.IsEnabled;
-            if (on && !c.onEnabled)
+            if (act && !c.onEnabled)
             {
-                c.onEnabled = true; c.EngineEnable();
+                c.onEnabled = true;
                 if (c is MonoBehaviour b) Send(b, "OnEnable", null, false);
             }
-            else if (!on && c.onEnabled)
+            else if (!act && c.onEnabled)
             {
                 c.onEnabled = false;
                 if (c is MonoBehaviour b) Send(b, "OnDisable", null, false);
@@ -356,15 +332,7 @@ namespace UnityEngine
             Errors.Add(e);
         }
 
-        internal static void Log(string line, bool error)
-        {
-            LogLines.Add(line);
-            if (LogLines.Count > 200) LogLines.RemoveAt(0);
-            if (error) Console.Error.WriteLine(line);
-            else if (Verbose) Console.WriteLine(line);
-        }
-
-        // ---- coroutines and Invoke ----
+        // ---- coroutines ----
 
         internal static void Step(Coroutine co)
         {
@@ -387,21 +355,10 @@ namespace UnityEngine
                 if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
                 if (y is Coroutine sub && sub.done) continue;
                 co.wait = y; co.frame = Time.frameCount;
-                if (y is WaitForSeconds w) co.until = Time.time + w.seconds;
                 return;
             }
         }
-        static bool Ready(Coroutine co)
-        {
-            if (co.frame >= Time.frameCount) return false;
-            switch (co.wait)
-            {
-                case WaitForSeconds _: return Time.time >= co.until;
-                case WWW w: return w.isDone;
-                case Coroutine c: return c.done;
-                default: return true;
-            }
-        }
+        static bool Ready(Coroutine co) => co.frame < Time.frameCount && !(co.wait is Coroutine c && !c.done);
         static void RunCoroutines()
         {
             for (int i = 0; i < coroutines.Count; i++)
@@ -418,32 +375,13 @@ namespace UnityEngine
         {
             foreach (var co in coroutines) if (co.owner == b) co.done = true;
         }
-        static void RunInvokes()
-        {
-            foreach (var inv in invokes.ToArray())
-            {
-                if (inv.owner.destroyed) { invokes.Remove(inv); continue; }
-                if (Time.time < inv.due || !invokes.Contains(inv)) continue;
-                if (inv.repeat > 0) inv.due += inv.repeat; else invokes.Remove(inv);
-                if (inv.owner.go.activeInHierarchy) Send(inv.owner, inv.method, null, false);
-            }
-        }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
-
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
-        internal float until;
         internal int frame;
         internal bool done;
     }
@@ -451,79 +389,38 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
-        public static float timeSinceLevelLoad => time - levelLoadTime;
-        internal static float levelLoadTime;
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = levelLoadTime = 0; timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0;
+            deltaTime = time = realtimeSinceStartup = 0; timeScale = 1f; frameCount = 0;
         }
-    }
-
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
     }
 
     public static class Application
     {
         public static bool isEditor => false;
-        public static bool isPlaying => true;
         public static bool runInBackground { get; set; }
-        public static int targetFrameRate { get; set; } = -1;
-        public static string dataPath { get; set; } = Directory.GetCurrentDirectory();
-        public static string persistentDataPath => PlayerPrefs.Folder;
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.WindowsPlayer;
+        public static string dataPath { get; } = Directory.GetCurrentDirectory();
         public static int loadedLevel { get; internal set; }
         public static string loadedLevelName { get; internal set; } = "";
-        public static bool isLoadingLevel => Engine.loading;
-        public static int levelCount => Engine.levels.Count;
 
         public static void LoadLevel(int index) => Engine.RequestLoad(index);
-        public static void LoadLevel(string name)
-        {
-            int i = Engine.LevelIndex(name);
-            if (i < 0) Debug.LogError("Level '" + name + "' couldn't be loaded because it is not registered");
-            else Engine.RequestLoad(i);
-        }
-        public static void OpenURL(string url) => Engine.OpenedURLs.Add(url);
-        public static void Quit()
-        {
-            if (Engine.QuitRequested) return;
-            Engine.QuitRequested = true;
-            foreach (var b in Engine.behaviours.ToArray())
-                if (!b.destroyed && b.onEnabled) Engine.Send(b, "OnApplicationQuit", null, false);
-        }
-        internal static void Reset() { loadedLevel = 0; loadedLevelName = ""; runInBackground = false; platform = RuntimePlatform.WindowsPlayer; }
+        internal static void Reset() { loadedLevel = 0; loadedLevelName = ""; }
     }
 
     public static class Debug
     {
-        public static void Log(object message) => Engine.Log(message?.ToString() ?? "Null", false);
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogWarning(object message) => Engine.Log("Warning: " + message, false);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
-        public static void LogError(object message) => Engine.Log("Error: " + message, true);
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogException(Exception exception) => Engine.Log("Exception: " + exception, true);
+        // Log is not shown; errors go to the standard error stream.
+        public static void Log(object message) { }
+        public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
     }
 
     [AttributeUsage(AttributeTargets.Method)] public sealed class RPC : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute
-    {
-        public Type m_Type0, m_Type1, m_Type2;
-        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-    }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 }

@@ -13,9 +13,7 @@ namespace UnityEngine
         internal bool activeSelfField = true, inScene, dontDestroy;
 
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool scene)
         {
@@ -24,14 +22,12 @@ namespace UnityEngine
             if (scene) Engine.EnterScene(this);
         }
 
-        public GameObject gameObject => this;
         public Transform transform => (Transform)components[0];
         public GUITexture guiTexture => GetComponent<GUITexture>();
         public GUIText guiText => GetComponent<GUIText>();
         public Renderer renderer => GetComponent<Renderer>();
         public Camera camera => GetComponent<Camera>();
         public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
-        public AudioSource audio => GetComponent<AudioSource>();
 
         public bool activeSelf => activeSelfField;
         public bool activeInHierarchy
@@ -62,28 +58,11 @@ namespace UnityEngine
             foreach (var c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public Component GetComponent(string type)
-        {
-            foreach (var c in components) if (!c.destroyed && c.GetType().Name == type) return c;
-            return null;
-        }
         public T[] GetComponents<T>() where T : Component
         {
             var r = new List<T>();
             foreach (var c in components) if (!c.destroyed && c is T t) r.Add(t);
             return r.ToArray();
-        }
-        public T GetComponentInChildren<T>() where T : Component
-        {
-            if (!activeInHierarchy) return null;
-            var c = GetComponent<T>();
-            if (c != null) return c;
-            foreach (var ch in transform.children)
-            {
-                var r = ch.go.GetComponentInChildren<T>();
-                if (r != null) return r;
-            }
-            return null;
         }
         public T[] GetComponentsInChildren<T>() where T : Component => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
@@ -99,9 +78,6 @@ namespace UnityEngine
             foreach (var ch in g.transform.children) Collect(ch.go, inactive, r);
         }
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (destroyed || !activeInHierarchy) return;
@@ -131,7 +107,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
         public static GameObject FindGameObjectWithTag(string tag)
         {
             foreach (var g in Engine.scene) if (g.tag == tag && Seen(g)) return g;

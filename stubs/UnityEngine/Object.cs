@@ -16,7 +16,6 @@ namespace UnityEngine
         string _name = "";
 
         public virtual string name { get => _name; set => _name = value; }
-        public int GetInstanceID() => id;
         public override string ToString() => name + " (" + GetType().FullName + ")";
         public override int GetHashCode() => id;
         public override bool Equals(object o) => o is Object x ? this == x : o == null && destroyed;
@@ -31,15 +30,12 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object exists) => Alive(exists);
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, true, position, rotation);
-        public static Object Instantiate(Object original) => Cloner.Clone(original, false, default, default);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Clone(original, position, rotation);
 
         public static void Destroy(Object obj) => Engine.QueueDestroy(obj, -1f);
         public static void Destroy(Object obj, float t) => Engine.QueueDestroy(obj, t);
         public static void DestroyObject(Object obj) => Engine.QueueDestroy(obj, -1f);
-        public static void DestroyObject(Object obj, float t) => Engine.QueueDestroy(obj, t);
         public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => Engine.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -60,7 +56,7 @@ namespace UnityEngine
         }
         public static Object FindObjectOfType(Type type) { var a = FindObjectsOfType(type); return a.Length > 0 ? a[0] : null; }
 
-        // Assets (textures, materials, clips...) are copied memberwise by Instantiate; Material deep-copies its tables.
+        // Assets (textures, materials, clips...) are copied memberwise by Instantiate.
         internal virtual Object CloneAsset()
         {
             var o = (Object)MemberwiseClone(); o.id = ++nextId; o.destroyed = false; o.name = name + "(Clone)"; return o;
@@ -73,7 +69,7 @@ namespace UnityEngine
         enum Kind { Skip, Plain, Ref, Array, List, Serializable }
         static readonly Dictionary<Type, List<(FieldInfo f, Kind k)>> fieldCache = new Dictionary<Type, List<(FieldInfo, Kind)>>();
 
-        internal static Object Clone(Object original, bool place, Vector3 pos, Quaternion rot)
+        internal static Object Clone(Object original, Vector3 pos, Quaternion rot)
         {
             var src = original as GameObject ?? (original as Component)?.gameObject;
             if (src == null) return original.CloneAsset();
@@ -84,8 +80,7 @@ namespace UnityEngine
             root.name = src.name + "(Clone)";
             foreach (var (from, to) in pairs) to.CopyFrom(from, map);
             var t = root.transform;
-            if (place) { t.localPosition = pos; t.localRotation = rot; }
-            else { t.localPosition = src.transform.position; t.localRotation = src.transform.rotation; }
+            t.localPosition = pos; t.localRotation = rot;
             foreach (var g in order) Engine.EnterScene(g);
             if (!Engine.loading) Engine.RefreshTree(root);
             return map[original];
@@ -93,7 +88,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map, List<(Component, Component)> pairs, List<GameObject> order)
         {
-            var g = new GameObject(src.name, false) { tag = src.tag, layer = src.layer };
+            var g = new GameObject(src.name, false) { tag = src.tag };
             g.activeSelfField = src.activeSelfField;
             order.Add(g);
             map[src] = g;

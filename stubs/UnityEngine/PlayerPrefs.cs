@@ -83,8 +83,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue) => Get(key, 'f', out var v) ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue;
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Get(key, 's', out var v) ? v : defaultValue;
-        public static bool HasKey(string key) => Data.ContainsKey(key);
-        public static void DeleteKey(string key) { if (Data.Remove(key)) dirty = true; }
         public static void DeleteAll() { Data.Clear(); dirty = true; }
     }
 }
