@@ -336,7 +336,6 @@ public class AWE : MonoBehaviour
 
     public static void GainAhive(int index)
     {
-        if (index < 0 || index >= AchivesGained.Length) return;
         AchivesGained[index] = true;
         SAVE_int("AchGained" + index, 1);
     }
@@ -438,7 +437,6 @@ public class AWE : MonoBehaviour
 
     public static bool In(int value, int[] set)
     {
-        if (set == null) return false;
         for (int i = 0; i < set.Length; i++)
             if (set[i] == value) return true;
         return false;
