@@ -50,6 +50,11 @@ public static partial class Scenes
         b.NewBallInGame = Silence; b.GOAL_Sound = Silence;
         var portal = ball.AddComponent<A_Portal_Me>();
         portal.portIN = Prefab(Obj("PortIn")); portal.portOUT = Prefab(Obj("PortOut"));
+        foreach (var cow in players)
+        {
+            var cowPortal = cow.AddComponent<A_Portal_Me>();
+            cowPortal.portIN = portal.portIN; cowPortal.portOUT = portal.portOUT;
+        }
 
         MatchStadium();
         MatchDecor();
@@ -147,7 +152,7 @@ public static partial class Scenes
         var w = Window("WinLoseWin", t);
         proc.WinLoseWin = w;
         var wt = w.transform;
-        Text("Money", wt, "0$", 0, 0.5f);                                   // 0
+        Text("Money", wt, "", 0, 0.5f);                                     // 0
         Text("Score", wt, "0:0", 0, 0.4f);                                  // 1
         proc.WinLoseBG = Image("WinLoseBG", wt);                            // 2
         Image("MultHidden", wt);                                            // 3
@@ -156,7 +161,7 @@ public static partial class Scenes
         proc.Win_restart = Button("WinRestart", wt, -0.4f, -0.6f);          // 8
         proc.WinLoseBG1 = Image("WinLoseBG1", wt);                          // 9
         proc.WinLoseBG2 = Image("WinLoseBG2", wt);                          // 10
-        Text("MoneyCounter", wt, "0", 0, 0.1f);                             // 11
+        Text("MoneyCounter", wt, "Money: ", 0, 0.1f);                       // 11
         proc.levelnum = Text("LevelNum", wt);                               // 12
         proc.starnum = Text("StarNum", wt);                                 // 13
         proc.starxxx = Image("StarXXX", wt);                                // 14
@@ -167,7 +172,7 @@ public static partial class Scenes
         proc.ok1 = Image("Ok1", wt); proc.ok2 = Image("Ok2", wt); proc.ok3 = Image("Ok3", wt); // 19-21
         proc.gameovertitle_text = Text("GameOverTitle", wt);                // 22
         proc.WinLoseBG3 = Image("WinLoseBG3", wt);                          // 23
-        Text("StarCounter", wt, "0", 0, 0);                                 // 24
+        Text("StarCounter", wt, "Stars: ", 0, 0);                           // 24
         proc.gameoverbonus1_text = Text("Bonus1Text", wt); proc.gameoverbonus2_text = Text("Bonus2Text", wt);
         proc.FinalScore = Text("FinalScore", wt);
         proc.Star_1_Add = Text("Star1Add", wt); proc.Star_2_Add = Text("Star2Add", wt); proc.Star_3_Add = Text("Star3Add", wt);
@@ -208,9 +213,23 @@ public static partial class Scenes
         tm.myself = mw;
         Text("TutorialMineText", mw.transform, "点击球场放置地雷", 0, 0.5f);
 
+        // the star shop, opened when stars run short: the map's real-money shop (MapShops.cs), with no map to go
+        // back to (Close hides it), and the prices A_AbilProc writes under its products
         var shop = Window("BuyMoneyStars", t);
         proc.BuyMoneyStars = shop;
-        proc.ProductCost = Fill(12, i => Text("ProductCost" + i, shop.transform));
+        var buy = shop.gameObject.AddComponent<Monetiz_Window_FREEMIUM>();
+        buy.SelfWindow = shop;
+        buy.MonBut = Fill(12, i => Button("Product" + i, shop.transform, i < 10 ? -0.8f + (i % 5) * 0.4f : (i == 10 ? -0.4f : 0.4f), i < 5 ? 0.4f : (i < 10 ? 0 : -0.5f), true, true, 0.08f, 0.08f));
+        buy.CloseMonetiz = Button("Close", shop.transform, 0.75f, 0.85f, true, true, 0.06f, 0.06f);
+        buy.label_AdsRem = Text("NoAdsLabel", shop.transform, "No ads", -0.4f, -0.65f).guiText;
+        buy.label_InlAbi = Text("AllAbilsLabel", shop.transform, "All abilities", 0.4f, -0.65f).guiText;
+        buy.Normal = new Material { name = "Normal" };
+        buy.Buyed = new Material { name = "Buyed" };
+        buy.Sales = Fill(10, i => Text("Sale" + i, shop.transform, "-20%", -0.8f + (i % 5) * 0.4f, i < 5 ? 0.55f : 0.15f));
+        // ProductCost 0..4: money packs 5..1 (buttons 4, 5, 6, 7, 9); 5..9: star packs 10..6 (buttons 0, 1, 2, 3, 8);
+        // 10: no ads, 11: all abilities (hidden with their buttons without FreemiumOptions)
+        int[] under = { 4, 5, 6, 7, 9, 0, 1, 2, 3, 8, 10, 11 };
+        proc.ProductCost = Fill(12, i => Text("ProductCost" + i, shop.transform, " ", buy.MonBut[under[i]].alignHorizontal, buy.MonBut[under[i]].alignVertical - (i < 10 ? 0.12f : 0.27f)));
         return proc;
     }
 }

@@ -71,7 +71,7 @@ public static partial class Scenes
             b.ClickSound = Silence;
     }
 
-    // The credits: AWE_cast scrolls its 16 text lines through the Credits list, then returns to the menu.
+    // The credits: AWE_cast scrolls its 15 text lines through the Credits list, then returns to the menu.
     static void Credits()
     {
         Awe();
@@ -80,6 +80,6 @@ public static partial class Scenes
         cast.Title = new Material { name = "CreditsTitle" };
         cast.Text = new Material { name = "CreditsText" };
         cast.Credits = CreditsLines;
-        for (int i = 0; i < 16; i++) Text("Line" + i, cast.transform);
+        for (int i = 0; i < 15; i++) Text("Line" + i, cast.transform).SelfUpdateEveryFrame = true;
     }
 }

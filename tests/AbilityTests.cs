@@ -95,6 +95,8 @@ public class AbilityTests
         Assert.Equal(5, AWE_trueGlobal.MoneyStars);
         Assert.True(proc.BuyMoneyStars.isVisible);
         Assert.True(AWE_trueGlobal.Pause);
+        Play.Click(proc.BuyMoneyStars.GetComponent<Monetiz_Window_FREEMIUM>().CloseMonetiz);
+        Assert.False(proc.BuyMoneyStars.isVisible);
         Play.NoErrors();
     }
 

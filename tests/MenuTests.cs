@@ -124,15 +124,16 @@ public class MenuTests
     public void TheCreditsEndByThemselvesAfterTheLastLine()
     {
         Play.Level(4);
-        var texts = new HashSet<string>();
+        var credits = Play.Find<AWE_cast>().Credits;
+        var texts = new HashSet<string>();   // the texts seen on screen
         for (int f = 0; f < 30 * 30 && Application.loadedLevel == 4; f++)
         {
-            foreach (var t in Object.FindObjectsOfType(typeof(GUIText))) texts.Add(((GUIText)t).text);
+            foreach (GUIText t in Object.FindObjectsOfType(typeof(GUIText)))
+                if (t.transform.position.y > 0 && t.transform.position.y < 1) texts.Add(t.text);
             Engine.Frame();
         }
         Assert.Equal(1, Application.loadedLevel);
-        Assert.Contains("Every cow on the pitch", texts);
-        Assert.Contains("Thanks", texts);
+        foreach (var c in credits) Assert.Contains(c.TrimStart('_'), texts);
         Play.NoErrors();
     }
 
