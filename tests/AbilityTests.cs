@@ -183,13 +183,16 @@ public class AbilityTests
     [Fact]
     public void APortalSendsTheBallToTheMirroredPoint()
     {
-        Start(2, 9, 4);
+        Start(3, 9, 4);
         var at = new Vector3(0.6f, 0, 0.5f);
         Use(0, at);
         Assert.Equal(-0.6f, Play.Find("PortalOut(Clone)").transform.position.x, 3);
         Use(1, at);
         Assert.True(Within(1.5f, () => AWE_trueGlobal.Ach_PortalBallOnly == 1));
         Assert.Contains(GameObject.FindGameObjectsWithTag("Ball"), b => Flat(b.transform.position, new Vector3(-0.6f, 0, 0.5f)) < 0.15f);
+        // a cow goes through a portal too, which ends the ball's run alone
+        Use(0, Cow("team1", 2).transform.position);
+        Assert.True(Within(1.5f, () => AWE_trueGlobal.Ach_PortalBallOnly == 0));
 
         // a portal too near the middle line is pushed off it, and its exit with it
         Use(0, new Vector3(0.05f, 0, -0.5f));

@@ -431,11 +431,10 @@ public class AWE_trueGlobal
     public static string[] Ranks = NewRanks();
 
     // ---- texts ----
-    // Store prices of the 12 products: 0..4 money packs, 5..9 star packs, 10 no ads, 11 all abilities.
+    // Store prices as the star shop reads them: 0..4 money packs, 5 no ads, 6..10 star packs, 11 all abilities.
     public static string[] product_prices = new string[] {
-        "$0.99", "$2.99", "$4.99", "$9.99", "$19.99",
-        "$0.99", "$2.99", "$4.99", "$9.99", "$19.99",
-        "$1.99", "$4.99" };
+        "$0.99", "$2.99", "$4.99", "$9.99", "$19.99", "$1.99",
+        "$0.99", "$2.99", "$4.99", "$9.99", "$19.99", "$4.99" };
     // [mode (MapMenuMode), 0 short / 1 long]
     public static string[,] ModeLang = new string[,] {
         { "Campaign", "Campaign" }, { "Quick", "Quick match" }, { "Online", "Multiplayer" } };
