@@ -81,6 +81,23 @@ public class MapTests
     }
 
     [Fact]
+    public void ASwipeEndingOnALevelPointDoesNotOpenItsBriefing()
+    {
+        Play.Level(2, () => Campaign(3));
+        Play.Seconds(2);
+        var p = Point(2).transform.position;
+        float x = p.x * Screen.width, y = p.y * Screen.height;
+        Input.SetPointer(x - 60, y, true);
+        Play.Frames(1);
+        Input.SetPointer(x, y, true);
+        Play.Frames(1);
+        Input.SetPointer(x, y, false);
+        Play.Frames(2);
+        Assert.False(Play.Find<ShowMission>().showmission.isVisible);
+        Play.NoErrors();
+    }
+
+    [Fact]
     public void PlanetArrowsTurnThePlanetsAndSelectTheLastOpenLevelOfEach()
     {
         Play.Level(2, () => { Campaign(35); AWE_trueGlobal.PlanetsOpen[1] = true; });
@@ -160,6 +177,11 @@ public class MapTests
         Play.Click(buttons[3]);
         Assert.Equal(3, AWE_trueGlobal.GameModeType);
         Assert.False(Point(0).GetComponent<AWE_gui>().Visible);
+        // Exact score: a target score is drawn, team 1 ahead (never 0:0, which the kick-off would already reach).
+        Play.Click(buttons[1]);
+        Play.Frames(1);
+        Assert.Equal(1, AWE_trueGlobal.GameModeType);
+        Assert.True(AWE_trueGlobal.team1_TargPoints > AWE_trueGlobal.team2_TargPoints);
         Play.NoErrors();
 
         Play.Level(2, () => Campaign(1));

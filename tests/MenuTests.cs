@@ -158,6 +158,12 @@ public class MenuTests
         Play.Click(options._Opt_Mute);
         Assert.Equal(0.432f, AWE.Volume, 4);
         Assert.Equal(0.432f, PlayerPrefs.GetFloat("Volume"), 4);
+
+        // The top bar lights every bar, itself too; the listener stays at full volume.
+        Play.Click(options.Vol[7]);
+        Play.Frames(1);
+        Assert.All(options.Vol, b => Assert.True(b.State));
+        Assert.Equal(1f, AudioListener.volume);
         Play.NoErrors();
     }
 

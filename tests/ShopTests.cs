@@ -30,7 +30,7 @@ public class ShopTests
     [Fact]
     public void SelectingAnOwnedKitSavesItAndALockedOneOpensTheUnlockDialog()
     {
-        Play.Level(2, () => AWE_trueGlobal.FlagStoreFreemium[5] = true);
+        Play.Level(2, () => { AWE_trueGlobal.FlagStoreFreemium[5] = true; AWE_trueGlobal.Money = 10000; });
         var g = OpenWardrobe();
         Play.Click(g.flag_xx[1]);                       // button 1 is country 1 % 8 * 5 + 1 / 8 = 5
         Assert.Equal(5, AWE_trueGlobal.CountrySelectedTeam1);
@@ -40,6 +40,16 @@ public class ShopTests
         Play.Click(g.flag_xx[2]);                       // country 10, not owned
         Assert.True(g.showuigarderobe.isVisible);
         Assert.Equal(5, AWE_trueGlobal.CountrySelectedTeam1);
+
+        // Kits 30-39: the dialog shows the price the wardrobe charges.
+        var dialog = Play.Find<uiwindowunlockgarderpbe>();
+        Play.Click(dialog.close);
+        Play.Click(g.flag_xx[6]);                       // country 30
+        Assert.Equal("10000", dialog.moneydes.guiText.text);
+        Play.Click(dialog.buymoney);
+        Play.Frames(1);
+        Assert.Equal(0, AWE_trueGlobal.Money);
+        Assert.Equal(30, AWE_trueGlobal.CountrySelectedTeam1);
         Play.NoErrors();
     }
 

@@ -258,8 +258,8 @@ public class ShowMission : MonoBehaviour {
 			Debug.Log("__________ GameModeType="+AWE_trueGlobal.GameModeType);
 			if (AWE_trueGlobal.GameModeType==1) {
 				
-				AWE_trueGlobal.team1_TargPoints=AWE_trueGlobal.GameOvermission[A_MapPoints.PointSelected][0];
-				AWE_trueGlobal.team2_TargPoints=AWE_trueGlobal.GameOvermission[A_MapPoints.PointSelected][1];
+				if (AWE_trueGlobal.MapMenuMode==0) AWE_trueGlobal.team1_TargPoints=AWE_trueGlobal.GameOvermission[A_MapPoints.PointSelected][0];
+				if (AWE_trueGlobal.MapMenuMode==0) AWE_trueGlobal.team2_TargPoints=AWE_trueGlobal.GameOvermission[A_MapPoints.PointSelected][1];
 				des1.TextLANG[AWE.LANG]="规定比分"+AWE_trueGlobal.team1_TargPoints.ToString()+":"+AWE_trueGlobal.team2_TargPoints.ToString()+"赢得比赛";
 				
 			}else if (AWE_trueGlobal.GameModeType==6) {

@@ -68,16 +68,19 @@ public class AWE : MonoBehaviour
         "Reward: one ability point", "Reward: one ability point" };
 
     private static readonly string[] AchNames = new string[] {
-        "UFO Hunter", "Cow Striker", "Bomber", "Meteor Man", "Portal Master",
-        "Hat-trick", "Five in a Row", "Ten in a Row", "Sieve", "Sparta!",
-        "Spartans", "Red Card Show", "Online Champion", "Collector", "Legend" };
+        "Abduction", "Cow Striker", "Bomber", "Meteor Man", "Portal Master",
+        "Three in a Row", "Five in a Row", "Ten in a Row", "Sieve", "Unavailable",
+        "Spartans", "Red Card Show", "Online Champion", "Unavailable", "Legend" };
+    // What A_AbilProc (and A_PlayerAI for 10) checks; the counters of 0-4 and 8 start again every match.
     private static readonly string[] AchDescriptions = new string[] {
-        "Send 50 cows into UFOs.", "Score 5 goals with cows.", "Hit players with bombs 250 times.",
-        "Hit players with meteors 250 times.", "Send the ball alone through portals 10 times.",
+        "Let UFOs carry off 50 stray cows in one match.", "Score 5 goals with balls kicked by stray cows in one match.",
+        "Hit players with bombs 250 times in one match.", "Hit players with meteors 250 times in one match.",
+        "Send the ball through portals 10 times in a row, nothing else passing through between, in one match.",
         "Win 3 matches in a row.", "Win 5 matches in a row.", "Win 10 matches in a row.",
-        "Let the ball through the gates 10 times.", "Use Sparta on a whole team.",
-        "Turn all 14 players into Spartans.", "Give every player a red card.",
-        "Win 5 online matches.", "Earn every other achievement.", "Get three stars on every level." };
+        "Let 10 goals in a row into the same gate in one match.", "Not awarded in this version.",
+        "Have all 14 players Spartans at once.", "Win a match with every player of both teams shown a red card.",
+        "Win 5 online matches.", "Not awarded in this version.",
+        "Earn every other achievement and three stars on all 60 levels." };
 
     private static AWE Me;
     private static readonly List<AWE_guiProc_button> Buttons = new List<AWE_guiProc_button>();
@@ -129,7 +132,7 @@ public class AWE : MonoBehaviour
         LastHeight = -1;
         Volume = PlayerPrefs.GetFloat("Volume", 1f);
         WasSound = PlayerPrefs.GetFloat("WasSound", 1f);
-        AudioListener.volume = Volume;
+        AudioListener.volume = Mathf.Clamp01(Volume);
         for (int i = 0; i < AchivesGained.Length; i++)
             AchivesGained[i] = PlayerPrefs.GetInt("AchGained" + i, 0) != 0;
         SlowMo = 1f;
@@ -267,8 +270,8 @@ public class AWE : MonoBehaviour
                     if (!Input_Up[p] && !Input_Downed[p]) continue;
                     Vector3 sp = new Vector3(PointerPos[p].x, Screen.height - PointerPos[p].y, 0);
                     if (!t.HitTest(sp)) continue;
-                    if (Input_Up[p]) b.RemoteAction = true;
-                    else b.RemoteDowned = true;
+                    if (Input_click[p]) b.RemoteAction = true;      // a release after a drag presses nothing
+                    else if (Input_Downed[p]) b.RemoteDowned = true;
                 }
             }
             b.MyUpdate();
@@ -325,8 +328,8 @@ public class AWE : MonoBehaviour
 
     public static void SetGlobalVolume(float volume)
     {
-        Volume = Mathf.Clamp01(volume);
-        AudioListener.volume = Volume;
+        Volume = volume;                                   // the options' value (their top bar is 1.008)
+        AudioListener.volume = Mathf.Clamp01(Volume);
         PlayerPrefs.SetFloat("Volume", Volume);
         PlayerPrefs.SetFloat("WasSound", WasSound);
         PlayerPrefs.Save();

@@ -1,11 +1,4 @@
+// GameModeType values by name: only hockey (8) is read (A_tournamentAI).
 public enum gameMode {
-	win,
-	score,
-	lead,
-	twogates,
-	cleansheet,
-	draw,
-	lose,
-	fireball,
-	hockey
+	hockey = 8
 }
