@@ -69,6 +69,7 @@ public class SelectMatchMode : MonoBehaviour {
 			if(btn[1].Action)
 			{
 				AWE_trueGlobal.GameModeType = 1;
+				ShowMission.refresh = true;
 				btn[0].Action = false;
 			}
 			if(btn[2].Action)

@@ -17,8 +17,6 @@ public class A_menu_map : MonoBehaviour
     public AbilsPanel abilsPanel;
 
     private AWE_guiProc_button[] PointButtons = new AWE_guiProc_button[60];
-    // The quick match's game mode the briefing's refresh last drew targets for (-1: none yet on this map).
-    private int QuickTargetsMode = -1;
 
     void Awake()
     {
@@ -53,12 +51,6 @@ public class A_menu_map : MonoBehaviour
         }
         else if (abilsPanel != null)
         {
-            // A quick match of mode 1 (exact score) draws its target score as the briefing's refresh does.
-            if (AWE_trueGlobal.MapMenuMode == 1 && AWE_trueGlobal.GameModeType != QuickTargetsMode)
-            {
-                QuickTargetsMode = AWE_trueGlobal.GameModeType;
-                if (QuickTargetsMode == 1) ShowMission.refresh = true;
-            }
             for (int i = 0; i < abilsPanel.AbilBtn.Length; i++)
             {
                 if (abilsPanel.AbilBtn[i].Action)
