@@ -19,38 +19,39 @@ public class MapTests
     static void Charges(int ability, int count) => PlayerPrefs.SetInt("currentskills_" + ability, count);
 
     [Fact]
-    public void CampaignFromTheMainMenuThroughALevelAndTheAbilityBookReachesTheMatch()
+    public void ANewPlayerFreshFromTheTutorialPicksOwnedAbilitiesInTheBookAndStartsLevelOne()
     {
-        Play.Level(1, () =>
-        {
-            PlayerPrefs.SetInt("currenttutorial", 4);
-            PlayerPrefs.SetInt("firstgame1", 1);
-            Charges(0, 20);
-            Campaign(3);
-        });
+        Play.Level(1);
         var menu = Play.Find<A_MainMenuProc>();
         Play.Click(menu.PlayButton);
         Play.Click(menu.CampaignButton);
         Play.Frames(2);
+        Assert.Equal(3, Application.loadedLevel);                 // the tutorial
+        var tut = Play.Find<Tutorial>();
+        for (int i = 1; i < Tutorial.Tutorialtext.Length; i++) { Play.Click(tut.next); Play.Frames(1); }
+        for (int i = 0; i < 125 * 30 && Application.loadedLevel == 3; i++) Play.Frames(1);   // to its end
         Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal(2, PlayerPrefs.GetInt("currenttutorial"));
         Play.Seconds(2);
 
-        Play.Click(Point(3));
+        Play.Click(Point(0));
         var mission = Play.Find<ShowMission>();
         Assert.True(mission.showmission.isVisible);
         Play.Click(mission.openskill);
         var book = Play.Find<AbilsWindow>();
         Assert.True(book.AbilListWindow.isVisible);
         Play.Click(book.AbilsListButtons[0]);
-        Play.Click(book.AbilsListButtons[0]);
-        Assert.Equal(10, AWE_trueGlobal.SelectedAbilsCount7[0]);
+        Play.Click(book.AbilsListButtons[1]);
+        Assert.False(book.UI_window_buyabils.isVisible);
+        Assert.Equal(5, AWE_trueGlobal.SelectedAbilsCount7[0]);
+        Assert.Equal(5, AWE_trueGlobal.SelectedAbilsCount7[1]);
         Play.NoErrors();
 
         Play.Click(book.startgame);
         Play.Frames(1);
         Assert.Equal(3, Application.loadedLevel);
-        Assert.Equal(3, A_menu_map.PointSelected_curr);
-        Assert.Equal(10, AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[0]);
+        Assert.Equal(0, A_menu_map.PointSelected_curr);
+        Assert.Equal(5, AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[0]);
     }
 
     [Fact]
@@ -160,6 +161,10 @@ public class MapTests
         Play.Click(buttons[3]);
         Assert.Equal(3, AWE_trueGlobal.GameModeType);
         Assert.False(Point(0).GetComponent<AWE_gui>().Visible);
+        // Exit leads back to the main menu.
+        Play.Click(Play.Find<AbilsWindow>().ExitButton);
+        Play.Frames(1);
+        Assert.Equal(1, Application.loadedLevel);
         Play.NoErrors();
 
         Play.Level(2, () => Campaign(1));
@@ -214,9 +219,10 @@ public class MapTests
         Play.Level(2, () => { AWE_trueGlobal.MapMenuMode = 1; AWE_trueGlobal.ProfileAbilsPrices[9] = AWE_trueGlobal.ProfileAbilsPrices2[9] = AWE_trueGlobal.ProfileAbilsPrices3[9] = 0; });
         var book = Play.Find<AbilsWindow>();
         Play.Click(Play.Find<AbilsPanel>().AbilBtn[0]);
+        Play.Click(book.AbilsListButtons[2]);                  // its starting charges into a slot: none left
         Play.Click(book.AbilsListButtons[2]);
         Assert.True(book.UI_window_buyabils.isVisible);
-        Assert.Equal(24, AWE_trueGlobal.SelectedAbilsType7[0]);
+        Assert.Equal(5, AWE_trueGlobal.SelectedAbilsCount7[0]);
         Play.Click(Play.Find<uiwindowbuyabils>().close);
         Assert.False(book.UI_window_buyabils.isVisible);
 
@@ -243,6 +249,7 @@ public class MapTests
         Assert.Equal(750, AWE_trueGlobal.Money);
         Assert.True(AWE_trueGlobal.ProfileOpenedAbilities[5]);
         Assert.Equal(1, PlayerPrefs.GetInt("Abil5"));
+        Assert.Equal(AWE_trueGlobal.abilsCountPick[5], PlayerPrefs.GetInt("currentskills_5"));   // the charges its tip names
         Assert.True(book.showtips.isVisible);
         Assert.False(book.UI_window_nomoney.isVisible);
 
@@ -273,6 +280,7 @@ public class MapTests
         Assert.Equal(10, PlayerPrefs.GetInt("Diamondnum"));
         Assert.True(AWE_trueGlobal.ProfileOpenedAbilities[8]);
         Assert.Equal(1, PlayerPrefs.GetInt("Abil8"));
+        Assert.Equal(AWE_trueGlobal.abilsCountPick[8], PlayerPrefs.GetInt("currentskills_8"));
 
         Play.Click(book.AbilsListButtons[9]);
         Play.Click(dialog.buydiamond);
@@ -309,7 +317,7 @@ public class MapTests
     [Fact]
     public void StartingIsRefusedWithSlotZeroEmptyOrAPointUnused()
     {
-        Play.Level(2, () => { AWE_trueGlobal.MapMenuMode = 1; Charges(0, 20); });
+        Play.Level(2, () => { AWE_trueGlobal.MapMenuMode = 1; });
         var book = Play.Find<AbilsWindow>();
         Play.Click(Play.Find<AbilsPanel>().AbilBtn[0]);
         Play.Click(book.startgame);
@@ -355,15 +363,15 @@ public class MapTests
     [Fact]
     public void ChargesInTheSlotsAreNeitherLostNorDoubledAcrossLevelsAndDirectWritesReachThem()
     {
-        Play.Level(2, () => { AWE_trueGlobal.MapMenuMode = 1; AWE_trueGlobal.OpenedAbilPoints = 1; Charges(0, 20); });
+        Play.Level(2, () => { AWE_trueGlobal.MapMenuMode = 1; AWE_trueGlobal.OpenedAbilPoints = 1; });
         var book = Play.Find<AbilsWindow>();
         Play.Click(Play.Find<AbilsPanel>().AbilBtn[0]);
         Play.Click(book.AbilsListButtons[0]);
-        Assert.Equal(15, RecvAndroidMessage.CurrentSkills[0]);
+        Assert.Equal(0, RecvAndroidMessage.CurrentSkills[0]);
         // Activity_Window pays charges straight into PlayerPrefs.
         Charges(0, PlayerPrefs.GetInt("currentskills_0") + 100);
         Play.Frames(1);
-        Assert.Equal(115, RecvAndroidMessage.CurrentSkills[0]);
+        Assert.Equal(100, RecvAndroidMessage.CurrentSkills[0]);
         Assert.Equal(5, AWE_trueGlobal.SelectedAbilsCount7[0]);
 
         // To the main menu and back: the slot's charges are back in the inventory, the loadout is empty.
@@ -371,16 +379,16 @@ public class MapTests
         Play.Frames(2);
         AWE.SetRenderMode(2);
         Play.Frames(2);
-        Assert.Equal(120, RecvAndroidMessage.CurrentSkills[0]);
+        Assert.Equal(105, RecvAndroidMessage.CurrentSkills[0]);
         Assert.Equal(24, AWE_trueGlobal.SelectedAbilsType7[0]);
         Assert.Equal(AWE_trueGlobal.OpenedAbilPoints, AWE_trueGlobal.CurrentAbilPoints);
 
-        // Into a match with 10 (the menu gave two points) and back through its pause menu, two used: 118 owned.
+        // Into a match with 10 (the menu gave two points) and back through its pause menu, two used: 103 owned.
         book = Play.Find<AbilsWindow>();
         Play.Click(Play.Find<AbilsPanel>().AbilBtn[0]);
         Play.Click(book.AbilsListButtons[0]);
         Play.Click(book.AbilsListButtons[0]);
-        Assert.Equal(110, RecvAndroidMessage.CurrentSkills[0]);
+        Assert.Equal(95, RecvAndroidMessage.CurrentSkills[0]);
         Play.Click(book.startgame);
         Play.Frames(1);
         Assert.Equal(3, Application.loadedLevel);
@@ -390,8 +398,8 @@ public class MapTests
         Play.Click(proc.Pause_Menu);
         Play.Frames(2);
         Assert.Equal(2, Application.loadedLevel);
-        Assert.Equal(118, PlayerPrefs.GetInt("currentskills_0"));
-        Assert.Equal(118, RecvAndroidMessage.CurrentSkills[0]);
+        Assert.Equal(103, PlayerPrefs.GetInt("currentskills_0"));
+        Assert.Equal(103, RecvAndroidMessage.CurrentSkills[0]);
         Assert.Equal(0, AWE_trueGlobal.SelectedAbilsCount7[0]);
     }
 }

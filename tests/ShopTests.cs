@@ -246,9 +246,8 @@ public class ShopTests
         Play.NoErrors();
     }
 
-    static RotatableGuiItem OpenWheel(int spins)
+    static RotatableGuiItem OpenWheel()
     {
-        PlayerPrefs.SetInt("turntimes", spins);
         var a = OpenActivity();
         Play.Click(a.TabDailyFortuneButton);
         Play.Frames(1);                                 // the wheel starts
@@ -272,7 +271,14 @@ public class ShopTests
     public void SpinUsesTheLastSpinAndPaysThePrizeItShowsAndWithNoneLeftPaysNothing()
     {
         Play.Level(2, AfterTutorial);
-        var r = OpenWheel(1);
+        Engine.Run(5 * 60, 1f);                         // online to the first mark (one-second frames): one spin
+        Assert.Equal(1, PlayerPrefs.GetInt("turntimes"));
+        AWE.SetRenderMode(1); Play.Frames(2);           // to the main menu and back: the same session, no more
+        AWE.SetRenderMode(2); Play.Frames(2);
+        var r = OpenWheel();
+        Assert.Equal(1, PlayerPrefs.GetInt("turntimes"));
+        Assert.True(r.turntime[1].GetComponent<AWE_gui>().Visible);
+        Assert.False(r.turntime[2].GetComponent<AWE_gui>().Visible);
         Spin(r);
         Assert.True(RotatableGuiItem.turnstart);
         Assert.Equal(0, PlayerPrefs.GetInt("turntimes"));
@@ -303,7 +309,8 @@ public class ShopTests
     public void NeedleStoppingAnywhereInASectorPaysItsPrize()
     {
         Play.Level(2, AfterTutorial);
-        var r = OpenWheel(2);
+        Engine.Run(10 * 60, 1f);                        // online to the second mark: two spins
+        var r = OpenWheel();
 
         Spin(r);
         r.data = XmlMgr.GetInstance().GetTopInfo(4);    // 1万金币, sector -85..-50

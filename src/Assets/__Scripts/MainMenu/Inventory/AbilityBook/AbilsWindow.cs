@@ -142,6 +142,9 @@ public class AbilsWindow : MonoBehaviour {
 				AWE.SetRenderMode (3);
 			}
 		}
+		if (ExitButton.Action) {
+			AWE.SetRenderMode (1);
+		}
 		
 		if (Close.Action || ReqwestClose) {
 			ReqwestClose=false;
@@ -196,6 +199,7 @@ public class AbilsWindow : MonoBehaviour {
 						PlayerPrefs.SetInt ("Task2",Task2);
 					}
 					AWE_trueGlobal.ProfileOpenedAbilities [SelectToUnlock] = true;
+					RecvAndroidMessage.addskills (SelectToUnlock, AWE_trueGlobal.abilsCountPick [SelectToUnlock]);
 					HeroCraft.SDK.ForwardClasses.Analytics.Track ("Unlock_abil", "Type=" + SelectToUnlock);
 					_UNLOCK.SetVisible (false);
 					_UnlockLabel.SetVisible (false);
@@ -225,6 +229,7 @@ public class AbilsWindow : MonoBehaviour {
 				uiwindowunlockabils.tobuy=false;
 				if(A_menu_map.Singletone.DecreaseModeny(uiwindowunlockabils.prices)){
 					AWE_trueGlobal.ProfileOpenedAbilities[SelectToUnlock] = true;
+					RecvAndroidMessage.addskills(SelectToUnlock, AWE_trueGlobal.abilsCountPick[SelectToUnlock]);
 					HeroCraft.SDK.ForwardClasses.Analytics.Track("Unlock_abil","Type="+SelectToUnlock);
 					_UNLOCK.SetVisible (false);
 					_UnlockLabel.SetVisible (false);
