@@ -25,7 +25,7 @@ namespace ExitGames.Client.Photon
     public class Hashtable : Dictionary<object, object> { }
 }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered }
+public enum PhotonTargets { Others }
 public enum PeerState { PeerCreated, Connecting, JoinedLobby, Joining, Joined, Leaving, Disconnecting, Disconnected }
 public enum LobbyType : byte { Default = 0, SqlLobby = 2 }
 public enum MatchmakingMode : byte { FillRoom = 0 }
@@ -48,12 +48,11 @@ public class TypedLobby
 
 public class PhotonPlayer
 {
-    public int ID;
+    internal int ID;
     public string name;
-    public readonly bool isLocal;
+    internal readonly bool isLocal;
     public PhotonPlayer(bool isLocal, string name) { this.isLocal = isLocal; this.name = name; }
     public bool isMasterClient => PhotonServer.CurrentRoom != null && PhotonServer.CurrentRoom.master == this;
-    public override string ToString() => "#" + ID + " '" + name + "'" + (isLocal ? " (local)" : "");
 }
 
 public class PhotonMessageInfo
@@ -80,12 +79,10 @@ public class PhotonView : MonoBehaviour
 
     public static PhotonView Get(Component component) => component.GetComponent<PhotonView>();
 
-    // Recorded in PhotonServer.SentRPCs; All/AllBuffered (and MasterClient on the master) also run here at once, as PUN does.
+    // Recorded in PhotonServer.SentRPCs (the game sends only to Others: nothing runs here).
     public void RPC(string methodName, PhotonTargets target, params object[] parameters)
     {
         PhotonServer.SentRPCs.Add((this, methodName, target, parameters));
-        if (target == PhotonTargets.All || target == PhotonTargets.AllBuffered || (target == PhotonTargets.MasterClient && PhotonNetwork.isMasterClient))
-            ExecuteRPC(methodName, parameters);
     }
 
     // Calls the [RPC] methods of that name and arity on every MonoBehaviour of this view's GameObject.
@@ -235,9 +232,9 @@ public static class PhotonServer
         public bool full => maxPlayers > 0 && players.Count >= maxPlayers;
     }
 
-    public static readonly List<Room> Rooms = new List<Room>();
+    internal static readonly List<Room> Rooms = new List<Room>();
     public static Room CurrentRoom { get; private set; }
-    public static PhotonPlayer LocalPlayer { get; private set; } = new PhotonPlayer(true, "");
+    internal static PhotonPlayer LocalPlayer { get; private set; } = new PhotonPlayer(true, "");
     public static readonly List<(PhotonView view, string method, PhotonTargets target, object[] args)> SentRPCs = new List<(PhotonView, string, PhotonTargets, object[])>();
     const float SendInterval = 0.1f;
 
@@ -245,11 +242,11 @@ public static class PhotonServer
     static PhotonHandler handler;
     static float nextSend;
 
-    // A room made by another player (its master, named masterName), for JoinRandomRoom / JoinRoom to find.
-    public static Room AddRoom(string name, ExitGames.Client.Photon.Hashtable customProperties = null, TypedLobby lobby = null, int maxPlayers = 2, string masterName = "Remote")
+    // A room for two made by another player (its master), for JoinRandomRoom / JoinRoom to find.
+    public static Room AddRoom(string name, ExitGames.Client.Photon.Hashtable customProperties = null, TypedLobby lobby = null)
     {
-        var room = new Room { name = name, lobby = lobby, maxPlayers = maxPlayers, customProperties = customProperties ?? new ExitGames.Client.Photon.Hashtable() };
-        var master = new PhotonPlayer(false, masterName) { ID = ++room.lastActorId };
+        var room = new Room { name = name, lobby = lobby, maxPlayers = 2, customProperties = customProperties ?? new ExitGames.Client.Photon.Hashtable() };
+        var master = new PhotonPlayer(false, "Remote") { ID = ++room.lastActorId };
         room.players.Add(master);
         room.master = master;
         Rooms.Add(room);
@@ -271,13 +268,13 @@ public static class PhotonServer
         return player;
     }
 
-    // That player (default: the last other player in the room) leaves (queued): OnPhotonPlayerDisconnected(player);
+    // The last other player in the room leaves (queued): OnPhotonPlayerDisconnected(player);
     // if it was the master, this client becomes the master (OnMasterClientSwitched).
-    public static void RemoteLeaves(PhotonPlayer player = null)
+    public static void RemoteLeaves()
     {
         Enqueue(() =>
         {
-            var p = player ?? CurrentRoom?.players.LastOrDefault(x => !x.isLocal);
+            var p = CurrentRoom?.players.LastOrDefault(x => !x.isLocal);
             if (CurrentRoom == null || p == null || !CurrentRoom.players.Remove(p)) return;
             bool wasMaster = CurrentRoom.master == p;
             if (wasMaster) CurrentRoom.master = CurrentRoom.players[0];

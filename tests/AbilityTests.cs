@@ -61,7 +61,7 @@ public class AbilityTests
     [Fact]
     public void APlacementSpendsAChargeAndAnEmptySlotPlacesNothing()
     {
-        Start(1, 0);
+        Start(1, 0, 6);
         var spot = new Vector3(-1.3f, 0, -1f);
         Use(0, spot);
         Assert.Equal(1, Count<A_MineProc>());
@@ -71,6 +71,9 @@ public class AbilityTests
         Assert.True(proc.AbilAddButtons[0].GetComponent<AWE_gui>().Visible);
         Tap(spot + new Vector3(0.3f, 0, 0));
         Assert.Equal(1, Count<A_MineProc>());
+        Play.Click(proc.AbilButtons[1]);                              // slow motion is spent on the press, and counted
+        Assert.Equal(0, AWE_trueGlobal.SelectedAbilsCount7[1]);
+        Assert.Equal(1, A_AbilProc.useshijianbianman);
         Play.NoErrors();
     }
 
@@ -173,6 +176,7 @@ public class AbilityTests
         Use(2, bomb);
         Assert.True(Within(2.5f, () => !blockAt(bomb)));
         Use(3, tornado);
+        Assert.Equal(1, A_AbilProc.uselongjuanfeng);
         Assert.True(Within(3, () => !blockAt(tornado)));
         Assert.True(blockAt(spare));
         Play.NoErrors();
@@ -373,37 +377,38 @@ public class AbilityTests
         Play.NoErrors();
     }
 
-    // A quick match whose computer opponent picked the ability (only that one is open); the seed is tried until it does.
-    static void QuickMatchPicking(int ability)
+    // A quick match whose computer opponent picked the abilities (only those are open); the seed is tried until it does.
+    static void QuickMatchPicking(params int[] abilities)
     {
         for (int seed = 1; seed < 80; seed++)
         {
             Play.Level(3, () =>
             {
                 AWE_trueGlobal.MapMenuMode = 1;
-                for (int i = 0; i < 24; i++) AWE_trueGlobal.ProfileOpenedAbilities[i] = i == ability;
+                for (int i = 0; i < 24; i++) AWE_trueGlobal.ProfileOpenedAbilities[i] = abilities.Contains(i);
                 UnityEngine.Random.seed = seed;
             });
             var ai = Play.Find<A_QuickMatchAI>();
             var picks = (int[])typeof(A_QuickMatchAI).GetField("RandomAbils", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ai);
-            if (picks.Contains(ability)) return;
+            if (abilities.All(picks.Contains)) return;
         }
-        Assert.Fail("never picked " + ability);
+        Assert.Fail("never picked " + string.Join(", ", abilities));
     }
 
     [Fact]
     public void TheQuickMatchAICastsItsPicksDuringTheMatchAndNothingWhilePaused()
     {
-        QuickMatchPicking(3);
+        QuickMatchPicking(3, 14);
         Assert.Null(Play.Find<A_tournamentAI>());
-        Play.Seconds(7.5f);
+        Assert.True(Within(8, () => AWE_trueGlobal.BeginMatch));   // paused at the kick-off, before its first casts
         proc = Play.Find<A_AbilProc>();
         Play.Click(proc.Pause_Pause);
         Assert.True(AWE_trueGlobal.Pause);
         Assert.Equal(new string[0], Seen(4));
         Play.Click(proc.Pause_Pause);
         Assert.False(AWE_trueGlobal.Pause);
-        Assert.Equal(new[] { "A_Glue", "A_MineProc" }, Seen(8));   // the two slots it never fills hold 0, the mine
+        Assert.Equal(new[] { "A_Glue", "A_MineProc", "_A_sparta" }, Seen(8));   // the two slots it never fills hold 0, the mine
+        Assert.Contains(GameObject.FindGameObjectsWithTag("team2"), c => AI(c).Sparta > 0);
         Play.NoErrors();
     }
 

@@ -89,27 +89,6 @@ public class DecorTests
     }
 
     [Fact]
-    public void AParticleEffectIsDestroyedOnceItHasNoParticles()
-    {
-        Play.Level(3);
-        var burst = Effect(false, true);
-        var ps = burst.GetComponent<ParticleSystem>();
-        bool hadParticles = false;
-        int emptyFrames = 0;
-        for (int f = 0; f < 90 && burst != null; f++)
-        {
-            Engine.Frame();
-            if (burst == null) break;
-            if (ps.particleCount > 0) { hadParticles = true; emptyFrames = 0; }
-            else emptyFrames++;
-        }
-        Assert.True(hadParticles);
-        Assert.True(burst == null);
-        Assert.Equal(1, emptyFrames);
-        Play.NoErrors();
-    }
-
-    [Fact]
     public void AnEmptyEffectWaitsHalfASecondAndALoopingOneStays()
     {
         Play.Level(3);

@@ -118,7 +118,10 @@ public class MatchTests
     [Fact]
     public void ExtraTimeBoughtWithStarsResumesWithClock()
     {
-        KickedOff(() => AWE_trueGlobal.MoneyStars = 400);
+        KickedOff(() => { AWE_trueGlobal.MoneyStars = 400; AWE_trueGlobal.SelectedAbilsType7[0] = 0; AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[0] = 1; });
+        Play.Click(Proc.AbilButtons[0]);                             // the slot's one mine placed: its refill button shows
+        var spot = Camera.main.WorldToScreenPoint(new Vector3(-1.3f, 0, -1f));
+        Play.ClickAt(spot.x, spot.y);
         EndWith(0, 1);
         Assert.True(Proc.WinLoseExtra.isVisible);
         Assert.True(AWE_trueGlobal.Pause);
@@ -129,6 +132,7 @@ public class MatchTests
         Assert.True(Proc.timer.activeSelf);                          // slip 15: the clock is back
         Assert.True(Proc.TimerLabel.gameObject.activeSelf);
         Assert.True(Proc.MainGameUI.isVisible);
+        Assert.True(Proc.AbilAddButtons[0].GetComponent<AWE_gui>().Visible);   // and still does
         Play.Seconds(2);
         Assert.Equal(0, AWE_trueGlobal.min);
         EndWith(0, 1);
@@ -220,8 +224,8 @@ public class MatchTests
     public void FirstCampaignStartPlaysTutorialAndGuidedLoadoutSetsStep4()
     {
         Play.Level(1);
-        AWE_trueGlobal.MapMenuMode = 0;
-        typeof(A_MainMenuProc).GetMethod("ChooseMode", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(Play.Find<A_MainMenuProc>(), new object[] { 0 });
+        Play.Click(Play.Find<A_MainMenuProc>().PlayButton);
+        Play.Click(Play.Find<A_MainMenuProc>().CampaignButton);
         Play.Frames(2);
         Assert.Equal(3, Application.loadedLevel);
         Assert.Equal(60, A_MapPoints.PointSelected);
@@ -250,8 +254,19 @@ public class MatchTests
     [Fact]
     public void NonCampaignWinShowsNoStaleStars()
     {
-        KickedOff(); EndWith(3, 0); Play.Seconds(7);                 // a 3-star campaign win
-        KickedOff(() => AWE_trueGlobal.MapMenuMode = 1); EndWith(3, 0); Play.Seconds(7);
+        KickedOff(() => { AWE_trueGlobal.SelectedAbilsType7[0] = 0; AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[0] = 10; });
+        EndWith(3, 0); Play.Seconds(7);                               // a 3-star campaign win; the mines go back to the inventory
+        Play.Click(Proc.Win_next); Play.Frames(2);                    // the map
+        AWE.SetRenderMode(1); Play.Frames(2);                         // the main menu (the map has no button for it here)
+        var menu = Play.Find<A_MainMenuProc>();
+        Play.Click(menu.PlayButton); Play.Click(menu.QuickMatchButton); Play.Frames(2);
+        var book = Play.Find<AbilsWindow>();
+        Play.Click(Play.Find<AbilsPanel>().AbilBtn[0]);
+        Play.Click(book.AbilsListButtons[0]); Play.Click(book.AbilsListButtons[0]);
+        Play.Click(book.startgame); Play.Frames(1);                  // a quick match
+        Assert.Equal((3, 1), (Application.loadedLevel, AWE_trueGlobal.MapMenuMode));
+        Play.Seconds(7.5f); EndWith(3, 0); Play.Seconds(7);
+        Assert.Equal(1, AWE_trueGlobal.WinLose);
         Assert.False(Proc.transform.Find("WinLoseWin").GetChild(4).GetComponent<AWE_gui>().Visible);   // slip 14
         Play.NoErrors();
     }

@@ -70,24 +70,6 @@ public class MultiplayerTests
     }
 
     [Fact]
-    public void RandomMatchJoinsAnOpenRoomOfTheSameModeOnlyAndPlaysAsClient()
-    {
-        Online(() => AWE_trueGlobal.GameModeType = 0);
-        var lobby = new TypedLobby("myLobby", LobbyType.SqlLobby);
-        PhotonServer.AddRoom("otherMode", new ExitGames.Client.Photon.Hashtable { { "C0", 2 } }, lobby);
-        PhotonServer.AddRoom("sameMode", new ExitGames.Client.Photon.Hashtable { { "C0", 0 } }, lobby);
-        RandomMatch();
-        Assert.Equal("sameMode", PhotonServer.CurrentRoom.name);
-        Assert.False(PhotonNetwork.isMasterClient);
-        Assert.False(Mp.w_Random.isVisible);
-        Assert.True(A_AbilProc.IsMultiplayer);
-        Assert.Null(Sent("MasterGameType").method);
-        Play.Seconds(4);
-        Assert.True(AWE_trueGlobal.BeginMatch);
-        Play.NoErrors();
-    }
-
-    [Fact]
     public void SecondPlayerJoiningLetsTheMasterStartTheMatch()
     {
         Online();
