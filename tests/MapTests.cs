@@ -397,9 +397,10 @@ public class MapTests
         Assert.Equal(5, AWE_trueGlobal.SelectedAbilsCount7[0]);
 
         // To the main menu and back: the slot's charges are back in the inventory, the loadout is empty.
-        AWE.SetRenderMode(1);
+        Play.Click(book.ExitButton);
         Play.Frames(2);
-        AWE.SetRenderMode(2);
+        Play.Click(Play.Find<A_MainMenuProc>().PlayButton);
+        Play.Click(Play.Find<A_MainMenuProc>().QuickMatchButton);
         Play.Frames(2);
         Assert.Equal(105, RecvAndroidMessage.CurrentSkills[0]);
         Assert.Equal(24, AWE_trueGlobal.SelectedAbilsType7[0]);

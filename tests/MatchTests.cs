@@ -257,7 +257,7 @@ public class MatchTests
         KickedOff(() => { AWE_trueGlobal.SelectedAbilsType7[0] = 0; AWE_trueGlobal.SelectedAbilsCountSaveOnStart7[0] = 10; });
         EndWith(3, 0); Play.Seconds(7);                               // a 3-star campaign win; the mines go back to the inventory
         Play.Click(Proc.Win_next); Play.Frames(2);                    // the map
-        AWE.SetRenderMode(1); Play.Frames(2);                         // the main menu (the map has no button for it here)
+        Play.Click(Play.Find<AbilsWindow>().ExitButton); Play.Frames(2);   // the main menu
         var menu = Play.Find<A_MainMenuProc>();
         Play.Click(menu.PlayButton); Play.Click(menu.QuickMatchButton); Play.Frames(2);
         var book = Play.Find<AbilsWindow>();

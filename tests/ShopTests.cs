@@ -283,8 +283,8 @@ public class ShopTests
         Play.Level(2, AfterTutorial);
         Engine.Run(5 * 60, 1f);                         // online to the first mark (one-second frames): one spin
         Assert.Equal(1, PlayerPrefs.GetInt("turntimes"));
-        AWE.SetRenderMode(1); Play.Frames(2);           // to the main menu and back: the same session, no more
-        AWE.SetRenderMode(2); Play.Frames(2);
+        Play.Click(Play.Find<AbilsWindow>().ExitButton); Play.Frames(2);    // to the main menu and back: the same session, no more
+        Play.Click(Play.Find<A_MainMenuProc>().PlayButton); Play.Click(Play.Find<A_MainMenuProc>().CampaignButton); Play.Frames(2);
         var r = OpenWheel();
         Assert.Equal(1, PlayerPrefs.GetInt("turntimes"));
         Assert.True(r.turntime[1].GetComponent<AWE_gui>().Visible);
