@@ -45,6 +45,8 @@ public static partial class Scenes
         proc.BlockPref = Prefab(AbilObj("Block", "Block")); proc.BlockPref.AddComponent<A_block>();
         proc.FirewallPref = Prefab(AbilObj("Firewall", "Firewall")); proc.FirewallPref.AddComponent<A_Firewall>();
         proc.CagePref = Prefab(AbilObj("Cage", "JustDestructable"));
+        var cage = proc.CagePref.AddComponent<A_Cage>();
+        cage.CageFallPFX_prefab = fall; cage.FallSound = Silence;
 
         // 7 meteor, its smoke trail and crater
         var meteor = AbilObj("Meteor");

@@ -279,6 +279,21 @@ public class AbilityTests
     }
 
     [Fact]
+    public void ACageLandsOnACowAndHoldsItThenGoes()
+    {
+        Start(1, 15);
+        var cow = Cow("team2", 3);
+        Use(0, cow.transform.position);
+        var cage = All<A_Cage>()[0];
+        Assert.True(Within(1, () => cage.transform.position.y == 0));
+        var held = cow.transform.position;
+        Play.Seconds(2);
+        Assert.True(Flat(cow.transform.position, held) < 0.01f);
+        Assert.True(Within(6, () => Count<A_Cage>() == 0));
+        Play.NoErrors();
+    }
+
+    [Fact]
     public void ARocketLauncherShootsDownAUfo()
     {
         Start(1, 21, 19);
@@ -358,6 +373,8 @@ public class AbilityTests
         Assert.Equal(new string[0], Seen(7));
         Assert.Equal(new[] { "A_Plane", "A_Portal", "A_UFO", "_A_sparta" }, Seen(12));
         Assert.Contains(GameObject.FindGameObjectsWithTag("team2"), c => AI(c).Sparta > 0);
+        Play.Level(3, () => A_MapPoints.PointSelected = 41);   // 21, 23, ...: the rockets come before the turret
+        Assert.Contains("A_Turret", Seen(9));
         Play.NoErrors();
     }
 

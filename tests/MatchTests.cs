@@ -169,8 +169,11 @@ public class MatchTests
         Play.Click(Proc.Pause_Pause);
         Assert.False(AWE_trueGlobal.Pause);
         bool fixedCam = AWE_trueGlobal.FixedCamera;
+        var view = Camera.main.transform.position;
         Play.Click(Proc.CameraButton);
         Assert.NotEqual(fixedCam, AWE_trueGlobal.FixedCamera);
+        Play.Seconds(1);
+        Assert.True(Camera.main.transform.position.y < view.y - 1);   // the closer view, over the ball
         Play.Click(Proc.Pause_Pause);
         Play.Click(Proc.Pause_Menu);
         Play.Frames(2);
@@ -210,6 +213,7 @@ public class MatchTests
         }
         Assert.Equal(7, GameObject.FindGameObjectsWithTag("team1").Concat(GameObject.FindGameObjectsWithTag("team2")).Count(c => c.GetComponent<A_PlayerAI>().RedCard > 0));
         Assert.True(Play.Find<Tutorial2>().myself.isVisible);
+        AWE_trueGlobal.team2_points = 99;                            // a lost tutorial offers no extra time
         Play.Seconds(125);
         Assert.Equal(2, PlayerPrefs.GetInt("currenttutorial"));
         Assert.Equal(2, Application.loadedLevel);

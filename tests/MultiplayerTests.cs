@@ -253,8 +253,8 @@ public class MultiplayerTests
     public void OtherPlayerLeavingNearTheEndCountsAsAWin()
     {
         MatchAsMaster();
-        AWE_trueGlobal.min = 1;
-        AWE_trueGlobal.sec = 30;
+        AWE_trueGlobal.min = 0;
+        AWE_trueGlobal.sec = 50;
         PhotonServer.RemoteLeaves();
         Play.Frames(3);
         Assert.Equal(1, AWE_trueGlobal.WinLose);

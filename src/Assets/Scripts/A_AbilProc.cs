@@ -3027,7 +3027,7 @@ public  void addcanon()
                 {
                     timer.SetActive(false);
                     TimerLabel.SetVisible(false);
-                    if (AWE_trueGlobal.MapMenuMode == 2)
+                    if (AWE_trueGlobal.MapMenuMode == 2 || A_MapPoints.PointSelected == 60)
                     {
                         ExtraTime = false;
                     }

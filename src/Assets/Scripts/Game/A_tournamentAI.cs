@@ -480,9 +480,9 @@ public class A_tournamentAI : MonoBehaviour
 						timers [39] = 12f;
 					}
 				} else if (Num == 23) { //turret
-					if (timers [37] <= 0) {
+					if (timers [40] <= 0) {
 						Instantiate (TurretPref, new Vector3 (Random.Range (-0.2f, -0.6f), 1.1f, Random.Range (-0.8f, 0.8f)), empty);
-						timers [37] = 18;
+						timers [40] = 18;
 					}
 				} else if (Num == 312) { //giant
 					if (timers [35] <= 0) {

@@ -499,7 +499,7 @@ public class AWE_multiplayer : MonoBehaviour {
 					if(MulWinMode==-1)
 					{
 						PhotonNetwork.LeaveRoom();
-						if(AWE_trueGlobal.min<2 && AWE_trueGlobal.sec<45)
+						if(AWE_trueGlobal.min*60+AWE_trueGlobal.sec<105)
 						{
 							AWE_trueGlobal.WinLose=1;	
 							AWE_trueGlobal.min=0;
