@@ -105,6 +105,7 @@ public class MatchTests
     public void RestartReloadsTheLevel()
     {
         KickedOff();
+        Play.Click(Proc.CameraButton);                                // the closer view, until the balls go
         EndWith(2, 0);
         Play.Seconds(3);
         PlayerPrefs.SetInt("thefirstgame1", 1);

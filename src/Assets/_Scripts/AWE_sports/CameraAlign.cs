@@ -10,10 +10,11 @@ public class CameraAlign : MonoBehaviour
         Home = transform.position;
     }
 
-    // FixedCamera (the camera button, a pinch in): half as far, over the ball; otherwise back to the whole pitch
+    // FixedCamera (the camera button, a pinch in): half as far, over the ball while there is one; otherwise back to the whole pitch
     void Update()
     {
-        Vector3 target = AWE_trueGlobal.FixedCamera ? GameObject.FindGameObjectWithTag("Ball").transform.position + Home * 0.5f : Home;
+        GameObject ball = GameObject.FindGameObjectWithTag("Ball");
+        Vector3 target = AWE_trueGlobal.FixedCamera && ball != null ? ball.transform.position + Home * 0.5f : Home;
         transform.position += (target - transform.position) * Mathf.Min(1f, 4f * Time.deltaTime);
     }
 
