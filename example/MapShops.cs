@@ -25,18 +25,9 @@ public static partial class Scenes
         money.CloseMonetiz = Button("Close", free.transform, 0.75f, 0.85f, true, true, 0.06f, 0.06f);
 
         var paid = Window("MonetizFreemium");
-        var shop = paid.gameObject.AddComponent<Monetiz_Window_FREEMIUM>();
+        var shop = FreemiumShop(paid);
         shop.link = map;
-        shop.SelfWindow = paid;
         shop.BaksButton = baks;
-        // Products: buttons 9, 7, 6, 5, 4 the money packs 1..5; 8, 3, 2, 1, 0 the star packs 6..10; 10 no ads; 11 all abilities.
-        shop.MonBut = Fill(12, i => Button("Product" + i, paid.transform, i < 10 ? -0.8f + (i % 5) * 0.4f : (i == 10 ? -0.4f : 0.4f), i < 5 ? 0.4f : (i < 10 ? 0 : -0.5f), true, true, 0.08f, 0.08f));
-        shop.CloseMonetiz = Button("Close", paid.transform, 0.75f, 0.85f, true, true, 0.06f, 0.06f);
-        shop.label_AdsRem = Text("NoAdsLabel", paid.transform, "No ads", -0.4f, -0.65f).guiText;
-        shop.label_InlAbi = Text("AllAbilsLabel", paid.transform, "All abilities", 0.4f, -0.65f).guiText;
-        shop.Normal = new Material { name = "Normal" };
-        shop.Buyed = new Material { name = "Buyed" };
-        shop.Sales = Fill(10, i => Text("Sale" + i, paid.transform, "-20%", -0.8f + (i % 5) * 0.4f, i < 5 ? 0.55f : 0.15f));
         map.MONTEZ_WIN = free;
         map.MONTEZ_WIN_FREEMIUM = paid;
 
@@ -247,5 +238,21 @@ public static partial class Scenes
     {
         c.gameObject.tag = tag;
         return c.gameObject;
+    }
+
+    // The real-money shop in window w (the map's, and the match's star shop): its products, Close, labels and sales.
+    static Monetiz_Window_FREEMIUM FreemiumShop(AWE_window w)
+    {
+        var shop = w.gameObject.AddComponent<Monetiz_Window_FREEMIUM>();
+        shop.SelfWindow = w;
+        // Products: buttons 9, 7, 6, 5, 4 the money packs 1..5; 8, 3, 2, 1, 0 the star packs 6..10; 10 no ads; 11 all abilities.
+        shop.MonBut = Fill(12, i => Button("Product" + i, w.transform, i < 10 ? -0.8f + (i % 5) * 0.4f : (i == 10 ? -0.4f : 0.4f), i < 5 ? 0.4f : (i < 10 ? 0 : -0.5f), true, true, 0.08f, 0.08f));
+        shop.CloseMonetiz = Button("Close", w.transform, 0.75f, 0.85f, true, true, 0.06f, 0.06f);
+        shop.label_AdsRem = Text("NoAdsLabel", w.transform, "No ads", -0.4f, -0.65f).guiText;
+        shop.label_InlAbi = Text("AllAbilsLabel", w.transform, "All abilities", 0.4f, -0.65f).guiText;
+        shop.Normal = new Material { name = "Normal" };
+        shop.Buyed = new Material { name = "Buyed" };
+        shop.Sales = Fill(10, i => Text("Sale" + i, w.transform, "-20%", -0.8f + (i % 5) * 0.4f, i < 5 ? 0.55f : 0.15f));
+        return shop;
     }
 }

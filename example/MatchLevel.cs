@@ -217,15 +217,7 @@ public static partial class Scenes
         // back to (Close hides it), and the prices A_AbilProc writes under its products
         var shop = Window("BuyMoneyStars", t);
         proc.BuyMoneyStars = shop;
-        var buy = shop.gameObject.AddComponent<Monetiz_Window_FREEMIUM>();
-        buy.SelfWindow = shop;
-        buy.MonBut = Fill(12, i => Button("Product" + i, shop.transform, i < 10 ? -0.8f + (i % 5) * 0.4f : (i == 10 ? -0.4f : 0.4f), i < 5 ? 0.4f : (i < 10 ? 0 : -0.5f), true, true, 0.08f, 0.08f));
-        buy.CloseMonetiz = Button("Close", shop.transform, 0.75f, 0.85f, true, true, 0.06f, 0.06f);
-        buy.label_AdsRem = Text("NoAdsLabel", shop.transform, "No ads", -0.4f, -0.65f).guiText;
-        buy.label_InlAbi = Text("AllAbilsLabel", shop.transform, "All abilities", 0.4f, -0.65f).guiText;
-        buy.Normal = new Material { name = "Normal" };
-        buy.Buyed = new Material { name = "Buyed" };
-        buy.Sales = Fill(10, i => Text("Sale" + i, shop.transform, "-20%", -0.8f + (i % 5) * 0.4f, i < 5 ? 0.55f : 0.15f));
+        var buy = FreemiumShop(shop);
         // ProductCost 0..4: money packs 5..1 (buttons 4, 5, 6, 7, 9); 5..9: star packs 10..6 (buttons 0, 1, 2, 3, 8);
         // 10: no ads, 11: all abilities (hidden with their buttons without FreemiumOptions)
         int[] under = { 4, 5, 6, 7, 9, 0, 1, 2, 3, 8, 10, 11 };
