@@ -18,8 +18,10 @@ public static class Program
         while (Console.IsInputRedirected && (line = Console.ReadLine()) != null)
         {
             var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length < 2 || float.Parse(words[0], CultureInfo.InvariantCulture) > seconds) continue;
-            Engine.Run(float.Parse(words[0], CultureInfo.InvariantCulture) - Time.realtimeSinceStartup);
+            if (words.Length < 2) continue;
+            float at = float.Parse(words[0], CultureInfo.InvariantCulture);
+            if (at > seconds) break;
+            Engine.Run(at - Time.realtimeSinceStartup);
             var element = words.Length == 2 ? GameObject.Find(words[1]) : null;
             if (words.Length == 2 && element == null)
             {
