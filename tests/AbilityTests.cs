@@ -429,7 +429,7 @@ public class AbilityTests
         Assert.Equal(new string[0], Seen(4));
         Play.Click(proc.Pause_Pause);
         Assert.False(AWE_trueGlobal.Pause);
-        Assert.Equal(new[] { "A_Glue", "A_MineProc", "_A_sparta" }, Seen(8));   // the two slots it never fills hold 0, the mine
+        Assert.Equal(new[] { "A_Glue", "_A_sparta" }, Seen(8));   // the slots it never fills cast nothing
         Assert.Contains(GameObject.FindGameObjectsWithTag("team2"), c => AI(c).Sparta > 0);
         Play.NoErrors();
     }

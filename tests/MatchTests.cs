@@ -179,6 +179,12 @@ public class MatchTests
         Assert.NotEqual(fixedCam, AWE_trueGlobal.FixedCamera);
         Play.Seconds(1);
         Assert.True(Camera.main.transform.position.y < view.y - 1);   // the closer view, over the ball
+        Input.SetPointer(400, 300, true); Input.SetSecondPointer(600, 300, true); Play.Frames(2);
+        Input.SetSecondPointer(500, 300, true); Play.Frames(1);                 // two fingers pinch in: the whole pitch
+        Input.SetPointer(400, 300, false); Input.SetSecondPointer(500, 300, false); Play.Frames(1);
+        Assert.False(AWE_trueGlobal.FixedCamera);
+        Input.SetScrollWheel(0.1f); Play.Frames(1);                             // the wheel turned up: the closer view
+        Assert.True(AWE_trueGlobal.FixedCamera);
         Play.Click(Proc.Pause_Pause);
         Play.Click(Proc.Pause_Menu);
         Play.Frames(2);

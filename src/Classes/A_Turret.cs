@@ -177,7 +177,7 @@ public class A_Turret : MonoBehaviour
                     if (TimeDeactChild <= 0) {
                         TimeDeactChild = 0;
                         transform.GetChild(2).gameObject.SetActive(false);
-                        AudioSource.PlayClipAtPoint(popadSnd[Random.Range(0, 2)], transform.position, 0.5f);
+                        AudioSource.PlayClipAtPoint(popadSnd[Random.Range(0, 3)], transform.position, 0.5f);
                     }
                 }
                 if (Target != null) {

@@ -56,6 +56,7 @@ namespace UnityEngine
 
         public static void Frame(float deltaTime = 1f / 30f)
         {
+            Time.unscaledDeltaTime = deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.frameCount++;
@@ -389,13 +390,14 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
         internal static void Reset()
         {
-            deltaTime = time = realtimeSinceStartup = 0; timeScale = 1f; frameCount = 0;
+            deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0; timeScale = 1f; frameCount = 0;
         }
     }
 

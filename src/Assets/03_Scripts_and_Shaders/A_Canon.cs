@@ -141,7 +141,7 @@ public class A_Canon : MonoBehaviour
                     {
                         transform.GetChild(1).particleSystem.Play();
 
-                        AudioSource.PlayClipAtPoint(shut[UnityEngine.Random.Range(0, 3)], transform.position, 1.5f);
+                        AudioSource.PlayClipAtPoint(shut[UnityEngine.Random.Range(0, 4)], transform.position, 1.5f);
                         if(!VerticalDivide)
 						{
                             if (transform.position.x < 0)

@@ -32,6 +32,13 @@ public class A_Cow : MonoBehaviour
             Right = true;
         }
     }
+    void OnDestroy()
+    {
+        if (MyFire != null)
+        {
+            Destroy(MyFire.gameObject);
+        }
+    }
     void OnDisable()
     {
         Burning = -0.1f;
@@ -113,7 +120,7 @@ public class A_Cow : MonoBehaviour
                     Instantiate(CageFallPFX_prefab, posi, Quaternion.Euler(-90, 0, 0));
                     posi.y = 0.0684f;
                     AudioSource.PlayClipAtPoint(FallSound, transform.position,0.4f);
-                    AudioSource.PlayClipAtPoint(Moo[UnityEngine.Random.Range(0, 3)], transform.position);
+                    AudioSource.PlayClipAtPoint(Moo[UnityEngine.Random.Range(0, 4)], transform.position);
 
 
                 }

@@ -2954,7 +2954,7 @@ public  void addcanon()
 
                             AWE_trueGlobal.ChangeMoneyStars(AWE_trueGlobal.FreemiumOptions ? 2 : 40);
                         }
-                        if (Bonus2 == 2)
+                        if (Bonus2 == 1)
                         {
 
                             AWE_trueGlobal.ChangeMoneyStars(AWE_trueGlobal.FreemiumOptions ? 2 : 40);

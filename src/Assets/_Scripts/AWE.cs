@@ -170,7 +170,8 @@ public class AWE : MonoBehaviour
         LevelLoaded = false;
 
         ReadPointer(0, Input.GetMouseButton(0), Input.mousePosition);
-        ReadPointer(1, false, Vector3.zero);
+        Vector2 second = Input.touchCount > 1 ? Input.GetTouch(1).position : Vector2.zero;
+        ReadPointer(1, Input.touchCount > 1, new Vector3(second.x, second.y, 0));
         ReadZoom();
         UpdateButtons();
     }
@@ -217,6 +218,7 @@ public class AWE : MonoBehaviour
 
     private static void ReadZoom()
     {
+        Input_Target_Zoom += Input.GetAxis("Mouse ScrollWheel");
         if (Input_Downed[0] && Input_Downed[1])
         {
             float d = (PointerPos[0] - PointerPos[1]).magnitude;
@@ -348,7 +350,7 @@ public class AWE : MonoBehaviour
     // Moves the time scale towards timeScale at speed per real second.
     public static void SetSlowMo(float timeScale, float speed)
     {
-        float realDelta = Time.timeScale > 0 ? Time.deltaTime / Time.timeScale : Time.deltaTime;
+        float realDelta = Time.unscaledDeltaTime;
         float step = Mathf.Abs(speed) * realDelta;
         if (Mathf.Abs(timeScale - SlowMo) <= step) SlowMo = timeScale;
         else SlowMo += SlowMo < timeScale ? step : -step;

@@ -7,6 +7,7 @@ public class A_carter : MonoBehaviour {
         AWE.CamShakeOnce(20);
     }
 	void Update () {
+        if (AWE_trueGlobal.Pause) return;
         Vector3 pos = transform.position;
         pos.y -= Time.deltaTime * 0.02f;
         transform.position = pos;

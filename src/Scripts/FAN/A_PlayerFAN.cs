@@ -269,8 +269,8 @@ public class A_PlayerFAN : MonoBehaviour
 					if (BurnPanic > 0.15f)
 					{
 						BurnPanic = 0;
-						targRand.x = Random.Range(-2,2);
-						targRand.y = Random.Range(-2,2);
+						targRand.x = Random.Range(-2f,2f);
+						targRand.y = Random.Range(-2f,2f);
 					}
 					pointas = targRand;
 				}

@@ -38,7 +38,7 @@ public class A_QuickMatchAI : MonoBehaviour
     int lev = -1;
 
 
-    int[] RandomAbils = new int[5];
+    int[] RandomAbils = { -1, -1, -1, -1, -1 };
     float[] timers = new float[50];
     float wasballX = 0;
 

@@ -733,6 +733,7 @@ public class AWE_multiplayer : MonoBehaviour {
 			}
 			else if(BallInfoCount>BallCount)
 			{
+				for(int i=0;i<BallInfoCount-BallCount;i++)
 				Instantiate(BallPref,new Vector3(0,2.5f,0),Quaternion.Euler(-90,0,0));
 			}
 			BallCopy=GameObject.FindGameObjectsWithTag("Ball");

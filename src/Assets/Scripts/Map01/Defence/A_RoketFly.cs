@@ -42,7 +42,7 @@ public class A_RoketFly : MonoBehaviour
             }
             else//dron ali aeroplan
             {
-                if (Mathf.Abs(changeDist.y) < 0.15f)
+                if ((Mathf.Abs(changeDist.x) < 0.15f) && (Mathf.Abs(changeDist.y) < 0.15f) && (Mathf.Abs(changeDist.z) < 0.15f))
                 {
                     if (target.transform.position.y < 0.8f)
                     {

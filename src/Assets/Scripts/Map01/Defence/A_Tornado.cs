@@ -127,7 +127,7 @@ public class A_Tornado : MonoBehaviour
 
                 
                 transform.position = changeM;
-                if (TimeToGoAway >= 4f)
+                if (TimeToGoAway >= 3.5f)
                 {
                     transform.GetChild(1).particleSystem.enableEmission = false;
                     
