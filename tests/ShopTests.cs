@@ -27,6 +27,16 @@ public class ShopTests
 
     static string Tip(Activity_Window a) => a.DailyActivity[a.DailyActivity.Length - 1].GetComponent<GUIText>().text;
 
+    // Days go by: the day the window last counted moves n days back, and it counts each new day, one a frame.
+    static void DaysPass(int n)
+    {
+        var d = DateTime.Now.AddDays(-n);
+        PlayerPrefs.SetInt("SaveTimeYear", d.Year);
+        PlayerPrefs.SetInt("SaveTimeMonth", d.Month);
+        PlayerPrefs.SetInt("SaveTimeDay", d.Day);
+        Play.Frames(n + 1);
+    }
+
     [Fact]
     public void SelectingAnOwnedKitSavesItAndALockedOneOpensTheUnlockDialog()
     {
@@ -239,6 +249,25 @@ public class ShopTests
     }
 
     [Fact]
+    public void WeeklyPointsLastPastTheFirstWeekAndPastTheSecond()
+    {
+        Play.Level(2, AfterTutorial);
+        var a = OpenActivity();
+        DaysPass(8);                                    // the first week is over
+        PlayerPrefs.SetInt("Task2", 1);
+        Play.Click(a.ForwardButton2);                   // +20
+        DaysPass(1);
+        Assert.Equal(20, PlayerPrefs.GetInt("Week1GongXian"));
+
+        DaysPass(6);                                    // the second is over
+        PlayerPrefs.SetInt("Task2", 1);
+        Play.Click(a.ForwardButton2);
+        DaysPass(1);
+        Assert.Equal("本周活跃度20", a.DailyActivity[a.DailyActivity.Length - 7].GetComponent<GUIText>().text);
+        Play.NoErrors();
+    }
+
+    [Fact]
     public void SignInPaysEachReachedDayOnce()
     {
         Play.Level(2, AfterTutorial);
@@ -253,6 +282,43 @@ public class ShopTests
         Play.Click(a.DailyReportMenuButton[0]);
         Play.Click(a.DailyReportMenuButton[1]);          // day 2 is not reached yet
         Assert.Equal(1000 + 10000, AWE_trueGlobal.Money);
+        Play.NoErrors();
+    }
+
+    [Fact]
+    public void TheFifthDaysBonusGivesItsKitAndTheStarsItNames()
+    {
+        Play.Level(2, AfterTutorial);
+        var a = OpenActivity();
+        DaysPass(4);
+        Play.Click(a.TabDailyReportButton);
+        Play.Click(a.DailyReportMenuButton[30]);
+        Play.Click(a.DailyReportMenuButton[34]);
+        Assert.Equal("获得英格兰队服和100球币", Tip(a));
+        Assert.True(AWE_trueGlobal.FlagStoreFreemium[8]);
+        Assert.Equal(10 + 100, AWE_trueGlobal.MoneyStars);
+        Play.NoErrors();
+    }
+
+    [Fact]
+    public void AfterAllThirtyDaysTheNextMonthStartsAtDayOneWithItsBonusesAgain()
+    {
+        Play.Level(2, AfterTutorial);
+        var a = OpenActivity();
+        DaysPass(29);
+        Play.Click(a.TabDailyReportButton);
+        for (int i = 0; i < 30; i++) Play.Click(a.DailyReportMenuButton[i]);
+        for (int i = 30; i < 34; i++) { Play.Click(a.DailyReportMenuButton[i]); Play.Click(a.DailyReportMenuButton[34]); }
+        Assert.Equal(12, AWE_trueGlobal.CountrySelectedTeam1);
+
+        int money = AWE_trueGlobal.Money;
+        DaysPass(1);
+        Play.Click(a.DailyReportMenuButton[0]);          // day 1 of the next month
+        Assert.Equal(money + 10000, AWE_trueGlobal.Money);
+        DaysPass(4);
+        Play.Click(a.DailyReportMenuButton[30]);
+        Play.Click(a.DailyReportMenuButton[34]);         // its fifth day's bonus again
+        Assert.Equal(8, AWE_trueGlobal.CountrySelectedTeam1);
         Play.NoErrors();
     }
 

@@ -262,6 +262,7 @@ public class Activity_Window : MonoBehaviour
     {
         int[] daysInMonth = new int[] { 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
         int year = PlayerPrefs.GetInt(SaveTimeYear, now.Year);
+        if (System.DateTime.IsLeapYear(year)) daysInMonth[1] = 29;
         int month = PlayerPrefs.GetInt(SaveTimeMonth, now.Month);
         int day = PlayerPrefs.GetInt(SaveTimeDay, now.Day);
         int hour = PlayerPrefs.GetInt(SaveTimeHour, now.Hour);
@@ -479,10 +480,14 @@ public class Activity_Window : MonoBehaviour
             if (allgot == true)
             {
                 Debug.Log("___________ have got 30 days bonus reset counter");
-                DailySetPlayerPrefsState(Report30DaysCounter,0);
+                DailySetPlayerPrefsState(Report30DaysCounter,1);
                 for (int i = 1; i < 31; i++)
                 {
                     DailySetPlayerPrefsState(MonthDailyBonusPre + i, 0);
+                }
+                for (int i = 0; i < 4; i++)
+                {
+                    DailySetPlayerPrefsState(TotalReportGotState + i, 0);
                 }
             }
         }
@@ -490,7 +495,7 @@ public class Activity_Window : MonoBehaviour
         iKey = PlayerPrefs.GetInt(WeekDaysCounter, 0);
         iKey++;
         DailySetPlayerPrefsState(WeekDaysCounter, iKey);
-        if (iKey > 7)
+        if (iKey == 8)
         {
             PlayerPrefs.SetInt(isPassedFirstWeeks, 1);
             PlayerPrefs.SetInt(Week1GongXianPre, 0);
@@ -501,6 +506,7 @@ public class Activity_Window : MonoBehaviour
         if (iKey >= 15)
         {
             int counter = PlayerPrefs.GetInt(WeekDaysCounter, 0);
+            DailySetPlayerPrefsState(WeekDaysCounter, 0);
             PlayerPrefs.SetInt(Week2GongXianPre, 0);
             int daoshuindex = 4;
             PlayerPrefs.SetInt(CheckGoldBoxStatusPre + daoshuindex, 0);
@@ -696,7 +702,7 @@ public class Activity_Window : MonoBehaviour
                     }
                     else
                     {
-                        PlayerPrefs.SetInt("currentskills_4", PlayerPrefs.GetInt("currentskills_4") + AddMoneyValue[index + 2]);
+                        PlayerPrefs.SetInt("currentskills_4", PlayerPrefs.GetInt("currentskills_4") + AddMoneyValue[index]);
                     }
                     DailyActivity[daziindex - 1].GetComponent<AWE_guiProcText>().TextLANG[0] = "您已获得" + EveryDayWeekBonusValue[index2] + "奖励";
                  
@@ -1534,6 +1540,7 @@ public class Activity_Window : MonoBehaviour
                 Debug.Log("________________________ 领取5天额外奖励  state=" + PlayerPrefs.GetInt(TotalReportGotState + ReportMenuTabIndex));
 
                 AWE_trueGlobal.FlagStoreFreemium[8] = true;
+                AWE_trueGlobal.ChangeMoneyStars(100);
 
                 AWE_trueGlobal.CountrySelectedTeam1 = 8;
                 A_menu_map.SAVE();
@@ -1548,6 +1555,7 @@ public class Activity_Window : MonoBehaviour
                 tmpvalue += 200;
 
                 PlayerPrefs.SetInt("currentskills_5", tmpvalue);
+                AWE_trueGlobal.ChangeMoneyStars(200);
                 isChangeAnimation = true;
             }
             else if (ReportMenuTabIndex == 2 && iKey >= 18 && flag == 0)
@@ -1558,6 +1566,7 @@ public class Activity_Window : MonoBehaviour
                 int tmpvalue = PlayerPrefs.GetInt("currentskills_10");
                 tmpvalue += 200;
                 PlayerPrefs.SetInt("currentskills_10", tmpvalue);
+                AWE_trueGlobal.ChangeMoneyStars(300);
                 isChangeAnimation = true;
             }
             else if (ReportMenuTabIndex == 3 && iKey >= 27 && flag == 0)
@@ -1566,6 +1575,7 @@ public class Activity_Window : MonoBehaviour
                 PlayerPrefs.SetInt(TotalReportGotState + ReportMenuTabIndex, 1);
                 Debug.Log("________________________ 领取27天额外奖励");
                 AWE_trueGlobal.FlagStoreFreemium[12] = true;
+                AWE_trueGlobal.ChangeMoneyStars(500);
 
                 AWE_trueGlobal.CountrySelectedTeam1 = 12;
                 A_menu_map.SAVE();
