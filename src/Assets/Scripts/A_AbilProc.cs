@@ -828,7 +828,7 @@ public class A_AbilProc : MonoBehaviour
                     float sp = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];
                     if (sp >= 800 && sp < 900)
                     {
-                        AWE_trueGlobal.min = 1 + Mathf.RoundToInt((sp - 800) / 2);
+                        AWE_trueGlobal.min = 1 + Mathf.RoundToInt((sp - 800) / 2 - 0.1f);
 
 
                         if ((sp - 800) / 2 == Mathf.RoundToInt((sp - 800) / 2))

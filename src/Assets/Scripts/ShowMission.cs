@@ -228,7 +228,7 @@ public class ShowMission : MonoBehaviour {
 				float timexxx=AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];			
 				
 				if (timexxx>=800f && timexxx<900) {
-					AWE_trueGlobal.min=1+Mathf.RoundToInt((timexxx-800f)/2f);
+					AWE_trueGlobal.min=1+Mathf.RoundToInt((timexxx-800f)/2f-0.1f);
 					if ((timexxx-800f)/2f==Mathf.RoundToInt((timexxx-800f)/2f)) {
 						AWE_trueGlobal.sec=0;
 					}else {
@@ -548,7 +548,7 @@ public class ShowMission : MonoBehaviour {
 						skills[i].GetComponent<GUITexture>().texture=texturesskills[indexi];
 						skills[i].SetVisible(true);
 					}else {
-						skills_bg.SetVisible(false);
+						if (i==0) skills_bg.SetVisible(false);
 						skills[i].SetVisible(false);
 					}
 			}
