@@ -33,7 +33,6 @@ public class AWE_Logos : MonoBehaviour
         if (this.ProvFile1)
         {
             this.prov1_texture = new Texture2D(1024, 768);
-            this.prov1.LoadImageIntoTexture(this.prov1_texture);
         }
         if (File.Exists(Application.dataPath + "/splash2.png"))
         {
@@ -46,7 +45,6 @@ public class AWE_Logos : MonoBehaviour
         if (this.ProvFile2)
         {
             this.prov2_texture = new Texture2D(1024, 768);
-            this.prov2.LoadImageIntoTexture(this.prov2_texture);
         }
 
         AWE_trueGlobal.HCFontValue+= "-5659";
@@ -94,6 +92,7 @@ public class AWE_Logos : MonoBehaviour
         this.prov1 = new WWW("file://" + FilePath);
         this.ProvFile1 = true;
         yield return this.prov1;
+        this.prov1.LoadImageIntoTexture(this.prov1_texture);
     }
 
     private IEnumerator LoadProv2(string FilePath)
@@ -101,6 +100,7 @@ public class AWE_Logos : MonoBehaviour
         this.prov2 = new WWW("file://" + FilePath);
         this.ProvFile2 = true;
         yield return this.prov2;
+        this.prov2.LoadImageIntoTexture(this.prov2_texture);
     }
 
     private void Update()

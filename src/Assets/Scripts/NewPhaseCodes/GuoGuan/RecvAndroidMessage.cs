@@ -34,7 +34,7 @@ public class RecvAndroidMessage : MonoBehaviour {
 	void Start () {
 		if (PlayerPrefs.GetInt("currentskills_0", -1) == -1) {
 			for (int i = 0; i < CurrentSkills.Length; i++) {
-				if (AWE_trueGlobal.ProfileOpenedAbilities[i]) addskills(i, AWE_trueGlobal.abilsCountPick[i]);
+				addskills(i, AWE_trueGlobal.ProfileOpenedAbilities[i] ? AWE_trueGlobal.abilsCountPick[i] : 0);
 			}
 		}
 		if (!marksCleared) {

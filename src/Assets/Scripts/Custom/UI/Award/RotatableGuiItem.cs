@@ -174,14 +174,14 @@ public class RotatableGuiItem : MonoBehaviour {
 					A_menu_map.SAVE();
 					PlayerPrefs.SetInt("currentskills_16",PlayerPrefs.GetInt("currentskills_16")+10);
 					RecvAndroidMessage.CurrentSkills[16]+=10;
-				}else if(angle<-136 && angle>-174){
+				}else if(angle<-136 && angle>-179){
 					AWE_trueGlobal.ChangeMoneyStars(100);
 				}else if(angle<44 && angle>0){
-					AWE_trueGlobal.ChangeMoneyStars(100000);
+					AWE_trueGlobal.ChangeMoney(100000);
 				}else if(angle<89 && angle>46){
 					AWE_trueGlobal.ChangeMoneyStars(5);
 				}else if(angle<134 && angle>91){
-				}else if(angle<-179 && angle>136){
+				}else if(angle<179 && angle>136){
 					AWE_trueGlobal.FlagStoreFreemium[25]=true;
 					AWE_trueGlobal.CountrySelectedTeam1=25;
 					A_menu_map.SAVE();
