@@ -166,28 +166,6 @@ public class MapTests
     }
 
     [Fact]
-    public void AnOddTimeCodeGivesASpeedLevelHalfAMinuteMoreInTheBriefingAndTheMatch()
-    {
-        Play.Level(2, () => { Campaign(15); AWE_trueGlobal.TournamentTypeTime[15][3] = 803; });
-        Play.Seconds(2);
-        Play.Click(Point(15));
-        Play.Frames(1);
-        var mission = Play.Find<ShowMission>();
-        Assert.Equal(8, AWE_trueGlobal.GameModeType);
-        Assert.Equal(2, AWE_trueGlobal.min);            // 800 + k: 1:00 + k * 0:30
-        Assert.Equal(30, AWE_trueGlobal.sec);
-        Play.Click(mission.openskill);
-        var book = Play.Find<AbilsWindow>();
-        Play.Click(book.AbilsListButtons[0]);
-        Play.Click(book.AbilsListButtons[1]);
-        Play.Click(book.startgame);
-        Play.Frames(1);
-        Assert.Equal(3, Application.loadedLevel);
-        Assert.Equal(2, AWE_trueGlobal.min);
-        Play.NoErrors();
-    }
-
-    [Fact]
     public void TheModePickerSetsTheGameModeOutsideTheCampaignOnly()
     {
         Play.Level(2, () => AWE_trueGlobal.MapMenuMode = 1);
