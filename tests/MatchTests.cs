@@ -130,7 +130,7 @@ public class MatchTests
         Assert.Equal(250, AWE_trueGlobal.MoneyStars);
         Assert.Equal(0, AWE_trueGlobal.WinLose);
         Assert.False(AWE_trueGlobal.Pause);
-        Assert.True(Proc.timer.activeSelf);                          // slip 15: the clock is back
+        Assert.True(Proc.timer.activeSelf);                          // the clock is back
         Assert.True(Proc.TimerLabel.gameObject.activeSelf);
         Assert.True(Proc.MainGameUI.isVisible);
         Assert.True(Proc.AbilAddButtons[0].GetComponent<AWE_gui>().Visible);   // and still does
@@ -152,7 +152,7 @@ public class MatchTests
         Assert.Equal(-1, AWE_trueGlobal.WinLose);
         Play.Click(Proc.WinLoseNextExtra);
         Assert.False(AWE_trueGlobal.Pause);
-        Assert.Same(Proc.gotomenu, Proc.Win_next.guiTexture.texture);   // slip 16
+        Assert.Same(Proc.gotomenu, Proc.Win_next.guiTexture.texture);
         Play.NoErrors();
     }
 
@@ -258,7 +258,7 @@ public class MatchTests
         Play.Seconds(3);
         var s = Assert.Single(ProfileManager.Submitted);
         Assert.Equal("level_1", s.key);
-        Assert.Equal(2, BitConverter.ToInt32(s.data, 0));             // slip 13: the stars earned, not 3
+        Assert.Equal(2, BitConverter.ToInt32(s.data, 0));             // the stars earned, not 3
         Play.NoErrors();
     }
 
@@ -278,7 +278,7 @@ public class MatchTests
         Assert.Equal((3, 1), (Application.loadedLevel, AWE_trueGlobal.MapMenuMode));
         Play.Seconds(7.5f); EndWith(3, 0); Play.Seconds(7);
         Assert.Equal(1, AWE_trueGlobal.WinLose);
-        Assert.False(Proc.transform.Find("WinLoseWin").GetChild(4).GetComponent<AWE_gui>().Visible);   // slip 14
+        Assert.False(Proc.transform.Find("WinLoseWin").GetChild(4).GetComponent<AWE_gui>().Visible);
         Play.NoErrors();
     }
 }

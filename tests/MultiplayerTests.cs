@@ -1,4 +1,4 @@
-// Issue 9: a multiplayer match (MapMenuMode 2) through AWE_multiplayer and the in-process Photon stand-in.
+// A multiplayer match (MapMenuMode 2) through AWE_multiplayer and the in-process Photon stand-in.
 using System.Linq;
 using UnityEngine;
 using Xunit;
