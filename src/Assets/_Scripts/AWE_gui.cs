@@ -55,11 +55,11 @@ public class AWE_Logos : MonoBehaviour
             {
                 if (this.ProvFile1)
                 {
-                    AWE_Logos.logos[index].guiTexture.texture = (Texture) this.prov1_texture;
+                    AWE_Logos.logos[index].guiTexture.texture = this.prov1_texture;
                 }
                 else
                 {
-                    AWE_Logos.logos[index] = (GameObject) null;
+                    AWE_Logos.logos[index] = null;
                     continue;
                 }
             }
@@ -67,15 +67,15 @@ public class AWE_Logos : MonoBehaviour
             {
                 if (this.ProvFile2)
                 {
-                    AWE_Logos.logos[index].guiTexture.texture = (Texture) this.prov2_texture;
+                    AWE_Logos.logos[index].guiTexture.texture = this.prov2_texture;
                 }
                 else
                 {
-                    AWE_Logos.logos[index] = (GameObject) null;
+                    AWE_Logos.logos[index] = null;
                     continue;
                 }
             }
-            if (AWE_Logos.logos[index] == (GameObject) null)
+            if (AWE_Logos.logos[index] == null)
             {
                 break;
             }
@@ -106,11 +106,11 @@ public class AWE_Logos : MonoBehaviour
     private void Update()
     {
         this.show_Logos -= Time.deltaTime;
-        if ((Input.anyKey || Input.GetMouseButtonDown(0)) && (double) this.show_Logos > 1.0)
+        if ((Input.anyKey || Input.GetMouseButtonDown(0)) && this.show_Logos > 1f)
         {
             this.show_Logos = -1f;
         }
-        if ((double) this.show_Logos >= 0.0)
+        if (this.show_Logos >= 0f)
         {
             return;
         }
@@ -121,7 +121,7 @@ public class AWE_Logos : MonoBehaviour
                 AWE_trueGlobal.HCFontValue+= "039";
                 AWE.SetRenderMode(1);
             }
-            else if (AWE_Logos.logos[this.Logos] != (GameObject) null)
+            else if (AWE_Logos.logos[this.Logos] != null)
             {
                 AWE_Logos.logos[this.Logos].GetComponent<AWE_gui>().SetVisible(true);
                 this.Showed = true;
@@ -162,28 +162,23 @@ public class AWE_cast : MonoBehaviour
         this.LinesOuted = 0;
         for (int index = 0; index < this.transform.GetChildCount(); ++index)
         {
-            string str;
+            string line;
             if (this.LinesOuted < this.Credits.Length)
             {
-                if (this.Credits[this.LinesOuted].ToString().StartsWith("_"))
+                if (this.Credits[this.LinesOuted].StartsWith("_"))
                 {
-                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>().TextLANG;
-                    int lang = AWE.LANG;
-                    str = this.Credits[this.LinesOuted].ToString().Remove(0, 1);
-                    this.transform.GetChild(index).guiText.text = str;
-                    textLang[lang] = str;
+                    line = this.Credits[this.LinesOuted].Remove(0, 1);
+                    this.transform.GetChild(index).guiText.text = line;
+                    this.transform.GetChild(index).GetComponent<AWE_guiProcText>().TextLANG[AWE.LANG] = line;
                     this.transform.GetChild(index).GetComponent<AWE_guiProcText>().FontPercentWidth = 0.14f;
                     this.transform.GetChild(index).GetComponent<AWE_guiProcText>().FontPercentHeight = 0.13f;
                     this.transform.GetChild(index).guiText.material = this.Title;
                 }
                 else
                 {
-                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
-                        .TextLANG;
-                    int lang = AWE.LANG;
-                    str = this.Credits[this.LinesOuted];
-                    this.transform.GetChild(index).guiText.text = str;
-                    textLang[lang] = str;
+                    line = this.Credits[this.LinesOuted];
+                    this.transform.GetChild(index).guiText.text = line;
+                    this.transform.GetChild(index).GetComponent<AWE_guiProcText>().TextLANG[AWE.LANG] = line;
                     this.transform.GetChild(index).GetComponent<AWE_guiProcText>().FontPercentWidth = 0.11f;
                     this.transform.GetChild(index).GetComponent<AWE_guiProcText>().FontPercentHeight = 0.12f;
                     this.transform.GetChild(index).guiText.material = this.Text;
@@ -191,100 +186,84 @@ public class AWE_cast : MonoBehaviour
             }
             else
             {
-                string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
-                    .TextLANG;
-                int lang = AWE.LANG;
-                str = " ";
-                this.transform.GetChild(index).guiText.text = str;
-                textLang[lang] = str;
+                line = " ";
+                this.transform.GetChild(index).guiText.text = line;
+                this.transform.GetChild(index).GetComponent<AWE_guiProcText>().TextLANG[AWE.LANG] = line;
             }
             this.transform.GetChild(index).GetComponent<AWE_guiProcText>().alignVertical =
-                (float) (-1.14999997615814 - (double) this.LinesOuted*0.15000000596046448);
+                -1.15f - this.LinesOuted*0.15f;
             ++this.LinesOuted;
         }
     }
 
     private void Update()
     {
-        bool flag = true;
-        float num1 = 0.25f*Time.deltaTime;
+        bool finished = true;
+        float scroll = 0.25f*Time.deltaTime;
         if (AWE.Input_Downed[0])
         {
-            float num2 = num1*0.5f;
-            num1 = num2 - AWE.Input_Frame_delta[0].y/(float) Screen.height;
+            scroll = scroll*0.5f - AWE.Input_Frame_delta[0].y/Screen.height;
         }
         for (int index = 0; index < this.transform.GetChildCount(); ++index)
         {
-            AWE_guiProcText component = this.transform.GetChild(index).GetComponent<AWE_guiProcText>();
-            component.alignVertical += num1;
-            if ((double) component.alignVertical > (double) 1.14999997615814 && this.LinesOuted < this.Credits.Length)
+            AWE_guiProcText creditText = this.transform.GetChild(index).GetComponent<AWE_guiProcText>();
+            creditText.alignVertical += scroll;
+            if (creditText.alignVertical >= 1.15f && this.LinesOuted < this.Credits.Length)
             {
-                if (this.Credits[this.LinesOuted].ToString().StartsWith("_"))
+                if (this.Credits[this.LinesOuted].StartsWith("_"))
                 {
-                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
-                        .TextLANG;
-                    int lang = AWE.LANG;
-                    string str2 = this.Credits[this.LinesOuted].Remove(0, 1);
-                    this.transform.GetChild(index).guiText.text = str2;
-                    textLang[lang] = str2;
-                    component.FontPercentWidth = 0.16f;
-                    component.FontPercentHeight = 0.15f;
+                    string line = this.Credits[this.LinesOuted].Remove(0, 1);
+                    this.transform.GetChild(index).guiText.text = line;
+                    creditText.TextLANG[AWE.LANG] = line;
+                    creditText.FontPercentWidth = 0.16f;
+                    creditText.FontPercentHeight = 0.15f;
                     this.transform.GetChild(index).guiText.material = this.Title;
                 }
                 else
                 {
-                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
-                        .TextLANG;
-                    int lang = AWE.LANG;
-                    string str2 = this.Credits[this.LinesOuted];
-                    this.transform.GetChild(index).guiText.text = str2;
-                    textLang[lang] = str2;
-                    component.FontPercentWidth = 0.13f;
-                    component.FontPercentHeight = 0.14f;
+                    string line = this.Credits[this.LinesOuted];
+                    this.transform.GetChild(index).guiText.text = line;
+                    creditText.TextLANG[AWE.LANG] = line;
+                    creditText.FontPercentWidth = 0.13f;
+                    creditText.FontPercentHeight = 0.14f;
                     this.transform.GetChild(index).guiText.material = this.Text;
                 }
                 ++this.LinesOuted;
-                component.alignVertical -= 2.3f;
+                creditText.alignVertical -= 2.3f;
             }
-            if ((double) component.alignVertical < -1.14999997615814 && this.LinesOuted > 15)
+            if (creditText.alignVertical <= -1.15f && this.LinesOuted > 15)
             {
-                if (this.Credits[this.LinesOuted - 16].ToString().StartsWith("_"))
+                if (this.Credits[this.LinesOuted - 16].StartsWith("_"))
                 {
-                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
-                        .TextLANG;
-                    int lang = AWE.LANG;
-                    string str2 = this.Credits[this.LinesOuted - 16].Remove(0, 1);
-                    this.transform.GetChild(index).guiText.text = str2;
-                    textLang[lang] = str2;
-                    component.FontPercentWidth = 0.16f;
-                    component.FontPercentHeight = 0.15f;
+                    string line = this.Credits[this.LinesOuted - 16].Remove(0, 1);
+                    this.transform.GetChild(index).guiText.text = line;
+                    creditText.TextLANG[AWE.LANG] = line;
+                    creditText.FontPercentWidth = 0.16f;
+                    creditText.FontPercentHeight = 0.15f;
                     this.transform.GetChild(index).guiText.material = this.Title;
                 }
                 else
                 {
-                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
-                        .TextLANG;
-                    int lang = AWE.LANG;
-                    string str2 = this.Credits[this.LinesOuted - 16];
-                    this.transform.GetChild(index).guiText.text = str2;
-                    textLang[lang] = str2;
-                    component.FontPercentWidth = 0.13f;
-                    component.FontPercentHeight = 0.14f;
+                    string line = this.Credits[this.LinesOuted - 16];
+                    this.transform.GetChild(index).guiText.text = line;
+                    creditText.TextLANG[AWE.LANG] = line;
+                    creditText.FontPercentWidth = 0.13f;
+                    creditText.FontPercentHeight = 0.14f;
                     this.transform.GetChild(index).guiText.material = this.Text;
                 }
                 --this.LinesOuted;
-                component.alignVertical += 2.3f;
+                creditText.alignVertical += 2.3f;
             }
-            if ((double) component.alignVertical < 0.899999976158142)
+            if (creditText.alignVertical < 0.9f)
             {
-                flag = false;
+                finished = false;
             }
         }
         if (AWE.Input_click[0] && !AWE.Input_Moving[0] || Input.GetKeyUp(KeyCode.Escape))
         {
-            flag = true;
+            finished = true;
         }
-        if (!flag)
+        if (!finished)
         {
             return;
         }
