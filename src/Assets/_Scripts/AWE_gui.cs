@@ -412,37 +412,37 @@ public class AWE_guiProcText : MonoBehaviour
 
     private void LateUpdate()
     {
-        bool flag = (double) Screen.width/(double) Screen.height > 1.39999997615814 && this.specialOffset;
-        float num1 = (float) Screen.width;
+        bool wideScreen = (double) Screen.width/(double) Screen.height > 1.39999997615814 && this.specialOffset;
+        float screenWidth = Screen.width;
         if (this.SelfUpdateEveryFrame || AWE.ResolutionChanged)
         {
-            float num2 = (float) Screen.height + 1f/1000f;
-            Vector3 vector3 = new Vector3(this.FontPercentWidth*(Screen.width > 480 ? 1f : 1.15f), num1*(Screen.width > 480 ? 1f : 1.5f)/num2*this.FontPercentHeight, 1f);
-            if ((double) Screen.width <= 480.0)
+            float height = Screen.height + 0.001f;
+            Vector3 scale = new Vector3(this.FontPercentWidth*(Screen.width > 480 ? 1f : 1.15f), screenWidth*(Screen.width > 480 ? 1f : 1.5f)/height*this.FontPercentHeight, 1f);
+            if (Screen.width <= 480)
                 this.guiText.lineSpacing = 0.8f;
-            this.MyTransform.localScale = vector3;
+            this.MyTransform.localScale = scale;
             if (!this.AttachToObject)
             {
                 Vector3 position = this.MyTransform.position;
-                position.x = (float) ((double) this.alignHorizontal*0.5 + 0.5);
-                position.y = (float) ((double) this.alignVertical*0.5 + 0.5);
-                if (flag)
+                position.x = this.alignHorizontal*0.5f + 0.5f;
+                position.y = this.alignVertical*0.5f + 0.5f;
+                if (wideScreen)
                     position.y = (float) ((double) this.alignVertical*1.20000004768372*0.5 + 0.440000000596046);
                 position.x += this.XPercentOffset;
-                position.y += this.YPercentOffset/num2*num1;
+                position.y += this.YPercentOffset/height*screenWidth;
                 this.MyTransform.position = position;
             }
         }
         if (!this.AttachToObject)
             return;
-        float num3 = (float) Screen.height + 1f/1000f;
-        Vector3 position1 = this.MyTransform.position;
-        Vector2 vector2 = AWE.WorldToScreenPos(this.AttachedTo.transform.position);
-        position1.x = vector2.x/num1;
-        position1.y = ((float) Screen.height - vector2.y)/num3;
-        position1.x += this.XPercentOffset;
-        position1.y += this.YPercentOffset/num3*num1;
-        this.MyTransform.position = position1;
+        float screenHeight = Screen.height + 0.001f;
+        Vector3 attachedPosition = this.MyTransform.position;
+        Vector2 screenPos = AWE.WorldToScreenPos(this.AttachedTo.transform.position);
+        attachedPosition.x = screenPos.x/screenWidth;
+        attachedPosition.y = (Screen.height - screenPos.y)/screenHeight;
+        attachedPosition.x += this.XPercentOffset;
+        attachedPosition.y += this.YPercentOffset/screenHeight*screenWidth;
+        this.MyTransform.position = attachedPosition;
     }
 }
 public class AWE_guiProcTextBar : MonoBehaviour
@@ -487,8 +487,8 @@ public class AWE_guiProcTextBar : MonoBehaviour
 
     private void Awake()
     {
-        this.FontSizeX = this.PercentFontSizeX*0.01f*(float) Screen.width;
-        this.FontSizeY = this.PercentFontSizeY*0.01f*(float) Screen.width;
+        this.FontSizeX = this.PercentFontSizeX*0.01f*Screen.width;
+        this.FontSizeY = this.PercentFontSizeY*0.01f*Screen.width;
         this.LateUpdate();
         this.RestoreVisiblity = this.gameObject.activeSelf;
     }
@@ -502,19 +502,18 @@ public class AWE_guiProcTextBar : MonoBehaviour
     {
         if (!(this.SelfUpdateEveryFrame || AWE.ResolutionChanged || this.UpdateStyle))
             return;
-        this.FontSizeX = this.PercentFontSizeX*0.01f*(float) Screen.width;
-        this.FontSizeY = this.PercentFontSizeY*0.01f*(float) Screen.width;
+        this.FontSizeX = this.PercentFontSizeX*0.01f*Screen.width;
+        this.FontSizeY = this.PercentFontSizeY*0.01f*Screen.width;
         Vector2 position;
-        Vector2 vector2;
-        vector2.x = this.PercentWidth/this.FontSizeX;
-        vector2.y = (float) Screen.width;
-        float num = (float) Screen.height;
-        vector2.y /= num;
-        vector2.y *= this.PercentHeight;
-        position.x = (float) ((double) this.alignHorizontal*(1.0 - (double) this.PercentWidth)*0.5 + 0.5)/this.FontSizeX;
-        position.y = (float) ((double) this.alignVertical*(1.0 - (double) vector2.y)*0.5 - 0.5);
-        position.y += this.YPercentOffset/(float) Screen.height*(float) Screen.width;
-        this.TexBarArea = new Rect((position.x - vector2.x*0.5f)*(float) Screen.width, (-position.y - vector2.y*0.5f)*(float) Screen.height/this.FontSizeY, vector2.x*(float) Screen.width, vector2.y/this.FontSizeY*(float) Screen.height);
+        Vector2 size;
+        size.x = this.PercentWidth/this.FontSizeX;
+        size.y = Screen.width;
+        size.y /= Screen.height;
+        size.y *= this.PercentHeight;
+        position.x = (this.alignHorizontal*(1f - this.PercentWidth)*0.5f + 0.5f)/this.FontSizeX;
+        position.y = this.alignVertical*(1f - size.y)*0.5f - 0.5f;
+        position.y += this.YPercentOffset/Screen.height*Screen.width;
+        this.TexBarArea = new Rect((position.x - size.x*0.5f)*Screen.width, (-position.y - size.y*0.5f)*Screen.height/this.FontSizeY, size.x*Screen.width, size.y/this.FontSizeY*Screen.height);
     }
 
     private void OnGUI()
@@ -532,8 +531,7 @@ public class AWE_guiProcTextBar : MonoBehaviour
         Vector3 pos = new Vector3(0.0f, 0.0f, 0.0f);
         Quaternion q = Quaternion.Euler(0.0f, 0.0f, 0.0f);
         Vector3 s = new Vector3(this.FontSizeX, this.FontSizeY, 1f);
-        Matrix4x4 matrix4x4 = Matrix4x4.TRS(pos, q, s);
-        GUI.matrix = matrix4x4;
+        GUI.matrix = Matrix4x4.TRS(pos, q, s);
         if (this.LimitLenght == 0)
             this.text = GUI.TextArea(this.TexBarArea, this.text);
         else
@@ -582,7 +580,7 @@ public class AWE_guiProc_button : MonoBehaviour
 
     public void SetVisible(bool vis)
     {
-        if (!((UnityEngine.Object) this.MeGui != (UnityEngine.Object) null))
+        if (this.MeGui == null)
             return;
         this.MeGui.SetVisible(vis);
     }
@@ -624,7 +622,7 @@ public class AWE_guiProc_button : MonoBehaviour
                     Action = true;
                     RemoteAction = false;
                     color = MeGui.OriginalColor * 1.6f;
-                    if (ClickSound != (AudioClip) null)
+                    if (ClickSound != null)
                         AudioSource.PlayClipAtPoint(ClickSound, Camera.mainCamera.transform.position, 0.8f);
                     if (CheckStateON != null)
                     {
@@ -653,30 +651,30 @@ public class AWE_guiProc_button : MonoBehaviour
     private void LateUpdate()
     {
         Vector3 position = this.myTransform.position;
-        bool flag = (double) Screen.width/(double) Screen.height > 1.39999997615814 && this.specialOffset;
-        float num1 = (float) Screen.width;
+        bool wideScreen = (double) Screen.width/(double) Screen.height > 1.39999997615814 && this.specialOffset;
+        float screenWidth = Screen.width;
         if (this.SelfUpdateEveryFrame || AWE.ResolutionChanged)
         {
-            float num2 = (float) Screen.height + 1f/1000f;
-            Vector3 vector3 = new Vector3(this.PercentWidth, num1/num2*this.PercentHeight, 1f);
-            this.myTransform.localScale = vector3;
-            if (this.AttachedToObject == (GameObject) null)
+            float height = Screen.height + 0.001f;
+            Vector3 scale = new Vector3(this.PercentWidth, screenWidth/height*this.PercentHeight, 1f);
+            this.myTransform.localScale = scale;
+            if (this.AttachedToObject == null)
             {
-                position.x = (float) ((double) this.alignHorizontal*(1.0 - (double) vector3.x)*0.5 + 0.5);
-                position.y = (float) ((double) this.alignVertical*(1.0 - (double) vector3.y)*0.5 + 0.5);
-                if (flag)
-                    position.y = (float) ((double) this.alignVertical*1.20000004768372*0.5 + 0.449999988079071);
-                position.y += this.YPercentOffset/num2*num1;
+                position.x = this.alignHorizontal*(1f - scale.x)*0.5f + 0.5f;
+                position.y = this.alignVertical*(1f - scale.y)*0.5f + 0.5f;
+                if (wideScreen)
+                    position.y = this.alignVertical*1.2f*0.5f + 0.45f;
+                position.y += this.YPercentOffset/height*screenWidth;
                 this.myTransform.position = position;
             }
         }
-        if (!(this.AttachedToObject != (GameObject) null))
+        if (this.AttachedToObject == null)
             return;
-        float num3 = (float) Screen.height + 1f/1000f;
-        Vector2 vector2 = AWE.WorldToScreenPos(this.AttachedToObject.transform.position);
-        position.x = vector2.x/num1;
-        position.y = ((float) Screen.height - vector2.y)/num3;
-        position.y += this.YPercentOffset/num3*num1;
+        float screenHeight = Screen.height + 0.001f;
+        Vector2 screenPos = AWE.WorldToScreenPos(this.AttachedToObject.transform.position);
+        position.x = screenPos.x/screenWidth;
+        position.y = (Screen.height - screenPos.y)/screenHeight;
+        position.y += this.YPercentOffset/screenHeight*screenWidth;
         this.myTransform.position = position;
     }
 }
@@ -709,30 +707,30 @@ public class AWE_guiProc_image : MonoBehaviour
     private void LateUpdate()
     {
         Vector3 position = this.MyTransform.position;
-        bool flag = (double) Screen.width/(double) Screen.height > 1.39999997615814 && this.specialOffset;
-        float num1 = (float) Screen.width;
+        bool wideScreen = (double) Screen.width/(double) Screen.height > 1.39999997615814 && this.specialOffset;
+        float screenWidth = Screen.width;
         if (this.SelfUpdateEveryFrame || AWE.ResolutionChanged)
         {
-            float num2 = (float) Screen.height + 1f/1000f;
-            Vector3 vector3 = new Vector3(this.PercentWidth, num1/num2*this.PercentHeight, 1f);
-            this.MyTransform.localScale = vector3;
-            if (this.AttachedToObject == (GameObject) null)
+            float height = Screen.height + 0.001f;
+            Vector3 scale = new Vector3(this.PercentWidth, screenWidth/height*this.PercentHeight, 1f);
+            this.MyTransform.localScale = scale;
+            if (this.AttachedToObject == null)
             {
-                position.x = (float) ((double) this.alignHorizontal*(1.0 - (double) vector3.x)*0.5 + 0.5);
-                position.y = (float) ((double) this.alignVertical*(1.0 - (double) vector3.y)*0.5 + 0.5);
-                if (flag)
-                    position.y = (float) ((double) this.alignVertical*1.20000004768372*0.5 + 0.449999988079071);
-                position.y += this.YPercentOffset/num2*num1;
+                position.x = this.alignHorizontal*(1f - scale.x)*0.5f + 0.5f;
+                position.y = this.alignVertical*(1f - scale.y)*0.5f + 0.5f;
+                if (wideScreen)
+                    position.y = this.alignVertical*1.2f*0.5f + 0.45f;
+                position.y += this.YPercentOffset/height*screenWidth;
                 this.MyTransform.position = position;
             }
         }
-        if (!(this.AttachedToObject != (GameObject) null))
+        if (this.AttachedToObject == null)
             return;
-        float num3 = (float) Screen.height + 1f/1000f;
-        Vector2 vector2 = AWE.WorldToScreenPos(this.AttachedToObject.transform.position);
-        position.x = vector2.x/num1;
-        position.y = ((float) Screen.height - vector2.y)/num3;
-        position.y += this.YPercentOffset/num3*num1;
+        float screenHeight = Screen.height + 0.001f;
+        Vector2 screenPos = AWE.WorldToScreenPos(this.AttachedToObject.transform.position);
+        position.x = screenPos.x/screenWidth;
+        position.y = (Screen.height - screenPos.y)/screenHeight;
+        position.y += this.YPercentOffset/screenHeight*screenWidth;
         this.MyTransform.position = position;
     }
 }
@@ -768,24 +766,24 @@ public class AWE_gui_Progressbar : MonoBehaviour
     {
         Vector3 position = this.MyTransform.position;
         if (!this.AttachToObject)
-            position.x = (float) ((double) this.alignHorizontal*(1.0 - (double) this.PercentWidth)*0.5 + 0.5 - (double) this.PercentWidth*(0.5 - (double) this.Progress*0.5));
-        float num = (float) Screen.height + 1f/1000f;
+            position.x = this.alignHorizontal*(1f - this.PercentWidth)*0.5f + 0.5f - this.PercentWidth*(0.5f - this.Progress*0.5f);
+        float screenHeight = Screen.height + 0.001f;
         if (this.SelfUpdateEveryFrame || AWE.ResolutionChanged)
         {
-            Vector3 vector3 = new Vector3(this.PercentWidth*this.Progress, (float) Screen.width/num*this.PercentHeight, 1f);
+            Vector3 scale = new Vector3(this.PercentWidth*this.Progress, Screen.width/screenHeight*this.PercentHeight, 1f);
             if (!this.AttachToObject)
             {
-                position.y = (float) ((double) this.alignVertical*(1.0 - (double) vector3.y)*0.5 + 0.5);
-                position.y += this.YPercentOffset/num*(float) Screen.width;
+                position.y = this.alignVertical*(1f - scale.y)*0.5f + 0.5f;
+                position.y += this.YPercentOffset/screenHeight*Screen.width;
             }
-            this.MyTransform.localScale = vector3;
+            this.MyTransform.localScale = scale;
         }
         if (this.AttachToObject)
         {
-            Vector2 vector2 = AWE.WorldToScreenPos(this.AttachedTo.transform.position);
-            position.x = (float) ((double) vector2.x/(double) Screen.width - (double) this.PercentWidth*(0.5 - (double) this.Progress*0.5));
-            position.y = ((float) Screen.height - vector2.y)/num;
-            position.y += this.YPercentOffset/num*(float) Screen.width;
+            Vector2 screenPos = AWE.WorldToScreenPos(this.AttachedTo.transform.position);
+            position.x = screenPos.x/Screen.width - this.PercentWidth*(0.5f - this.Progress*0.5f);
+            position.y = (Screen.height - screenPos.y)/screenHeight;
+            position.y += this.YPercentOffset/screenHeight*Screen.width;
         }
         this.MyTransform.position = position;
         int index = Mathf.RoundToInt(this.Progress*3f);
