@@ -812,49 +812,49 @@ public class AWE_window : MonoBehaviour
         this.isVisible = Vis;
         for (int index = 0; index < this.MyTransform.GetChildCount(); ++index)
         {
-            GameObject gameObject = this.MyTransform.GetChild(index).gameObject;
-            AWE_gui component1 = gameObject.GetComponent<AWE_gui>();
-            if (component1 != (UnityEngine.Object) null)
+            GameObject child = this.MyTransform.GetChild(index).gameObject;
+            AWE_gui gui = child.GetComponent<AWE_gui>();
+            if (gui != null)
             {
                 if (!Vis)
                 {
-                    component1.RestoreVisiblity = component1.Visible;
-                    component1.SetVisible(Vis);
+                    gui.RestoreVisiblity = gui.Visible;
+                    gui.SetVisible(Vis);
                 }
                 else
-                    component1.SetVisible(component1.RestoreVisiblity);
+                    gui.SetVisible(gui.RestoreVisiblity);
             }
             else
             {
-                AWE_guiProcText component2 = gameObject.GetComponent<AWE_guiProcText>();
-                if (component2 != (UnityEngine.Object) null)
+                AWE_guiProcText procText = child.GetComponent<AWE_guiProcText>();
+                if (procText != null)
                 {
                     if (!Vis)
                     {
-                        component2.SetRestore(gameObject.activeSelf);
-                        gameObject.SetActive(Vis);
+                        procText.SetRestore(child.activeSelf);
+                        child.SetActive(Vis);
                     }
                     else
                     {
-                        component2.VisRestore();
-                        component2.Refreh_Text_Lang();
+                        procText.VisRestore();
+                        procText.Refreh_Text_Lang();
                     }
                 }
                 else
                 {
-                    AWE_guiProcTextBar component3 = this.MyTransform.GetChild(index).GetComponent<AWE_guiProcTextBar>();
-                    if (component3 != (UnityEngine.Object) null)
+                    AWE_guiProcTextBar textBar = this.MyTransform.GetChild(index).GetComponent<AWE_guiProcTextBar>();
+                    if (textBar != null)
                     {
                         if (!Vis)
                         {
-                            component3.SetRestore(gameObject.activeSelf);
-                            gameObject.SetActive(Vis);
+                            textBar.SetRestore(child.activeSelf);
+                            child.SetActive(Vis);
                         }
                         else
-                            component3.VisRestore();
+                            textBar.VisRestore();
                     }
                     else
-                        gameObject.SetActive(Vis);
+                        child.SetActive(Vis);
                 }
             }
         }
@@ -865,18 +865,18 @@ public class AWE_window : MonoBehaviour
         this.isEnable = Enable;        
         for (int index = 0; index < this.MyTransform.GetChildCount(); ++index)
         {
-            if (this.MyTransform.GetChild(index).GetComponent<AWE_gui>() != (UnityEngine.Object) null)
+            if (this.MyTransform.GetChild(index).GetComponent<AWE_gui>() != null)
             {
-                AWE_guiProc_button component = this.MyTransform.GetChild(index).GetComponent<AWE_guiProc_button>();
-                if (component != (UnityEngine.Object) null)
-                    component.Enabled = Enable;
+                AWE_guiProc_button button = this.MyTransform.GetChild(index).GetComponent<AWE_guiProc_button>();
+                if (button != null)
+                    button.Enabled = Enable;
             }
             else
             {
-                AWE_guiProcTextBar component = ((Component) this.MyTransform.GetChild(index)).GetComponent<AWE_guiProcTextBar>();
-                if (component != (UnityEngine.Object) null)
+                AWE_guiProcTextBar textBar = this.MyTransform.GetChild(index).GetComponent<AWE_guiProcTextBar>();
+                if (textBar != null)
                 {
-                    component.Enabled = Enable;
+                    textBar.Enabled = Enable;
                 }
             }
         }
@@ -889,9 +889,9 @@ public class AWE_window : MonoBehaviour
 
     private void Start()
     {
-        bool flag = this.isVisible;
+        bool visible = this.isVisible;
         this.isVisible = !this.isVisible;
-        this.SetVisible(flag);
+        this.SetVisible(visible);
         this.SetEnable(this.isEnable);
     }
 }
