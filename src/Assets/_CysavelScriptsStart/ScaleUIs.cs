@@ -12,6 +12,6 @@ public class InterfaceScale : MonoBehaviour
 
     private void Awake()
     {
-        UnityEngine.Object.Destroy((UnityEngine.Object) this);
+        UnityEngine.Object.Destroy(this);
     }
 }

@@ -177,10 +177,10 @@ public class Garderobe_Window : MonoBehaviour
             this.Close.SetVisible(false);
             this.CloseText.SetVisible(false);
             this.PlayerCountry.SetVisible(false);
-            this.PlayerFlag.texture = (Texture) null;
-            this.PlayerForm.texture = (Texture) null;
-            this.PlayerHat.texture = (Texture) null;
-            this.PlayerEye.texture = (Texture) null;
+            this.PlayerFlag.texture = null;
+            this.PlayerForm.texture = null;
+            this.PlayerHat.texture = null;
+            this.PlayerEye.texture = null;
         }
         if (AWE_trueGlobal.CountryFormView != -1)
         {
@@ -193,8 +193,8 @@ public class Garderobe_Window : MonoBehaviour
         {
             for (int index = 0; index < 40; ++index)
             {
-                int num = index % 8 * 5 + index / 8;
-                if (AWE_trueGlobal.FlagStoreFreemium[num])
+                int country = index % 8 * 5 + index / 8;
+                if (AWE_trueGlobal.FlagStoreFreemium[country])
                     Garderobe_Window.FlagsSelectBuy[index].guiTexture.texture = this.OpenedFlag;
                 else
                     Garderobe_Window.FlagsSelectBuy[index].guiTexture.texture = this.ClosedFlag;
@@ -306,7 +306,7 @@ public class Garderobe_Window : MonoBehaviour
                     if (AWE.Freemium)
                     {
                         Garderobe_Window.CntryOpen = index % 8 * 5 + index / 8;
-                        Debug.Log((object) ("_________________ CntryOpen=" + (object) Garderobe_Window.CntryOpen + "__________ i=" + (object) index));
+                        Debug.Log("_________________ CntryOpen=" + Garderobe_Window.CntryOpen + "__________ i=" + index);
                         AWE_trueGlobal.CountryFormView = Garderobe_Window.CntryOpen;
                         if (AWE_trueGlobal.FlagStoreFreemium[Garderobe_Window.CntryOpen])
                         {
@@ -346,7 +346,7 @@ public class Garderobe_Window : MonoBehaviour
                             this.BuyBtn_money.SetVisible(true);
                             this.BuyTxt_money.SetVisible(true);
                             if (AWE_trueGlobal.FlagsCostPremium_money[Garderobe_Window.CntryOpen] > 0)
-                                this.BuyDescribe.TextLANG[AWE.LANG] = Garderobe_Window.FlagsSelectBuy[0].TextLANG[AWE.LANG] + "\n\n-" + (object) AWE_trueGlobal.FlagsCostPremium_money[Garderobe_Window.CntryOpen] + "$";
+                                this.BuyDescribe.TextLANG[AWE.LANG] = Garderobe_Window.FlagsSelectBuy[0].TextLANG[AWE.LANG] + "\n\n-" + AWE_trueGlobal.FlagsCostPremium_money[Garderobe_Window.CntryOpen] + "$";
                             else
                                 this.BuyDescribe.TextLANG[AWE.LANG] = Garderobe_Window.FlagsSelectBuy[0].TextLANG[AWE.LANG] + "\n\n" + AWE_trueGlobal.FlagsCostPremium_money[Garderobe_Window.CntryOpen].ToString() + AWE_trueGlobal.Star;
                             this.BuyDescribe.Refreh_Text_Lang();
@@ -364,7 +364,7 @@ public class Garderobe_Window : MonoBehaviour
                     Garderobe_Window.CntryOpen = -1;
                     Garderobe_Window.EyesOpen = -1;
                     Garderobe_Window.HatsOpen = index;
-                    Debug.Log((object) ("_________________ HatsOpen=" + (object) Garderobe_Window.HatsOpen + "__________ i=" + (object) index));
+                    Debug.Log("_________________ HatsOpen=" + Garderobe_Window.HatsOpen + "__________ i=" + index);
                     this.Selector.alignHorizontal = this.hint_xx_xx_xx[index].alignHorizontal;
                     this.Selector.YPercentOffset = this.hint_xx_xx_xx[index].YPercentOffset + 0.012f;
                     this.Selector.PercentWidth = this.hint_xx_xx_xx[index].PercentWidth;
@@ -400,7 +400,7 @@ public class Garderobe_Window : MonoBehaviour
                     Garderobe_Window.CntryOpen = -1;
                     Garderobe_Window.EyesOpen = index;
                     Garderobe_Window.HatsOpen = -1;
-                    Debug.Log((object) ("_________________ EyesOpen=" + (object) Garderobe_Window.EyesOpen + "__________ i=" + (object) index));
+                    Debug.Log("_________________ EyesOpen=" + Garderobe_Window.EyesOpen + "__________ i=" + index);
                     this.Selector.alignHorizontal = this.eye_xx_xx_xx[index].alignHorizontal;
                     this.Selector.YPercentOffset = this.eye_xx_xx_xx[index].YPercentOffset + 0.012f;
                     this.Selector.PercentWidth = this.eye_xx_xx_xx[index].PercentWidth;
@@ -429,7 +429,7 @@ public class Garderobe_Window : MonoBehaviour
             if (this.BuyBtn.Action || uiwindowunlockgarderpbe.isbuymoney)
             {
                 uiwindowunlockgarderpbe.isbuymoney = false;
-                bool flag = false;
+                bool boughtWithMoney = false;
                 if (!AWE.Freemium)
                 {
                     if (Garderobe_Window.CntryOpen != -1)
@@ -439,7 +439,7 @@ public class Garderobe_Window : MonoBehaviour
                             AWE_trueGlobal.FlagStorePremium[Garderobe_Window.CntryOpen - 30] = true;
                             AWE_trueGlobal.CountrySelectedTeam1 = Garderobe_Window.CntryOpen;
                             Garderobe_Window.CntryOpen = -1;
-                            flag = true;
+                            boughtWithMoney = true;
                         }
                         else
                             this.nomoney.SetVisible(true);
@@ -452,8 +452,8 @@ public class Garderobe_Window : MonoBehaviour
                         AWE_trueGlobal.FlagStoreFreemium[Garderobe_Window.CntryOpen] = true;
                         AWE_trueGlobal.CountrySelectedTeam1 = Garderobe_Window.CntryOpen;
                         Garderobe_Window.CntryOpen = -1;
-                        flag = true;
-                        HeroCraft.SDK.ForwardClasses.Analytics.Track("Flag", "Country=" + (object)AWE_trueGlobal.CountrySelectedTeam1);
+                        boughtWithMoney = true;
+                        HeroCraft.SDK.ForwardClasses.Analytics.Track("Flag", "Country=" + AWE_trueGlobal.CountrySelectedTeam1);
                     }
                     else
                         this.nomoney.SetVisible(true);
@@ -465,8 +465,8 @@ public class Garderobe_Window : MonoBehaviour
                         AWE_trueGlobal.HatStore[Garderobe_Window.HatsOpen] = true;
                         AWE_trueGlobal.hatSelectedTeam1 = Garderobe_Window.HatsOpen;
                         Garderobe_Window.HatsOpen = -1;
-                        flag = true;
-                        HeroCraft.SDK.ForwardClasses.Analytics.Track("Head", "Head=" + (object)AWE_trueGlobal.hatSelectedTeam1);
+                        boughtWithMoney = true;
+                        HeroCraft.SDK.ForwardClasses.Analytics.Track("Head", "Head=" + AWE_trueGlobal.hatSelectedTeam1);
                     }
                     else
                         this.nomoney.SetVisible(true);
@@ -478,13 +478,13 @@ public class Garderobe_Window : MonoBehaviour
                         AWE_trueGlobal.EyeStore[Garderobe_Window.EyesOpen] = true;
                         AWE_trueGlobal.eyeSelectedTeam1 = Garderobe_Window.EyesOpen - 1;
                         Garderobe_Window.EyesOpen = -1;
-                        flag = true;
-                        HeroCraft.SDK.ForwardClasses.Analytics.Track("Eyes", "Eyes=" + (object)(AWE_trueGlobal.eyeSelectedTeam1 + 1));
+                        boughtWithMoney = true;
+                        HeroCraft.SDK.ForwardClasses.Analytics.Track("Eyes", "Eyes=" + (AWE_trueGlobal.eyeSelectedTeam1 + 1));
                     }
                     else
                         this.nomoney.SetVisible(true);
                 }
-                if (flag)
+                if (boughtWithMoney)
                 {
                     this.RefillStore();
                     this.BuyBtn.SetVisible(false);
@@ -498,7 +498,7 @@ public class Garderobe_Window : MonoBehaviour
             if (!this.BuyBtn_money.Action && !uiwindowunlockgarderpbe.isbuystars)
                 return;
             uiwindowunlockgarderpbe.isbuystars = false;
-            bool flag1 = false;
+            bool boughtWithStars = false;
             if (!AWE.Freemium)
             {
                 if (Garderobe_Window.CntryOpen != -1)
@@ -508,7 +508,7 @@ public class Garderobe_Window : MonoBehaviour
                         AWE_trueGlobal.FlagStorePremium[Garderobe_Window.CntryOpen - 30] = true;
                         AWE_trueGlobal.CountrySelectedTeam1 = Garderobe_Window.CntryOpen;
                         Garderobe_Window.CntryOpen = -1;
-                        flag1 = true;
+                        boughtWithStars = true;
                     }
                     else
                         this.nomoney.SetVisible(true);
@@ -521,8 +521,8 @@ public class Garderobe_Window : MonoBehaviour
                     AWE_trueGlobal.FlagStoreFreemium[Garderobe_Window.CntryOpen] = true;
                     AWE_trueGlobal.CountrySelectedTeam1 = Garderobe_Window.CntryOpen;
                     Garderobe_Window.CntryOpen = -1;
-                    flag1 = true;
-                    HeroCraft.SDK.ForwardClasses.Analytics.Track("Flag", "Country=" + (object)AWE_trueGlobal.CountrySelectedTeam1);
+                    boughtWithStars = true;
+                    HeroCraft.SDK.ForwardClasses.Analytics.Track("Flag", "Country=" + AWE_trueGlobal.CountrySelectedTeam1);
                 }
                 else
                     this.nomoney.SetVisible(true);
@@ -534,8 +534,8 @@ public class Garderobe_Window : MonoBehaviour
                     AWE_trueGlobal.HatStore[Garderobe_Window.HatsOpen] = true;
                     AWE_trueGlobal.hatSelectedTeam1 = Garderobe_Window.HatsOpen;
                     Garderobe_Window.HatsOpen = -1;
-                    flag1 = true;
-                    HeroCraft.SDK.ForwardClasses.Analytics.Track("Head", "Head=" + (object)AWE_trueGlobal.hatSelectedTeam1);
+                    boughtWithStars = true;
+                    HeroCraft.SDK.ForwardClasses.Analytics.Track("Head", "Head=" + AWE_trueGlobal.hatSelectedTeam1);
                 }
                 else
                     this.nomoney.SetVisible(true);
@@ -547,13 +547,13 @@ public class Garderobe_Window : MonoBehaviour
                     AWE_trueGlobal.EyeStore[Garderobe_Window.EyesOpen] = true;
                     AWE_trueGlobal.eyeSelectedTeam1 = Garderobe_Window.EyesOpen - 1;
                     Garderobe_Window.EyesOpen = -1;
-                    flag1 = true;
-                    HeroCraft.SDK.ForwardClasses.Analytics.Track("Eyes", "Eyes=" + (object)(AWE_trueGlobal.eyeSelectedTeam1 + 1));
+                    boughtWithStars = true;
+                    HeroCraft.SDK.ForwardClasses.Analytics.Track("Eyes", "Eyes=" + (AWE_trueGlobal.eyeSelectedTeam1 + 1));
                 }
                 else
                     this.nomoney.SetVisible(true);
             }
-            if (!flag1)
+            if (!boughtWithStars)
                 return;
             this.RefillStore();
             this.BuyBtn.SetVisible(false);

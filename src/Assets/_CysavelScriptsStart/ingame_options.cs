@@ -16,10 +16,10 @@ public class INGAME_OPTIONS : MonoBehaviour
         
         if (!this.MySelf.isVisible)
             return;
-        this._Opt_Mute.SetCheced((double) AWE.Volume != 0.0);
+        this._Opt_Mute.SetCheced(AWE.Volume != 0f);
         if (this._Opt_Mute.Action)
         {
-            if ((double) AWE.Volume == 0.0)
+            if (AWE.Volume == 0f)
             {
                 AWE.SetGlobalVolume(AWE.WasSound);
             }
@@ -33,12 +33,12 @@ public class INGAME_OPTIONS : MonoBehaviour
         {
             if (this.Vol[index].Downed)
             {
-                AWE.SetGlobalVolume(0.144f * (float) index);
+                AWE.SetGlobalVolume(0.144f * index);
                 this.Vol[index].RemoteAction = false;
                 this.Vol[index].SetCheced(false);
             }
         }
         for (int index = 0; index < this.Vol.Length; ++index)
-            this.Vol[index].SetCheced(AWE.Volume >= (float) index * 0.144f);
+            this.Vol[index].SetCheced(AWE.Volume >= index * 0.144f);
     }
 }
