@@ -19,27 +19,27 @@ public class PlaneIntersect : MonoBehaviour {
 		float distance = 0; 
 		if ( xzPlane.Raycast( ray, out distance)) 
 		{
-			Vector3 fwd = ray.GetPoint(distance);
+			Vector3 point = ray.GetPoint(distance);
 			
- 			if(fwd.x > 1.42f)
+ 			if(point.x > 1.42f)
 			{
-				fwd.x = 1.42f;
+				point.x = 1.42f;
 			}
-			if(fwd.x < -1.42f)
+			if(point.x < -1.42f)
 			{
-				fwd.x = -1.42f;
+				point.x = -1.42f;
 			}
 			
-			if(fwd.z > 1.05f)
+			if(point.z > 1.05f)
 			{
-				fwd.z = 1.05f;
+				point.z = 1.05f;
 			}
-			if(fwd.z < -1.05f)
+			if(point.z < -1.05f)
 			{
-				fwd.z = -1.05f;
+				point.z = -1.05f;
 			}
 		   
-			transform.position = new Vector3(fwd.x, transform.position.y , fwd.z);
+			transform.position = new Vector3(point.x, transform.position.y , point.z);
 			
 			 Cursor3D = transform.position;
 			

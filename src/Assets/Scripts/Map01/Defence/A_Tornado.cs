@@ -8,7 +8,7 @@ public class A_Tornado : MonoBehaviour
 
     public float Rotationne;
     public float RotationneSlow;
-    private float index;
+    private float orbitOffset;
     private float powLim;
     public float TimeToGoAway;
     public bool Left;
@@ -31,14 +31,14 @@ public class A_Tornado : MonoBehaviour
     private void Twist(GameObject twio, int Type, float centrigo)
     {
 
-        index += 0.91f;
-        if (index > 8)
-            index -= 7.5f;
+        orbitOffset += 0.91f;
+        if (orbitOffset > 8)
+            orbitOffset -= 7.5f;
 
-        float change1 = AWE.FindDistance2D_opt(new Vector2(transform.position.x, transform.position.z), new Vector2(twio.transform.position.x, twio.transform.position.z));
+        float scaledDist = AWE.FindDistance2D_opt(new Vector2(transform.position.x, transform.position.z), new Vector2(twio.transform.position.x, twio.transform.position.z));
 
-        change1 *= 4f;
-        if (change1 < 2)
+        scaledDist *= 4f;
+        if (scaledDist < 2)
         {
            
             if (Type == 0)
@@ -69,13 +69,13 @@ public class A_Tornado : MonoBehaviour
             Vector3 twioP = twio.transform.position;
 
             float changeTo;
-            changeTo = (2.1f - change1) * 0.5f;
+            changeTo = (2.1f - scaledDist) * 0.5f;
             if (changeTo < 1)
             {
                 changeTo *= powLim;
 
                 Vector3 twioTo;
-                twioTo = new Vector3(transform.position.x + AWE.RADsin(RotationneSlow + index * 1.4f) * twioP.y * centrigo, (index * 0.1f) + 0.2f, transform.position.z + AWE.RADcos(RotationneSlow + index * 1.9f) * twioP.y * centrigo);
+                twioTo = new Vector3(transform.position.x + AWE.RADsin(RotationneSlow + orbitOffset * 1.4f) * twioP.y * centrigo, (orbitOffset * 0.1f) + 0.2f, transform.position.z + AWE.RADcos(RotationneSlow + orbitOffset * 1.9f) * twioP.y * centrigo);
                 Vector3 twioDir = twio.transform.position - twioTo;
                 twioDir.Normalize();
                 twioP -= twioDir * Time.deltaTime * changeTo;
@@ -84,9 +84,9 @@ public class A_Tornado : MonoBehaviour
             {
                 changeTo *= powLim;
 
-                AWE.Fade(ref twioP.y, (index * 0.1f) + 0.2f, changeTo);
-                AWE.Fade(ref twioP.x, transform.position.x + AWE.RADsin(RotationneSlow + index * 1.4f) * twioP.y * centrigo, changeTo);
-                AWE.Fade(ref twioP.z, transform.position.z + AWE.RADcos(RotationneSlow + index * 1.9f) * twioP.y * centrigo, changeTo);
+                AWE.Fade(ref twioP.y, (orbitOffset * 0.1f) + 0.2f, changeTo);
+                AWE.Fade(ref twioP.x, transform.position.x + AWE.RADsin(RotationneSlow + orbitOffset * 1.4f) * twioP.y * centrigo, changeTo);
+                AWE.Fade(ref twioP.z, transform.position.z + AWE.RADcos(RotationneSlow + orbitOffset * 1.9f) * twioP.y * centrigo, changeTo);
             }
             twio.transform.position = twioP;
         }
@@ -169,7 +169,7 @@ public class A_Tornado : MonoBehaviour
             #region ply
             
 
-            index = 0f;
+            orbitOffset = 0f;
             foreach (GameObject twio in GameObject.FindGameObjectsWithTag("team1"))
             {
                 Twist(twio, 0, 0.5f);
