@@ -570,9 +570,9 @@ public class Activity_Window : MonoBehaviour
 
     private bool isBonusFirstWeek()
     {
-        int first6 = PlayerPrefs.GetInt(isPassedFirstWeeks, 0);
+        int passedFirstWeek = PlayerPrefs.GetInt(isPassedFirstWeeks, 0);
         
-        if (first6 == 1)
+        if (passedFirstWeek == 1)
         {
             return false;
         }
@@ -1101,8 +1101,8 @@ public class Activity_Window : MonoBehaviour
 
         if (TabChangeIndex == 0)
         {
-            int index = DailyGetCurrentSaveCounter(CheckGongXianCountPre);
-            DailyActivity[2].GetComponent<AWE_guiProcText>().TextLANG[0] = "今日活跃度" + index;
+            int todayActivity = DailyGetCurrentSaveCounter(CheckGongXianCountPre);
+            DailyActivity[2].GetComponent<AWE_guiProcText>().TextLANG[0] = "今日活跃度" + todayActivity;
             DailyActivity[2].GetComponent<AWE_guiProcText>().Refreh_Text_Lang();
 
             int value = DailyGetCurrentSaveCounter(Week1GongXianPre);
@@ -1113,49 +1113,49 @@ public class Activity_Window : MonoBehaviour
             DailyActivity[DailyActivity.Length - 7].GetComponent<AWE_guiProcText>().TextLANG[0] = "本周活跃度" + value;
             DailyActivity[DailyActivity.Length - 7].GetComponent<AWE_guiProcText>().Refreh_Text_Lang();
 
-            if (index == 0)
+            if (todayActivity == 0)
             {
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentWidth = 0.01f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentHeight = 0.016f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().alignHorizontal = -0.508f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().YPercentOffset = 0.17f + offsety;
             }
-            else if (index <= 20)
+            else if (todayActivity <= 20)
             {
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentWidth = 0.06f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentHeight = 0.016f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().alignHorizontal = -0.482f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().YPercentOffset = 0.17f + offsety;
             }
-            else if (index < 30)
+            else if (todayActivity < 30)
             {
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentWidth = 0.09f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentHeight = 0.016f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().alignHorizontal = -0.465f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().YPercentOffset = 0.17f + offsety;
             }
-            else if (index < 50)
+            else if (todayActivity < 50)
             {
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentWidth = 0.27f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentHeight = -0.014f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().alignHorizontal = -0.34f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().YPercentOffset = 0.173f + offsety;
             }
-            else if (index == 50)
+            else if (todayActivity == 50)
             {
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentWidth = 0.31f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentHeight = -0.014f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().alignHorizontal = -0.30f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().YPercentOffset = 0.173f + offsety;
             }
-            else if (index < 100)
+            else if (todayActivity < 100)
             {
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentWidth = 0.45f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentHeight = -0.014f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().alignHorizontal = -0.12f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().YPercentOffset = 0.173f + offsety;
             }
-            else if (index >= 100)
+            else if (todayActivity >= 100)
             {
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentWidth = 0.598f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentHeight = -0.014f;
@@ -1354,32 +1354,32 @@ public class Activity_Window : MonoBehaviour
 
         if (TabChangeIndex == 0)
         {
-            int index = PlayerPrefs.GetInt(CheckGongXianCountPre, 0);
-            DailyActivity[2].GetComponent<AWE_guiProcText>().TextLANG[0] = "今日活跃度" + index;
+            int todayActivity = PlayerPrefs.GetInt(CheckGongXianCountPre, 0);
+            DailyActivity[2].GetComponent<AWE_guiProcText>().TextLANG[0] = "今日活跃度" + todayActivity;
             DailyActivity[2].GetComponent<AWE_guiProcText>().Refreh_Text_Lang();
 
-            if (index < 30)
+            if (todayActivity < 30)
             {
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentWidth = 0.09f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentHeight = 0.01f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().alignHorizontal = -0.465f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().YPercentOffset = 0.171f + offsety;
             }
-            else if (index < 50)
+            else if (todayActivity < 50)
             {
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentWidth = 0.27f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentHeight = -0.014f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().alignHorizontal = -0.34f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().YPercentOffset = 0.172f;
             }
-            else if (index < 100)
+            else if (todayActivity < 100)
             {
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentWidth = 0.45f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentHeight = -0.014f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().alignHorizontal = -0.12f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().YPercentOffset = 0.172f;
             }
-            else if (index >= 100)
+            else if (todayActivity >= 100)
             {
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentWidth = 0.598f;
                 DailyActivity[3].GetComponent<AWE_guiProc_image>().PercentHeight = -0.014f;
@@ -1532,9 +1532,9 @@ public class Activity_Window : MonoBehaviour
         {
             bool isChangeAnimation = false;
             int iKey = PlayerPrefs.GetInt(Report30DaysCounter, 1);
-            int flag = PlayerPrefs.GetInt(TotalReportGotState + ReportMenuTabIndex, 0);
+            int state = PlayerPrefs.GetInt(TotalReportGotState + ReportMenuTabIndex, 0);
             string dziTips = "获得英格兰队服和100球币";
-            if (ReportMenuTabIndex == 0 && iKey >= 5 && flag == 0)
+            if (ReportMenuTabIndex == 0 && iKey >= 5 && state == 0)
             {
                 PlayerPrefs.SetInt(TotalReportGotState + ReportMenuTabIndex, 1);
                 Debug.Log("________________________ 领取5天额外奖励  state=" + PlayerPrefs.GetInt(TotalReportGotState + ReportMenuTabIndex));
@@ -1546,7 +1546,7 @@ public class Activity_Window : MonoBehaviour
                 A_menu_map.SAVE();
                 isChangeAnimation = true;
             }
-            else if (ReportMenuTabIndex == 1 && iKey >= 11 && flag == 0)
+            else if (ReportMenuTabIndex == 1 && iKey >= 11 && state == 0)
             {
                 dziTips = "获得200障碍物和200球币";
                 PlayerPrefs.SetInt(TotalReportGotState + ReportMenuTabIndex, 1);
@@ -1558,7 +1558,7 @@ public class Activity_Window : MonoBehaviour
                 AWE_trueGlobal.ChangeMoneyStars(200);
                 isChangeAnimation = true;
             }
-            else if (ReportMenuTabIndex == 2 && iKey >= 18 && flag == 0)
+            else if (ReportMenuTabIndex == 2 && iKey >= 18 && state == 0)
             {
                 dziTips = "获得200火墙和300球币";
                 PlayerPrefs.SetInt(TotalReportGotState + ReportMenuTabIndex, 1);
@@ -1569,7 +1569,7 @@ public class Activity_Window : MonoBehaviour
                 AWE_trueGlobal.ChangeMoneyStars(300);
                 isChangeAnimation = true;
             }
-            else if (ReportMenuTabIndex == 3 && iKey >= 27 && flag == 0)
+            else if (ReportMenuTabIndex == 3 && iKey >= 27 && state == 0)
             {
                 dziTips = "获得德国队服和500球币";
                 PlayerPrefs.SetInt(TotalReportGotState + ReportMenuTabIndex, 1);
@@ -1630,10 +1630,10 @@ public class Activity_Window : MonoBehaviour
                 DailyReport[36].guiTexture.texture = ReportBottomTabImage[6];
             }
 
-            int index = PlayerPrefs.GetInt(Report30DaysCounter, 1);
+            int day30counter = PlayerPrefs.GetInt(Report30DaysCounter, 1);
             int state = PlayerPrefs.GetInt(MonthDailyBonusPre + (btnIndex + 1), 0);
-            Debug.Log(" ___________ index=" + btnIndex + " dayIndex=" + index + " BonusStatus=" + state);
-            if (state == 0 && index >= (btnIndex + 1))
+            Debug.Log(" ___________ index=" + btnIndex + " dayIndex=" + day30counter + " BonusStatus=" + state);
+            if (state == 0 && day30counter >= (btnIndex + 1))
             {
                 int[] ButtonValue = {10000,10000,10000,10000,10000,10000, 
 						             20000,20000,20000,20000,20000,20000,
