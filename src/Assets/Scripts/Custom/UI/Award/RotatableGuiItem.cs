@@ -135,9 +135,9 @@ public class RotatableGuiItem : MonoBehaviour {
 				turndes.Refreh_Text_Lang();
 				return;
 			}
-			int name=RandomController.GetInstance().GetRanking(mArea);
-			Debug.Log ("____________top="+name);
-			data=XmlMgr.GetInstance().GetTopInfo(name);
+			int top=RandomController.GetInstance().GetRanking(mArea);
+			Debug.Log ("____________top="+top);
+			data=XmlMgr.GetInstance().GetTopInfo(top);
 			angle=UnityEngine.Random.Range(data.min,data.max);
 			angless=-1080+angle;
 			turnstart=true;

@@ -14,8 +14,8 @@ public class SceneTurntable : MonoBehaviour {
 	private void ClickUIButton(GameObject click)
 	{
 
-		int name=RandomController.GetInstance().GetRanking(mArea);
-		AwardsData data=XmlMgr.GetInstance().GetTopInfo(name);
+		int top=RandomController.GetInstance().GetRanking(mArea);
+		AwardsData data=XmlMgr.GetInstance().GetTopInfo(top);
 		float angle=UnityEngine.Random.Range(data.min,data.max);
 		Debug.Log("获得："+data.name);
 		namenumber=data.name;

@@ -110,8 +110,7 @@ public class XmlMgr : MonoBehaviour {
 		{
 			mNeedleDic=LoadXml();
 		}
-		AwardsData data1=mNeedleDic[top];
-		return data1;
+		return mNeedleDic[top];
 	}
 
 	public float[] GetProbabilityAll()
