@@ -55,11 +55,11 @@ public class AWE_Logos : MonoBehaviour
             {
                 if (this.ProvFile1)
                 {
-                    AWE_Logos.logos[index].guiTexture.texture = (Texture) this.prov1_texture;
+                    AWE_Logos.logos[index].guiTexture.texture = this.prov1_texture;
                 }
                 else
                 {
-                    AWE_Logos.logos[index] = (GameObject) null;
+                    AWE_Logos.logos[index] = null;
                     continue;
                 }
             }
@@ -67,15 +67,15 @@ public class AWE_Logos : MonoBehaviour
             {
                 if (this.ProvFile2)
                 {
-                    AWE_Logos.logos[index].guiTexture.texture = (Texture) this.prov2_texture;
+                    AWE_Logos.logos[index].guiTexture.texture = this.prov2_texture;
                 }
                 else
                 {
-                    AWE_Logos.logos[index] = (GameObject) null;
+                    AWE_Logos.logos[index] = null;
                     continue;
                 }
             }
-            if (AWE_Logos.logos[index] == (GameObject) null)
+            if (AWE_Logos.logos[index] == null)
             {
                 break;
             }
@@ -106,11 +106,11 @@ public class AWE_Logos : MonoBehaviour
     private void Update()
     {
         this.show_Logos -= Time.deltaTime;
-        if ((Input.anyKey || Input.GetMouseButtonDown(0)) && (double) this.show_Logos > 1.0)
+        if ((Input.anyKey || Input.GetMouseButtonDown(0)) && this.show_Logos > 1f)
         {
             this.show_Logos = -1f;
         }
-        if ((double) this.show_Logos >= 0.0)
+        if (this.show_Logos >= 0f)
         {
             return;
         }
@@ -121,7 +121,7 @@ public class AWE_Logos : MonoBehaviour
                 AWE_trueGlobal.HCFontValue+= "039";
                 AWE.SetRenderMode(1);
             }
-            else if (AWE_Logos.logos[this.Logos] != (GameObject) null)
+            else if (AWE_Logos.logos[this.Logos] != null)
             {
                 AWE_Logos.logos[this.Logos].GetComponent<AWE_gui>().SetVisible(true);
                 this.Showed = true;
@@ -162,28 +162,23 @@ public class AWE_cast : MonoBehaviour
         this.LinesOuted = 0;
         for (int index = 0; index < this.transform.GetChildCount(); ++index)
         {
-            string str;
+            string line;
             if (this.LinesOuted < this.Credits.Length)
             {
-                if (this.Credits[this.LinesOuted].ToString().StartsWith("_"))
+                if (this.Credits[this.LinesOuted].StartsWith("_"))
                 {
-                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>().TextLANG;
-                    int lang = AWE.LANG;
-                    str = this.Credits[this.LinesOuted].ToString().Remove(0, 1);
-                    this.transform.GetChild(index).guiText.text = str;
-                    textLang[lang] = str;
+                    line = this.Credits[this.LinesOuted].Remove(0, 1);
+                    this.transform.GetChild(index).guiText.text = line;
+                    this.transform.GetChild(index).GetComponent<AWE_guiProcText>().TextLANG[AWE.LANG] = line;
                     this.transform.GetChild(index).GetComponent<AWE_guiProcText>().FontPercentWidth = 0.14f;
                     this.transform.GetChild(index).GetComponent<AWE_guiProcText>().FontPercentHeight = 0.13f;
                     this.transform.GetChild(index).guiText.material = this.Title;
                 }
                 else
                 {
-                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
-                        .TextLANG;
-                    int lang = AWE.LANG;
-                    str = this.Credits[this.LinesOuted];
-                    this.transform.GetChild(index).guiText.text = str;
-                    textLang[lang] = str;
+                    line = this.Credits[this.LinesOuted];
+                    this.transform.GetChild(index).guiText.text = line;
+                    this.transform.GetChild(index).GetComponent<AWE_guiProcText>().TextLANG[AWE.LANG] = line;
                     this.transform.GetChild(index).GetComponent<AWE_guiProcText>().FontPercentWidth = 0.11f;
                     this.transform.GetChild(index).GetComponent<AWE_guiProcText>().FontPercentHeight = 0.12f;
                     this.transform.GetChild(index).guiText.material = this.Text;
@@ -191,100 +186,84 @@ public class AWE_cast : MonoBehaviour
             }
             else
             {
-                string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
-                    .TextLANG;
-                int lang = AWE.LANG;
-                str = " ";
-                this.transform.GetChild(index).guiText.text = str;
-                textLang[lang] = str;
+                line = " ";
+                this.transform.GetChild(index).guiText.text = line;
+                this.transform.GetChild(index).GetComponent<AWE_guiProcText>().TextLANG[AWE.LANG] = line;
             }
             this.transform.GetChild(index).GetComponent<AWE_guiProcText>().alignVertical =
-                (float) (-1.14999997615814 - (double) this.LinesOuted*0.15000000596046448);
+                -1.15f - this.LinesOuted*0.15f;
             ++this.LinesOuted;
         }
     }
 
     private void Update()
     {
-        bool flag = true;
-        float num1 = 0.25f*Time.deltaTime;
+        bool finished = true;
+        float scroll = 0.25f*Time.deltaTime;
         if (AWE.Input_Downed[0])
         {
-            float num2 = num1*0.5f;
-            num1 = num2 - AWE.Input_Frame_delta[0].y/(float) Screen.height;
+            scroll = scroll*0.5f - AWE.Input_Frame_delta[0].y/Screen.height;
         }
         for (int index = 0; index < this.transform.GetChildCount(); ++index)
         {
-            AWE_guiProcText component = this.transform.GetChild(index).GetComponent<AWE_guiProcText>();
-            component.alignVertical += num1;
-            if ((double) component.alignVertical > (double) 1.14999997615814 && this.LinesOuted < this.Credits.Length)
+            AWE_guiProcText creditText = this.transform.GetChild(index).GetComponent<AWE_guiProcText>();
+            creditText.alignVertical += scroll;
+            if (creditText.alignVertical >= 1.15f && this.LinesOuted < this.Credits.Length)
             {
-                if (this.Credits[this.LinesOuted].ToString().StartsWith("_"))
+                if (this.Credits[this.LinesOuted].StartsWith("_"))
                 {
-                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
-                        .TextLANG;
-                    int lang = AWE.LANG;
-                    string str2 = this.Credits[this.LinesOuted].Remove(0, 1);
-                    this.transform.GetChild(index).guiText.text = str2;
-                    textLang[lang] = str2;
-                    component.FontPercentWidth = 0.16f;
-                    component.FontPercentHeight = 0.15f;
+                    string line = this.Credits[this.LinesOuted].Remove(0, 1);
+                    this.transform.GetChild(index).guiText.text = line;
+                    creditText.TextLANG[AWE.LANG] = line;
+                    creditText.FontPercentWidth = 0.16f;
+                    creditText.FontPercentHeight = 0.15f;
                     this.transform.GetChild(index).guiText.material = this.Title;
                 }
                 else
                 {
-                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
-                        .TextLANG;
-                    int lang = AWE.LANG;
-                    string str2 = this.Credits[this.LinesOuted];
-                    this.transform.GetChild(index).guiText.text = str2;
-                    textLang[lang] = str2;
-                    component.FontPercentWidth = 0.13f;
-                    component.FontPercentHeight = 0.14f;
+                    string line = this.Credits[this.LinesOuted];
+                    this.transform.GetChild(index).guiText.text = line;
+                    creditText.TextLANG[AWE.LANG] = line;
+                    creditText.FontPercentWidth = 0.13f;
+                    creditText.FontPercentHeight = 0.14f;
                     this.transform.GetChild(index).guiText.material = this.Text;
                 }
                 ++this.LinesOuted;
-                component.alignVertical -= 2.3f;
+                creditText.alignVertical -= 2.3f;
             }
-            if ((double) component.alignVertical < -1.14999997615814 && this.LinesOuted > 15)
+            if (creditText.alignVertical <= -1.15f && this.LinesOuted > 15)
             {
-                if (this.Credits[this.LinesOuted - 16].ToString().StartsWith("_"))
+                if (this.Credits[this.LinesOuted - 16].StartsWith("_"))
                 {
-                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
-                        .TextLANG;
-                    int lang = AWE.LANG;
-                    string str2 = this.Credits[this.LinesOuted - 16].Remove(0, 1);
-                    this.transform.GetChild(index).guiText.text = str2;
-                    textLang[lang] = str2;
-                    component.FontPercentWidth = 0.16f;
-                    component.FontPercentHeight = 0.15f;
+                    string line = this.Credits[this.LinesOuted - 16].Remove(0, 1);
+                    this.transform.GetChild(index).guiText.text = line;
+                    creditText.TextLANG[AWE.LANG] = line;
+                    creditText.FontPercentWidth = 0.16f;
+                    creditText.FontPercentHeight = 0.15f;
                     this.transform.GetChild(index).guiText.material = this.Title;
                 }
                 else
                 {
-                    string[] textLang = this.transform.GetChild(index).GetComponent<AWE_guiProcText>()
-                        .TextLANG;
-                    int lang = AWE.LANG;
-                    string str2 = this.Credits[this.LinesOuted - 16];
-                    this.transform.GetChild(index).guiText.text = str2;
-                    textLang[lang] = str2;
-                    component.FontPercentWidth = 0.13f;
-                    component.FontPercentHeight = 0.14f;
+                    string line = this.Credits[this.LinesOuted - 16];
+                    this.transform.GetChild(index).guiText.text = line;
+                    creditText.TextLANG[AWE.LANG] = line;
+                    creditText.FontPercentWidth = 0.13f;
+                    creditText.FontPercentHeight = 0.14f;
                     this.transform.GetChild(index).guiText.material = this.Text;
                 }
                 --this.LinesOuted;
-                component.alignVertical += 2.3f;
+                creditText.alignVertical += 2.3f;
             }
-            if ((double) component.alignVertical < 0.899999976158142)
+            if (creditText.alignVertical < 0.9f)
             {
-                flag = false;
+                finished = false;
             }
         }
         if (AWE.Input_click[0] && !AWE.Input_Moving[0] || Input.GetKeyUp(KeyCode.Escape))
         {
-            flag = true;
+            finished = true;
         }
-        if (!flag)
+        if (!finished)
         {
             return;
         }
@@ -433,37 +412,37 @@ public class AWE_guiProcText : MonoBehaviour
 
     private void LateUpdate()
     {
-        bool flag = (double) Screen.width/(double) Screen.height > 1.39999997615814 && this.specialOffset;
-        float num1 = (float) Screen.width;
+        bool wideScreen = (double) Screen.width/(double) Screen.height > 1.39999997615814 && this.specialOffset;
+        float screenWidth = Screen.width;
         if (this.SelfUpdateEveryFrame || AWE.ResolutionChanged)
         {
-            float num2 = (float) Screen.height + 1f/1000f;
-            Vector3 vector3 = new Vector3(this.FontPercentWidth*(Screen.width > 480 ? 1f : 1.15f), num1*(Screen.width > 480 ? 1f : 1.5f)/num2*this.FontPercentHeight, 1f);
-            if ((double) Screen.width <= 480.0)
+            float height = Screen.height + 0.001f;
+            Vector3 scale = new Vector3(this.FontPercentWidth*(Screen.width > 480 ? 1f : 1.15f), screenWidth*(Screen.width > 480 ? 1f : 1.5f)/height*this.FontPercentHeight, 1f);
+            if (Screen.width <= 480)
                 this.guiText.lineSpacing = 0.8f;
-            this.MyTransform.localScale = vector3;
+            this.MyTransform.localScale = scale;
             if (!this.AttachToObject)
             {
                 Vector3 position = this.MyTransform.position;
-                position.x = (float) ((double) this.alignHorizontal*0.5 + 0.5);
-                position.y = (float) ((double) this.alignVertical*0.5 + 0.5);
-                if (flag)
+                position.x = this.alignHorizontal*0.5f + 0.5f;
+                position.y = this.alignVertical*0.5f + 0.5f;
+                if (wideScreen)
                     position.y = (float) ((double) this.alignVertical*1.20000004768372*0.5 + 0.440000000596046);
                 position.x += this.XPercentOffset;
-                position.y += this.YPercentOffset/num2*num1;
+                position.y += this.YPercentOffset/height*screenWidth;
                 this.MyTransform.position = position;
             }
         }
         if (!this.AttachToObject)
             return;
-        float num3 = (float) Screen.height + 1f/1000f;
-        Vector3 position1 = this.MyTransform.position;
-        Vector2 vector2 = AWE.WorldToScreenPos(this.AttachedTo.transform.position);
-        position1.x = vector2.x/num1;
-        position1.y = ((float) Screen.height - vector2.y)/num3;
-        position1.x += this.XPercentOffset;
-        position1.y += this.YPercentOffset/num3*num1;
-        this.MyTransform.position = position1;
+        float screenHeight = Screen.height + 0.001f;
+        Vector3 attachedPosition = this.MyTransform.position;
+        Vector2 screenPos = AWE.WorldToScreenPos(this.AttachedTo.transform.position);
+        attachedPosition.x = screenPos.x/screenWidth;
+        attachedPosition.y = (Screen.height - screenPos.y)/screenHeight;
+        attachedPosition.x += this.XPercentOffset;
+        attachedPosition.y += this.YPercentOffset/screenHeight*screenWidth;
+        this.MyTransform.position = attachedPosition;
     }
 }
 public class AWE_guiProcTextBar : MonoBehaviour
@@ -508,8 +487,8 @@ public class AWE_guiProcTextBar : MonoBehaviour
 
     private void Awake()
     {
-        this.FontSizeX = this.PercentFontSizeX*0.01f*(float) Screen.width;
-        this.FontSizeY = this.PercentFontSizeY*0.01f*(float) Screen.width;
+        this.FontSizeX = this.PercentFontSizeX*0.01f*Screen.width;
+        this.FontSizeY = this.PercentFontSizeY*0.01f*Screen.width;
         this.LateUpdate();
         this.RestoreVisiblity = this.gameObject.activeSelf;
     }
@@ -523,19 +502,18 @@ public class AWE_guiProcTextBar : MonoBehaviour
     {
         if (!(this.SelfUpdateEveryFrame || AWE.ResolutionChanged || this.UpdateStyle))
             return;
-        this.FontSizeX = this.PercentFontSizeX*0.01f*(float) Screen.width;
-        this.FontSizeY = this.PercentFontSizeY*0.01f*(float) Screen.width;
+        this.FontSizeX = this.PercentFontSizeX*0.01f*Screen.width;
+        this.FontSizeY = this.PercentFontSizeY*0.01f*Screen.width;
         Vector2 position;
-        Vector2 vector2;
-        vector2.x = this.PercentWidth/this.FontSizeX;
-        vector2.y = (float) Screen.width;
-        float num = (float) Screen.height;
-        vector2.y /= num;
-        vector2.y *= this.PercentHeight;
-        position.x = (float) ((double) this.alignHorizontal*(1.0 - (double) this.PercentWidth)*0.5 + 0.5)/this.FontSizeX;
-        position.y = (float) ((double) this.alignVertical*(1.0 - (double) vector2.y)*0.5 - 0.5);
-        position.y += this.YPercentOffset/(float) Screen.height*(float) Screen.width;
-        this.TexBarArea = new Rect((position.x - vector2.x*0.5f)*(float) Screen.width, (-position.y - vector2.y*0.5f)*(float) Screen.height/this.FontSizeY, vector2.x*(float) Screen.width, vector2.y/this.FontSizeY*(float) Screen.height);
+        Vector2 size;
+        size.x = this.PercentWidth/this.FontSizeX;
+        size.y = Screen.width;
+        size.y /= Screen.height;
+        size.y *= this.PercentHeight;
+        position.x = (this.alignHorizontal*(1f - this.PercentWidth)*0.5f + 0.5f)/this.FontSizeX;
+        position.y = this.alignVertical*(1f - size.y)*0.5f - 0.5f;
+        position.y += this.YPercentOffset/Screen.height*Screen.width;
+        this.TexBarArea = new Rect((position.x - size.x*0.5f)*Screen.width, (-position.y - size.y*0.5f)*Screen.height/this.FontSizeY, size.x*Screen.width, size.y/this.FontSizeY*Screen.height);
     }
 
     private void OnGUI()
@@ -553,8 +531,7 @@ public class AWE_guiProcTextBar : MonoBehaviour
         Vector3 pos = new Vector3(0.0f, 0.0f, 0.0f);
         Quaternion q = Quaternion.Euler(0.0f, 0.0f, 0.0f);
         Vector3 s = new Vector3(this.FontSizeX, this.FontSizeY, 1f);
-        Matrix4x4 matrix4x4 = Matrix4x4.TRS(pos, q, s);
-        GUI.matrix = matrix4x4;
+        GUI.matrix = Matrix4x4.TRS(pos, q, s);
         if (this.LimitLenght == 0)
             this.text = GUI.TextArea(this.TexBarArea, this.text);
         else
@@ -603,7 +580,7 @@ public class AWE_guiProc_button : MonoBehaviour
 
     public void SetVisible(bool vis)
     {
-        if (!((UnityEngine.Object) this.MeGui != (UnityEngine.Object) null))
+        if (this.MeGui == null)
             return;
         this.MeGui.SetVisible(vis);
     }
@@ -645,7 +622,7 @@ public class AWE_guiProc_button : MonoBehaviour
                     Action = true;
                     RemoteAction = false;
                     color = MeGui.OriginalColor * 1.6f;
-                    if (ClickSound != (AudioClip) null)
+                    if (ClickSound != null)
                         AudioSource.PlayClipAtPoint(ClickSound, Camera.mainCamera.transform.position, 0.8f);
                     if (CheckStateON != null)
                     {
@@ -674,30 +651,30 @@ public class AWE_guiProc_button : MonoBehaviour
     private void LateUpdate()
     {
         Vector3 position = this.myTransform.position;
-        bool flag = (double) Screen.width/(double) Screen.height > 1.39999997615814 && this.specialOffset;
-        float num1 = (float) Screen.width;
+        bool wideScreen = (double) Screen.width/(double) Screen.height > 1.39999997615814 && this.specialOffset;
+        float screenWidth = Screen.width;
         if (this.SelfUpdateEveryFrame || AWE.ResolutionChanged)
         {
-            float num2 = (float) Screen.height + 1f/1000f;
-            Vector3 vector3 = new Vector3(this.PercentWidth, num1/num2*this.PercentHeight, 1f);
-            this.myTransform.localScale = vector3;
-            if (this.AttachedToObject == (GameObject) null)
+            float height = Screen.height + 0.001f;
+            Vector3 scale = new Vector3(this.PercentWidth, screenWidth/height*this.PercentHeight, 1f);
+            this.myTransform.localScale = scale;
+            if (this.AttachedToObject == null)
             {
-                position.x = (float) ((double) this.alignHorizontal*(1.0 - (double) vector3.x)*0.5 + 0.5);
-                position.y = (float) ((double) this.alignVertical*(1.0 - (double) vector3.y)*0.5 + 0.5);
-                if (flag)
-                    position.y = (float) ((double) this.alignVertical*1.20000004768372*0.5 + 0.449999988079071);
-                position.y += this.YPercentOffset/num2*num1;
+                position.x = this.alignHorizontal*(1f - scale.x)*0.5f + 0.5f;
+                position.y = this.alignVertical*(1f - scale.y)*0.5f + 0.5f;
+                if (wideScreen)
+                    position.y = this.alignVertical*1.2f*0.5f + 0.45f;
+                position.y += this.YPercentOffset/height*screenWidth;
                 this.myTransform.position = position;
             }
         }
-        if (!(this.AttachedToObject != (GameObject) null))
+        if (this.AttachedToObject == null)
             return;
-        float num3 = (float) Screen.height + 1f/1000f;
-        Vector2 vector2 = AWE.WorldToScreenPos(this.AttachedToObject.transform.position);
-        position.x = vector2.x/num1;
-        position.y = ((float) Screen.height - vector2.y)/num3;
-        position.y += this.YPercentOffset/num3*num1;
+        float screenHeight = Screen.height + 0.001f;
+        Vector2 screenPos = AWE.WorldToScreenPos(this.AttachedToObject.transform.position);
+        position.x = screenPos.x/screenWidth;
+        position.y = (Screen.height - screenPos.y)/screenHeight;
+        position.y += this.YPercentOffset/screenHeight*screenWidth;
         this.myTransform.position = position;
     }
 }
@@ -730,30 +707,30 @@ public class AWE_guiProc_image : MonoBehaviour
     private void LateUpdate()
     {
         Vector3 position = this.MyTransform.position;
-        bool flag = (double) Screen.width/(double) Screen.height > 1.39999997615814 && this.specialOffset;
-        float num1 = (float) Screen.width;
+        bool wideScreen = (double) Screen.width/(double) Screen.height > 1.39999997615814 && this.specialOffset;
+        float screenWidth = Screen.width;
         if (this.SelfUpdateEveryFrame || AWE.ResolutionChanged)
         {
-            float num2 = (float) Screen.height + 1f/1000f;
-            Vector3 vector3 = new Vector3(this.PercentWidth, num1/num2*this.PercentHeight, 1f);
-            this.MyTransform.localScale = vector3;
-            if (this.AttachedToObject == (GameObject) null)
+            float height = Screen.height + 0.001f;
+            Vector3 scale = new Vector3(this.PercentWidth, screenWidth/height*this.PercentHeight, 1f);
+            this.MyTransform.localScale = scale;
+            if (this.AttachedToObject == null)
             {
-                position.x = (float) ((double) this.alignHorizontal*(1.0 - (double) vector3.x)*0.5 + 0.5);
-                position.y = (float) ((double) this.alignVertical*(1.0 - (double) vector3.y)*0.5 + 0.5);
-                if (flag)
-                    position.y = (float) ((double) this.alignVertical*1.20000004768372*0.5 + 0.449999988079071);
-                position.y += this.YPercentOffset/num2*num1;
+                position.x = this.alignHorizontal*(1f - scale.x)*0.5f + 0.5f;
+                position.y = this.alignVertical*(1f - scale.y)*0.5f + 0.5f;
+                if (wideScreen)
+                    position.y = this.alignVertical*1.2f*0.5f + 0.45f;
+                position.y += this.YPercentOffset/height*screenWidth;
                 this.MyTransform.position = position;
             }
         }
-        if (!(this.AttachedToObject != (GameObject) null))
+        if (this.AttachedToObject == null)
             return;
-        float num3 = (float) Screen.height + 1f/1000f;
-        Vector2 vector2 = AWE.WorldToScreenPos(this.AttachedToObject.transform.position);
-        position.x = vector2.x/num1;
-        position.y = ((float) Screen.height - vector2.y)/num3;
-        position.y += this.YPercentOffset/num3*num1;
+        float screenHeight = Screen.height + 0.001f;
+        Vector2 screenPos = AWE.WorldToScreenPos(this.AttachedToObject.transform.position);
+        position.x = screenPos.x/screenWidth;
+        position.y = (Screen.height - screenPos.y)/screenHeight;
+        position.y += this.YPercentOffset/screenHeight*screenWidth;
         this.MyTransform.position = position;
     }
 }
@@ -789,24 +766,24 @@ public class AWE_gui_Progressbar : MonoBehaviour
     {
         Vector3 position = this.MyTransform.position;
         if (!this.AttachToObject)
-            position.x = (float) ((double) this.alignHorizontal*(1.0 - (double) this.PercentWidth)*0.5 + 0.5 - (double) this.PercentWidth*(0.5 - (double) this.Progress*0.5));
-        float num = (float) Screen.height + 1f/1000f;
+            position.x = this.alignHorizontal*(1f - this.PercentWidth)*0.5f + 0.5f - this.PercentWidth*(0.5f - this.Progress*0.5f);
+        float screenHeight = Screen.height + 0.001f;
         if (this.SelfUpdateEveryFrame || AWE.ResolutionChanged)
         {
-            Vector3 vector3 = new Vector3(this.PercentWidth*this.Progress, (float) Screen.width/num*this.PercentHeight, 1f);
+            Vector3 scale = new Vector3(this.PercentWidth*this.Progress, Screen.width/screenHeight*this.PercentHeight, 1f);
             if (!this.AttachToObject)
             {
-                position.y = (float) ((double) this.alignVertical*(1.0 - (double) vector3.y)*0.5 + 0.5);
-                position.y += this.YPercentOffset/num*(float) Screen.width;
+                position.y = this.alignVertical*(1f - scale.y)*0.5f + 0.5f;
+                position.y += this.YPercentOffset/screenHeight*Screen.width;
             }
-            this.MyTransform.localScale = vector3;
+            this.MyTransform.localScale = scale;
         }
         if (this.AttachToObject)
         {
-            Vector2 vector2 = AWE.WorldToScreenPos(this.AttachedTo.transform.position);
-            position.x = (float) ((double) vector2.x/(double) Screen.width - (double) this.PercentWidth*(0.5 - (double) this.Progress*0.5));
-            position.y = ((float) Screen.height - vector2.y)/num;
-            position.y += this.YPercentOffset/num*(float) Screen.width;
+            Vector2 screenPos = AWE.WorldToScreenPos(this.AttachedTo.transform.position);
+            position.x = screenPos.x/Screen.width - this.PercentWidth*(0.5f - this.Progress*0.5f);
+            position.y = (Screen.height - screenPos.y)/screenHeight;
+            position.y += this.YPercentOffset/screenHeight*Screen.width;
         }
         this.MyTransform.position = position;
         int index = Mathf.RoundToInt(this.Progress*3f);
@@ -835,49 +812,49 @@ public class AWE_window : MonoBehaviour
         this.isVisible = Vis;
         for (int index = 0; index < this.MyTransform.GetChildCount(); ++index)
         {
-            GameObject gameObject = this.MyTransform.GetChild(index).gameObject;
-            AWE_gui component1 = gameObject.GetComponent<AWE_gui>();
-            if (component1 != (UnityEngine.Object) null)
+            GameObject child = this.MyTransform.GetChild(index).gameObject;
+            AWE_gui gui = child.GetComponent<AWE_gui>();
+            if (gui != null)
             {
                 if (!Vis)
                 {
-                    component1.RestoreVisiblity = component1.Visible;
-                    component1.SetVisible(Vis);
+                    gui.RestoreVisiblity = gui.Visible;
+                    gui.SetVisible(Vis);
                 }
                 else
-                    component1.SetVisible(component1.RestoreVisiblity);
+                    gui.SetVisible(gui.RestoreVisiblity);
             }
             else
             {
-                AWE_guiProcText component2 = gameObject.GetComponent<AWE_guiProcText>();
-                if (component2 != (UnityEngine.Object) null)
+                AWE_guiProcText procText = child.GetComponent<AWE_guiProcText>();
+                if (procText != null)
                 {
                     if (!Vis)
                     {
-                        component2.SetRestore(gameObject.activeSelf);
-                        gameObject.SetActive(Vis);
+                        procText.SetRestore(child.activeSelf);
+                        child.SetActive(Vis);
                     }
                     else
                     {
-                        component2.VisRestore();
-                        component2.Refreh_Text_Lang();
+                        procText.VisRestore();
+                        procText.Refreh_Text_Lang();
                     }
                 }
                 else
                 {
-                    AWE_guiProcTextBar component3 = this.MyTransform.GetChild(index).GetComponent<AWE_guiProcTextBar>();
-                    if (component3 != (UnityEngine.Object) null)
+                    AWE_guiProcTextBar textBar = this.MyTransform.GetChild(index).GetComponent<AWE_guiProcTextBar>();
+                    if (textBar != null)
                     {
                         if (!Vis)
                         {
-                            component3.SetRestore(gameObject.activeSelf);
-                            gameObject.SetActive(Vis);
+                            textBar.SetRestore(child.activeSelf);
+                            child.SetActive(Vis);
                         }
                         else
-                            component3.VisRestore();
+                            textBar.VisRestore();
                     }
                     else
-                        gameObject.SetActive(Vis);
+                        child.SetActive(Vis);
                 }
             }
         }
@@ -888,18 +865,18 @@ public class AWE_window : MonoBehaviour
         this.isEnable = Enable;        
         for (int index = 0; index < this.MyTransform.GetChildCount(); ++index)
         {
-            if (this.MyTransform.GetChild(index).GetComponent<AWE_gui>() != (UnityEngine.Object) null)
+            if (this.MyTransform.GetChild(index).GetComponent<AWE_gui>() != null)
             {
-                AWE_guiProc_button component = this.MyTransform.GetChild(index).GetComponent<AWE_guiProc_button>();
-                if (component != (UnityEngine.Object) null)
-                    component.Enabled = Enable;
+                AWE_guiProc_button button = this.MyTransform.GetChild(index).GetComponent<AWE_guiProc_button>();
+                if (button != null)
+                    button.Enabled = Enable;
             }
             else
             {
-                AWE_guiProcTextBar component = ((Component) this.MyTransform.GetChild(index)).GetComponent<AWE_guiProcTextBar>();
-                if (component != (UnityEngine.Object) null)
+                AWE_guiProcTextBar textBar = this.MyTransform.GetChild(index).GetComponent<AWE_guiProcTextBar>();
+                if (textBar != null)
                 {
-                    component.Enabled = Enable;
+                    textBar.Enabled = Enable;
                 }
             }
         }
@@ -912,9 +889,9 @@ public class AWE_window : MonoBehaviour
 
     private void Start()
     {
-        bool flag = this.isVisible;
+        bool visible = this.isVisible;
         this.isVisible = !this.isVisible;
-        this.SetVisible(flag);
+        this.SetVisible(visible);
         this.SetEnable(this.isEnable);
     }
 }
