@@ -65,7 +65,7 @@ public class A_Ball : MonoBehaviour
         if (HitMeTimer < 0) HitMeTimer = 0;
 
         Vector3 posi = transform.position;
-        bool h = false;
+        bool inBounds = false;
 
         if (AWE_trueGlobal.BeginMatch && !AWE_trueGlobal.Pause)
         {
@@ -119,17 +119,17 @@ public class A_Ball : MonoBehaviour
             posi.x += Dir.x * Time.deltaTime;
 
             if (posi.x > -1.63f && posi.x < 1.63f
-             && posi.z > -1.05f && posi.z < 1.05f) { h = true; }
+             && posi.z > -1.05f && posi.z < 1.05f) { inBounds = true; }
 
             if (Mathf.Abs(gates1.transform.position.x - posi.x) < 0.05f)
                 if (Mathf.Abs(gates1.transform.position.z - posi.z) < 0.12f)
-                { h = true; InGatesTouch = 1; }
+                { inBounds = true; InGatesTouch = 1; }
 
             if (Mathf.Abs(gates2.transform.position.x - posi.x) < 0.05f)
                 if (Mathf.Abs(gates2.transform.position.z - posi.z) < 0.12f)
-                { h = true; InGatesTouch = 2; }
+                { inBounds = true; InGatesTouch = 2; }
 
-            if (!h)
+            if (!inBounds)
             {
                 posi.x -= Dir.x * Time.deltaTime;
                 AWE.Flow(ref Dir.z, 0, 4, 5);
@@ -139,19 +139,19 @@ public class A_Ball : MonoBehaviour
 
             posi.z += Dir.z * Time.deltaTime;
 
-            h = false;
+            inBounds = false;
             if (posi.x > -1.63f && posi.x < 1.63f
-             && posi.z > -1.05f && posi.z < 1.05f) { h = true; }
+             && posi.z > -1.05f && posi.z < 1.05f) { inBounds = true; }
 
             if (Mathf.Abs(gates1.transform.position.x - posi.x) < 0.05f)
                 if (Mathf.Abs(gates1.transform.position.z - posi.z) < 0.12f)
-                { h = true; InGatesTouch = 1; }
+                { inBounds = true; InGatesTouch = 1; }
 
             if (Mathf.Abs(gates2.transform.position.x - posi.x) < 0.05f)
                 if (Mathf.Abs(gates2.transform.position.z - posi.z) < 0.12f)
-                { h = true; InGatesTouch = 2; }
+                { inBounds = true; InGatesTouch = 2; }
 
-            if (!h)
+            if (!inBounds)
             {
                 posi.z -= Dir.z * Time.deltaTime;
                 AWE.Flow(ref Dir.z, 0, 2, 3);
@@ -181,10 +181,10 @@ public class A_Ball : MonoBehaviour
             transform.position = posi;
         }
 
-        Vector3 rotation = new Vector3(-Dir.z, 0, Dir.x);
+        Vector3 rollAxis = new Vector3(-Dir.z, 0, Dir.x);
         rotedOn += (Mathf.Abs(Dir.x) + Mathf.Abs(Dir.z)) * 500f * Time.deltaTime;
         if (rotedOn > 360) rotedOn -= 360;
-        transform.rotation = Quaternion.AngleAxis(-rotedOn, rotation);
+        transform.rotation = Quaternion.AngleAxis(-rotedOn, rollAxis);
 
 
 
@@ -242,7 +242,7 @@ public class A_Ball : MonoBehaviour
                 if (mainBall)
                 {
                     transform.position = new Vector3(0, 0.818f, 0);
-                    h = false;
+                    inBounds = false;
                     Dir = Vector3.zero;
                     Burning = -0.1f;
                     FakeBallCreatedFromThis = 0;

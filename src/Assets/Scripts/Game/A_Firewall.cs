@@ -3,12 +3,12 @@ using UnityEngine;
 public class A_Firewall : MonoBehaviour
 {
     public float hidingTimer;
-    private float Zcoord = -0.01f;
+    private float height = -0.01f;
 
     void Start()
     {
-        Zcoord = -0.01f;
-        transform.position = new Vector3(transform.position.x, Zcoord, transform.position.z);
+        height = -0.01f;
+        transform.position = new Vector3(transform.position.x, height, transform.position.z);
     }
 
     void Update()
@@ -18,7 +18,7 @@ public class A_Firewall : MonoBehaviour
             hidingTimer += Time.deltaTime;
             if (hidingTimer < 6)
             {
-                AWE.Fade(ref Zcoord, 0, 0.25f * 0.08f);
+                AWE.Fade(ref height, 0, 0.25f * 0.08f);
 
                 foreach (GameObject pr in GameObject.FindGameObjectsWithTag("team1"))
                 {
@@ -76,11 +76,11 @@ public class A_Firewall : MonoBehaviour
             }
             else
             {
-                AWE.Fade(ref Zcoord, -0.12f, 0.15f);
-                if (Zcoord == -0.12f) Destroy(gameObject);
+                AWE.Fade(ref height, -0.12f, 0.15f);
+                if (height == -0.12f) Destroy(gameObject);
             }
 
-            transform.position = new Vector3(transform.position.x, Zcoord, transform.position.z);
+            transform.position = new Vector3(transform.position.x, height, transform.position.z);
         }
     }
 }

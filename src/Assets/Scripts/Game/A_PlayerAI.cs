@@ -83,20 +83,20 @@ public class A_PlayerAI : MonoBehaviour {
 		AWE_trueGlobal.happyTeam2 = A_AbilProc.BeginWaitTimer;
 		
 		if(AWE_trueGlobal.GameModeType==3) {
-			var p = MyTransform.position;
-			var s = p.x;
-			p.x = p.z - 0.1f;
-			p.z = -s;
-			MyTransform.position = p;
+			var pos = MyTransform.position;
+			var oldX = pos.x;
+			pos.x = pos.z - 0.1f;
+			pos.z = -oldX;
+			MyTransform.position = pos;
 			
 			if(OrderIndex % 7 == 0) {
-				var z = MyTransform.position;
+				var keeperPos = MyTransform.position;
 				
 
-				z.x = -1.4f;
-				if(z.z>0.5f) { z.z = 0.5f; } else if(z.z<-0.5f) { z.z = -0.5f; }
+				keeperPos.x = -1.4f;
+				if(keeperPos.z>0.5f) { keeperPos.z = 0.5f; } else if(keeperPos.z<-0.5f) { keeperPos.z = -0.5f; }
 				
-				MyTransform.position = z;
+				MyTransform.position = keeperPos;
 			}
 		}
 		else if(AWE_trueGlobal.GameModeType==1) {
@@ -163,7 +163,7 @@ public class A_PlayerAI : MonoBehaviour {
 			if(Timer > AWE.PI2) { Timer -= AWE.PI2; }
 		}
 		
-		var Mytransform = MyTransform.position;
+		var myPos = MyTransform.position;
 		
 		if(AWE_trueGlobal.BeginMatch==true && AWE_trueGlobal.Pause==false) {
 			
@@ -175,9 +175,9 @@ public class A_PlayerAI : MonoBehaviour {
 				
 				Burning -= Time.deltaTime;
 				
-				var c = MyTransform.position;
-				c.y = c.y + Random.Range(-0.05f, 0.07f);
-				MyFire.transform.position = c;
+				var firePos = MyTransform.position;
+				firePos.y = firePos.y + Random.Range(-0.05f, 0.07f);
+				MyFire.transform.position = firePos;
 				
 				if(Burning <= 0) {
 					MyFire.enableEmission = false;
@@ -266,7 +266,7 @@ public class A_PlayerAI : MonoBehaviour {
 				
 				var Dst2Ball = 500f;
 								
-				var twas = targRun;
+				var prevTargRun = targRun;
 				
 				targRun = new Vector2(0,0);
 				
@@ -287,33 +287,33 @@ public class A_PlayerAI : MonoBehaviour {
 				else {
 					if(OrderIndex % 7 == 0  || Sparta!=0) {
 						ImChosenByBall = false;
-						foreach (GameObject i in GameObject.FindGameObjectsWithTag("Ball")) 
+						foreach (GameObject ball in GameObject.FindGameObjectsWithTag("Ball")) 
 						{
 							
-							var tt = AWE.FindDistance2D_opt(new Vector2(Gates.transform.position.x, Gates.transform.position.z), new Vector2(i.transform.position.x,i.transform.position.z));
+							var dist = AWE.FindDistance2D_opt(new Vector2(Gates.transform.position.x, Gates.transform.position.z), new Vector2(ball.transform.position.x,ball.transform.position.z));
 							
-							if(tt < Dst2Ball) {
-								Dst2Ball = tt;
+							if(dist < Dst2Ball) {
+								Dst2Ball = dist;
 								
-								targRun.x = i.transform.position.x;
+								targRun.x = ball.transform.position.x;
 								TargetX = targRun.x;
-			                	targRun.y = i.transform.position.z;
-								targetBall = i;
+			                	targRun.y = ball.transform.position.z;
+								targetBall = ball;
 							}
 		                }                  
 					}
 					if(ImChosenByBall==false) { 
-						foreach (GameObject i in GameObject.FindGameObjectsWithTag("Ball")) 
+						foreach (GameObject ball in GameObject.FindGameObjectsWithTag("Ball")) 
 						{
-							if(i.GetComponent<A_Ball>().InGatesTouch == 0) {
-								var tt = AWE.FindDistance2D_opt(new Vector2(Mytransform.x, Mytransform.z), new Vector2(i.transform.position.x,i.transform.position.z));
+							if(ball.GetComponent<A_Ball>().InGatesTouch == 0) {
+								var dist = AWE.FindDistance2D_opt(new Vector2(myPos.x, myPos.z), new Vector2(ball.transform.position.x,ball.transform.position.z));
 								
-								if(tt < Dst2Ball) {
-									Dst2Ball = tt;
+								if(dist < Dst2Ball) {
+									Dst2Ball = dist;
 									
-									targRun.x = i.transform.position.x;
-				                	targRun.y = i.transform.position.z;
-									targetBall = i;
+									targRun.x = ball.transform.position.x;
+				                	targRun.y = ball.transform.position.z;
+									targetBall = ball;
 								}
 							}
 	                }                  
@@ -352,8 +352,8 @@ public class A_PlayerAI : MonoBehaviour {
 							if(targRun.y<-1.05f) { targRun.y = -1.05f; } if(targRun.y>1.05f) { targRun.y = 1.05f; }
 						}
 						else {
-							targRun.x = Mytransform.x;
-		                	targRun.y = Mytransform.z;
+							targRun.x = myPos.x;
+		                	targRun.y = myPos.z;
 							TargetX = targRun.x;
 						}
 						if(Sparta!=0) {
@@ -511,36 +511,36 @@ public class A_PlayerAI : MonoBehaviour {
 				
 				if(PhotonNetwork.isMasterClient==false) {
 					if(PhotonNetwork.connectionStateDetailed == PeerState.Joined && AWE_multiplayer.PlayersCount == 2) {
-						AWE.Flow(ref twas.x, targRun.x, 1, 2);
-						AWE.Flow(ref twas.y, targRun.y, 1, 2);
+						AWE.Flow(ref prevTargRun.x, targRun.x, 1, 2);
+						AWE.Flow(ref prevTargRun.y, targRun.y, 1, 2);
 						
-						targRun = twas;
+						targRun = prevTargRun;
 					}
 				}
 				
 				var Running = targRun;
 				
-				Running.x -= Mytransform.x;
-				Running.y -= Mytransform.z;
+				Running.x -= myPos.x;
+				Running.y -= myPos.z;
 				
 				Running.Normalize();
 				Running *= SpeedInCalc*runMul;
-				AWE.Fade(ref Mytransform.x, targRun.x, Mathf.Abs(Running.x));
-				AWE.Fade(ref Mytransform.z, targRun.y, Mathf.Abs(Running.y));
+				AWE.Fade(ref myPos.x, targRun.x, Mathf.Abs(Running.x));
+				AWE.Fade(ref myPos.z, targRun.y, Mathf.Abs(Running.y));
 				
-				var tr = 0f;
+				var closeness = 0f;
 			
 				if(targetBall != null && OrderIndex%7 == 0) {
 					MovementhandsWalk += (Mathf.Abs(Running.x) + Mathf.Abs(Running.y))*50*Time.deltaTime;
 					if(MovementhandsWalk >= AWE.PI2) { MovementhandsWalk -= AWE.PI2; }
 					
-					tr = Mathf.Abs(targetBall.transform.position.x - transform.position.x) + Mathf.Abs(targetBall.transform.position.z - transform.position.z);
-					tr = 0.5f - tr;
-					if(tr < 0) {
-						tr = 0;
+					closeness = Mathf.Abs(targetBall.transform.position.x - transform.position.x) + Mathf.Abs(targetBall.transform.position.z - transform.position.z);
+					closeness = 0.5f - closeness;
+					if(closeness < 0) {
+						closeness = 0;
 					}
-					MyTransform.GetChild(1).localRotation = Quaternion.Euler(0, 0, tr*320 + 30);
-					MyTransform.GetChild(2).localRotation = Quaternion.Euler(0, 0, -tr*320 - 30);	
+					MyTransform.GetChild(1).localRotation = Quaternion.Euler(0, 0, closeness*320 + 30);
+					MyTransform.GetChild(2).localRotation = Quaternion.Euler(0, 0, -closeness*320 - 30);	
 				} 
 				else {
 					MovementhandsWalk += (Mathf.Abs(Running.x) + Mathf.Abs(Running.y))*50*Time.deltaTime;
@@ -550,25 +550,25 @@ public class A_PlayerAI : MonoBehaviour {
 					MyTransform.GetChild(2).localRotation = Quaternion.Euler(0, 0, -(AWE.RADcos(MovementhandsWalk))*17 - 28);	
 				}
 				
-				if(Mytransform.z < -1.2f) {
-					Mytransform.x = MyTransform.position.x;
+				if(myPos.z < -1.2f) {
+					myPos.x = MyTransform.position.x;
 				}
-				MyTransform.position = Mytransform;
+				MyTransform.position = myPos;
 				
 				if(RedCard == 0) {
 					if(OrderIndex % 7 == 0) {
 						if(Random.Range(0,10) > 3) {
 							if(targetBall!=null && targetBall.GetComponent<A_Ball>().HitMeTimer <= 0.75f) {
 								if(targetBall.transform.position.y < 0.145f) {
-									if(Mathf.Abs(Mytransform.x - targetBall.transform.position.x) < 0.047f) {
-										if(Mathf.Abs(Mytransform.z - targetBall.transform.position.z) < 0.047f) {
-											var z = 0f;
+									if(Mathf.Abs(myPos.x - targetBall.transform.position.x) < 0.047f) {
+										if(Mathf.Abs(myPos.z - targetBall.transform.position.z) < 0.047f) {
+											var maxDirY = 0f;
 											if((AWE_trueGlobal.Guard_team1==true && tag=="team1") || (AWE_trueGlobal.Guard_team2==true && tag=="team2")) {
-												z = 1;
+												maxDirY = 1;
 											}
 											if(targetBall.GetComponent<A_Ball>().Burning <= 0) {
-												if(targetBall.GetComponent<A_Ball>().Dir.y <= z || targetBall.transform.position.y < 0.025f) {
-													if(Mathf.Abs(Mytransform.x) > 0.6f) {
+												if(targetBall.GetComponent<A_Ball>().Dir.y <= maxDirY || targetBall.transform.position.y < 0.025f) {
+													if(Mathf.Abs(myPos.x) > 0.6f) {
 														Punch(targetBall, new Vector3(0,0,0), Power*0.8f, AccuracyInCalc + 0.3f, 2);
 													}
 												}
@@ -582,8 +582,8 @@ public class A_PlayerAI : MonoBehaviour {
 					else {
 						if(targetBall!=null && targetBall.GetComponent<A_Ball>().HitMeTimer == 0 && Random.Range(0,10) > 7) {
 							if(targetBall.transform.position.y < 0.048f) {
-								if(Mathf.Abs(Mytransform.x - targetBall.transform.position.x) < 0.035f) {
-									if(Mathf.Abs(Mytransform.z - targetBall.transform.position.z) < 0.035f) {
+								if(Mathf.Abs(myPos.x - targetBall.transform.position.x) < 0.035f) {
+									if(Mathf.Abs(myPos.z - targetBall.transform.position.z) < 0.035f) {
 										if(Sparta != 0) {
 											Punch(targetBall, Gates.transform.position, Power + 0.6f, AccuracyInCalc, 0.7f);
 										}
@@ -599,13 +599,13 @@ public class A_PlayerAI : MonoBehaviour {
 											else {
 												if(Mathf.Abs(MyTransform.position.z) <= 0.85f && Mathf.Abs(MyTransform.position.x) < 1.39f) {
 													var ToFree1 = false;
-													foreach (GameObject i in GameObject.FindGameObjectsWithTag(tag)) 
+													foreach (GameObject mate in GameObject.FindGameObjectsWithTag(tag)) 
 													{
-														if(i.GetComponent<A_PlayerAI>().fly==0 && i.GetComponent<A_PlayerAI>().RedCard==0) {
-															if(Mathf.Abs(Gates.transform.position.x - i.transform.position.x) > 0.3f) {
-																if(Mathf.Abs(Gates.transform.position.x - i.transform.position.x) * 1.2f 
+														if(mate.GetComponent<A_PlayerAI>().fly==0 && mate.GetComponent<A_PlayerAI>().RedCard==0) {
+															if(Mathf.Abs(Gates.transform.position.x - mate.transform.position.x) > 0.3f) {
+																if(Mathf.Abs(Gates.transform.position.x - mate.transform.position.x) * 1.2f 
 																   < Mathf.Abs(Gates.transform.position.x - MyTransform.position.x)) {
-																	Punch(targetBall, i.transform.position, Power, AccuracyInCalc, 1);
+																	Punch(targetBall, mate.transform.position, Power, AccuracyInCalc, 1);
 																	ToFree1 = true;
 																	break;
 																}
