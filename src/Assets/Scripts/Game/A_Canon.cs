@@ -52,9 +52,9 @@ public class A_Canon : MonoBehaviour
         remX = transform.position.x;
 
         //check mode
-        foreach (var PP in GameObject.FindGameObjectsWithTag("Gate2"))
+        foreach (var gate in GameObject.FindGameObjectsWithTag("Gate2"))
         {
-            VerticalDivide = PP.transform.position.x < 0;
+            VerticalDivide = gate.transform.position.x < 0;
 
         }
 

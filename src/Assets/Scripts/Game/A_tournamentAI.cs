@@ -38,38 +38,38 @@ public class A_tournamentAI : MonoBehaviour
 
 	void find_ball ()
 	{
-		GameObject[] array = GameObject.FindGameObjectsWithTag ("Ball");
-		for (int i = 0; i < array.Length; i++) {
-			GameObject localobj = array [i];
-			ball = new Vector3 (localobj.transform.position.x, localobj.transform.position.y, localobj.transform.position.z);
-			_ball = localobj;
+		GameObject[] balls = GameObject.FindGameObjectsWithTag ("Ball");
+		for (int i = 0; i < balls.Length; i++) {
+			GameObject ballObj = balls [i];
+			ball = ballObj.transform.position;
+			_ball = ballObj;
 			return;
 		}
 	}
 
 	void find_team1 ()
 	{
-		int count0 = 0;
-		GameObject[] array = GameObject.FindGameObjectsWithTag ("team1");
-		foreach (GameObject localobj in array) {
-			if (count0 == 0 || Random.Range (0, 10) > 8) {
-				team1 = new Vector3 (localobj.transform.position.x, localobj.transform.position.y, localobj.transform.position.z);
-				_team1 = localobj;
+		int seen = 0;
+		GameObject[] players = GameObject.FindGameObjectsWithTag ("team1");
+		foreach (GameObject player in players) {
+			if (seen == 0 || Random.Range (0, 10) > 8) {
+				team1 = player.transform.position;
+				_team1 = player;
 			}
-			count0++;
+			seen++;
 		}
 	}
 
 	void find_team2 ()
 	{
-		int count0 = 0;
-		GameObject[] array = GameObject.FindGameObjectsWithTag ("team2");
-		foreach (GameObject localobj in array) {
-			if (count0 == 0 || Random.Range (0, 10) > 8) {
-				team2 = new Vector3 (localobj.transform.position.x, localobj.transform.position.y, localobj.transform.position.z);
-				_team2 = localobj;
+		int seen = 0;
+		GameObject[] players = GameObject.FindGameObjectsWithTag ("team2");
+		foreach (GameObject player in players) {
+			if (seen == 0 || Random.Range (0, 10) > 8) {
+				team2 = player.transform.position;
+				_team2 = player;
 			}
-			count0++;
+			seen++;
 		}
 	}
 
@@ -89,15 +89,15 @@ public class A_tournamentAI : MonoBehaviour
 	{
 		if (AWE_trueGlobal.Pause || !AWE_trueGlobal.BeginMatch || AWE_trueGlobal.WinLose != 0) {
 			if (A_MapPoints.PointSelected == 59) {
-				GameObject[] array0 = GameObject.FindGameObjectsWithTag ("team1");
-				foreach (GameObject localobj in array0) {
-					localobj.transform.position = new Vector3 (-5, 0, 0);
-					localobj.GetComponent<A_PlayerAI> ().RedCard = 20;
+				GameObject[] team1Players = GameObject.FindGameObjectsWithTag ("team1");
+				foreach (GameObject player in team1Players) {
+					player.transform.position = new Vector3 (-5, 0, 0);
+					player.GetComponent<A_PlayerAI> ().RedCard = 20;
 				}
-				GameObject[] array1 = GameObject.FindGameObjectsWithTag ("team2");
-				foreach (GameObject localobj in array1) {
-					localobj.transform.position = new Vector3 (-5, 0, 0);
-					localobj.GetComponent<A_PlayerAI> ().RedCard = 20;
+				GameObject[] team2Players = GameObject.FindGameObjectsWithTag ("team2");
+				foreach (GameObject player in team2Players) {
+					player.transform.position = new Vector3 (-5, 0, 0);
+					player.GetComponent<A_PlayerAI> ().RedCard = 20;
 				}
 			}
 			return;
@@ -121,12 +121,12 @@ public class A_tournamentAI : MonoBehaviour
 
 						if (!_team2.GetComponent<A_PlayerAI> ().InShield) {
 							if (_team2.GetComponent<A_PlayerAI> ().Gates != _team2.GetComponent<A_PlayerAI> ().GatesAllay) {
-								GameObject mi = Instantiate (ShldPref, team2, empty90) as GameObject;
-								mi.GetComponent<A_Shield> ().MeAttachedTo = _team2;
+								GameObject shield = Instantiate (ShldPref, team2, empty90) as GameObject;
+								shield.GetComponent<A_Shield> ().MeAttachedTo = _team2;
 								_team2.GetComponent<A_PlayerAI> ().InShield = true;
 							} else if (Random.Range (0, 12) > 10) {
-								GameObject mi = Instantiate (ShldPref, team2, empty90) as GameObject;
-								mi.GetComponent<A_Shield> ().MeAttachedTo = _team2;
+								GameObject shield = Instantiate (ShldPref, team2, empty90) as GameObject;
+								shield.GetComponent<A_Shield> ().MeAttachedTo = _team2;
 								_team2.GetComponent<A_PlayerAI> ().InShield = true;
 							}
 						}
@@ -137,9 +137,9 @@ public class A_tournamentAI : MonoBehaviour
 					if (timers [2] <= 0) {
 						find_team2 ();
 
-						GameObject mi = Instantiate (SpeedPrefFX, team2, empty) as GameObject;
-						mi = Instantiate (SpeedPref, team2, empty90) as GameObject;
-						mi.GetComponent<A_SpeedUp> ().MeAttachedTo = _team2;
+						Instantiate (SpeedPrefFX, team2, empty);
+						GameObject speedUp = Instantiate (SpeedPref, team2, empty90) as GameObject;
+						speedUp.GetComponent<A_SpeedUp> ().MeAttachedTo = _team2;
 						_team2.GetComponent<A_PlayerAI> ().InSpeed = true;
 						if (AWE_trueGlobal.GameModeType == (int)gameMode.hockey)
 							timers [2] = 2f;
@@ -182,10 +182,10 @@ public class A_tournamentAI : MonoBehaviour
 					}
 				} else if (Num == 7) { //meteor 
 					if (timers [9] <= 0) {
-						Vector3 xz = new Vector3 (Random.Range (-1f, 1.6f), 0.011f, Random.Range (-1f, 1f)) + new Vector3 (1f, 1.5f, 0.5f);
+						Vector3 meteorPos = new Vector3 (Random.Range (-1f, 1.6f), 0.011f, Random.Range (-1f, 1f)) + new Vector3 (1f, 1.5f, 0.5f);
 
-						Instantiate (MeteorPref, xz, Quaternion.Euler (Random.Range (0, 360), Random.Range (0, 360), Random.Range (0, 360)));
-						Instantiate (MeteorSmokePref, xz, empty);
+						Instantiate (MeteorPref, meteorPos, Quaternion.Euler (Random.Range (0, 360), Random.Range (0, 360), Random.Range (0, 360)));
+						Instantiate (MeteorSmokePref, meteorPos, empty);
 
 						timers [9] = 4;
 						if (Random.Range (0, 10) > 8)
@@ -216,13 +216,13 @@ public class A_tournamentAI : MonoBehaviour
 					}
 				} else if (Num == 107) { //blockdrop
 					if (timers [14] <= 0) {
-						GameObject[] array2 = GameObject.FindGameObjectsWithTag ("Block");
-						foreach (GameObject localobj in array2) {
+						GameObject[] blocks = GameObject.FindGameObjectsWithTag ("Block");
+						foreach (GameObject block in blocks) {
 							if (Random.Range (0, 5) > 2) {
-								Vector3 xz = localobj.transform.position + new Vector3 (1f, 1.5f, 0.5f);
+								Vector3 meteorPos = block.transform.position + new Vector3 (1f, 1.5f, 0.5f);
 
-								Instantiate (MeteorPref, xz, Quaternion.Euler (Random.Range (0, 360), Random.Range (0, 360), Random.Range (0, 360)));
-								Instantiate (MeteorSmokePref, xz, empty);
+								Instantiate (MeteorPref, meteorPos, Quaternion.Euler (Random.Range (0, 360), Random.Range (0, 360), Random.Range (0, 360)));
+								Instantiate (MeteorSmokePref, meteorPos, empty);
 								break;
 							}
 						}
@@ -279,10 +279,10 @@ public class A_tournamentAI : MonoBehaviour
 					}
 				} else if (Num == 12) { //card
 					if (timers [22] <= 0) {
-						GameObject[] array2 = GameObject.FindGameObjectsWithTag ("team1");
-						foreach (GameObject localobj in array2) {
-							localobj.GetComponent<A_PlayerAI> ().RedCard = 20;
-							localobj.transform.GetChild (5).gameObject.SetActive (true);
+						GameObject[] players = GameObject.FindGameObjectsWithTag ("team1");
+						foreach (GameObject player in players) {
+							player.GetComponent<A_PlayerAI> ().RedCard = 20;
+							player.transform.GetChild (5).gameObject.SetActive (true);
 						}
 						timers [22] = 10;
 					}
@@ -335,35 +335,35 @@ public class A_tournamentAI : MonoBehaviour
 					}
 				} else if (Num == 112) { //axe
 					if (timers [30] <= 0) {
-						int count0 = 0;
-						GameObject[] array2 = GameObject.FindGameObjectsWithTag ("team1");
-						foreach (GameObject localobj in array2) {
-							count0++;
-							if (count0 == 7)
+						int seen = 0;
+						GameObject[] players = GameObject.FindGameObjectsWithTag ("team1");
+						foreach (GameObject player in players) {
+							seen++;
+							if (seen == 7)
 								break;
-							localobj.GetComponent<A_PlayerAI> ().RedCard = 20;
-							localobj.transform.GetChild (5).gameObject.SetActive (true);
+							player.GetComponent<A_PlayerAI> ().RedCard = 20;
+							player.transform.GetChild (5).gameObject.SetActive (true);
 						}
 
-						count0 = 0;
-						array2 = GameObject.FindGameObjectsWithTag ("team2");
-						foreach (GameObject localobj in array2) {
-							count0++;
-							if (count0 == 7) {
-								if (Random.Range (0, 10) > 3 && !localobj.GetComponent<A_PlayerAI> ().InShield) {
-									GameObject mi = Instantiate (ShldPref, localobj.transform.position, empty90) as GameObject;
-									mi.GetComponent<A_Shield> ().MeAttachedTo = localobj;
-									localobj.GetComponent<A_PlayerAI> ().InShield = true;
+						seen = 0;
+						players = GameObject.FindGameObjectsWithTag ("team2");
+						foreach (GameObject player in players) {
+							seen++;
+							if (seen == 7) {
+								if (Random.Range (0, 10) > 3 && !player.GetComponent<A_PlayerAI> ().InShield) {
+									GameObject shield = Instantiate (ShldPref, player.transform.position, empty90) as GameObject;
+									shield.GetComponent<A_Shield> ().MeAttachedTo = player;
+									player.GetComponent<A_PlayerAI> ().InShield = true;
 								}
-								if (Random.Range (0, 10) > 4 && !localobj.GetComponent<A_PlayerAI> ().InSpeed) {
-									GameObject mi = Instantiate (SpeedPref, localobj.transform.position, empty90) as GameObject;
-									mi.GetComponent<A_SpeedUp> ().MeAttachedTo = localobj;
-									localobj.GetComponent<A_PlayerAI> ().InSpeed = true;
+								if (Random.Range (0, 10) > 4 && !player.GetComponent<A_PlayerAI> ().InSpeed) {
+									GameObject speedUp = Instantiate (SpeedPref, player.transform.position, empty90) as GameObject;
+									speedUp.GetComponent<A_SpeedUp> ().MeAttachedTo = player;
+									player.GetComponent<A_PlayerAI> ().InSpeed = true;
 								}
 								break;
 							}
-							localobj.GetComponent<A_PlayerAI> ().RedCard = 20;
-							localobj.transform.GetChild (5).gameObject.SetActive (true);
+							player.GetComponent<A_PlayerAI> ().RedCard = 20;
+							player.transform.GetChild (5).gameObject.SetActive (true);
 						}
 						timers [30] = 10;
 					}
@@ -407,26 +407,26 @@ public class A_tournamentAI : MonoBehaviour
 							_team2.transform.GetChild (6).gameObject.SetActive (true);
 							_team2.transform.GetChild (7).gameObject.SetActive (true);
 							_team2.transform.GetChild (8).gameObject.SetActive (true);
-							GameObject mi = Instantiate (SpartaPref, team2, empty) as GameObject;
-							mi.GetComponent<_A_sparta> ().MeAttachedTo = _team2;
+							GameObject sparta = Instantiate (SpartaPref, team2, empty) as GameObject;
+							sparta.GetComponent<_A_sparta> ().MeAttachedTo = _team2;
 						}
 
 						timers [34] = 2.5f;
 					}
 				} else if (Num == 212) { //cardboth
 					if (timers [35] <= 0) {
-						GameObject[] array2 = GameObject.FindGameObjectsWithTag ("team1");
-						foreach (GameObject localobj in array2) {
-							if (localobj.GetComponent<A_PlayerAI> ().Gates == localobj.GetComponent<A_PlayerAI> ().GatesAllay) {
-								localobj.GetComponent<A_PlayerAI> ().RedCard = 20;
-								localobj.transform.GetChild (5).gameObject.SetActive (true);
+						GameObject[] players = GameObject.FindGameObjectsWithTag ("team1");
+						foreach (GameObject player in players) {
+							if (player.GetComponent<A_PlayerAI> ().Gates == player.GetComponent<A_PlayerAI> ().GatesAllay) {
+								player.GetComponent<A_PlayerAI> ().RedCard = 20;
+								player.transform.GetChild (5).gameObject.SetActive (true);
 							}
 						}
-						array2 = GameObject.FindGameObjectsWithTag ("team2");
-						foreach (GameObject localobj in array2) {
-							if (localobj.GetComponent<A_PlayerAI> ().Gates == localobj.GetComponent<A_PlayerAI> ().GatesAllay) {
-								localobj.GetComponent<A_PlayerAI> ().RedCard = 20;
-								localobj.transform.GetChild (5).gameObject.SetActive (true);
+						players = GameObject.FindGameObjectsWithTag ("team2");
+						foreach (GameObject player in players) {
+							if (player.GetComponent<A_PlayerAI> ().Gates == player.GetComponent<A_PlayerAI> ().GatesAllay) {
+								player.GetComponent<A_PlayerAI> ().RedCard = 20;
+								player.transform.GetChild (5).gameObject.SetActive (true);
 							}
 						}
 
@@ -437,15 +437,15 @@ public class A_tournamentAI : MonoBehaviour
 						find_team2 ();
 						if (!_team2.GetComponent<A_PlayerAI> ().InShield)
 						if (_team2.GetComponent<A_PlayerAI> ().Gates != _team2.GetComponent<A_PlayerAI> ().GatesAllay) {
-							GameObject mi = Instantiate (ShldPref, team2, empty90) as GameObject;
-							mi.GetComponent<A_Shield> ().MeAttachedTo = _team2;
+							GameObject shield = Instantiate (ShldPref, team2, empty90) as GameObject;
+							shield.GetComponent<A_Shield> ().MeAttachedTo = _team2;
 							_team2.GetComponent<A_PlayerAI> ().InShield = true;
 						}
 						find_team1 ();
 						if (!_team1.GetComponent<A_PlayerAI> ().InShield)
 						if (_team1.GetComponent<A_PlayerAI> ().Gates != _team1.GetComponent<A_PlayerAI> ().GatesAllay) {
-							GameObject mi = Instantiate (ShldPref, team1, empty90) as GameObject;
-							mi.GetComponent<A_Shield> ().MeAttachedTo = _team1;
+							GameObject shield = Instantiate (ShldPref, team1, empty90) as GameObject;
+							shield.GetComponent<A_Shield> ().MeAttachedTo = _team1;
 							_team1.GetComponent<A_PlayerAI> ().InShield = true;
 						}
 						timers [36] = 2f;
@@ -486,15 +486,15 @@ public class A_tournamentAI : MonoBehaviour
 					}
 				} else if (Num == 312) { //giant
 					if (timers [35] <= 0) {
-						GameObject[] array2 = GameObject.FindGameObjectsWithTag ("team1");
-						foreach (GameObject localobj in array2) {
-							localobj.transform.position = new Vector3 (-5, 0, -1);
-							localobj.GetComponent<A_PlayerAI> ().RedCard = 20;
+						GameObject[] players = GameObject.FindGameObjectsWithTag ("team1");
+						foreach (GameObject player in players) {
+							player.transform.position = new Vector3 (-5, 0, -1);
+							player.GetComponent<A_PlayerAI> ().RedCard = 20;
 						}
-						array2 = GameObject.FindGameObjectsWithTag ("team2");
-						foreach (GameObject localobj in array2) {
-							localobj.transform.position = new Vector3 (-5, 0, 1);
-							localobj.GetComponent<A_PlayerAI> ().RedCard = 20;
+						players = GameObject.FindGameObjectsWithTag ("team2");
+						foreach (GameObject player in players) {
+							player.transform.position = new Vector3 (-5, 0, 1);
+							player.GetComponent<A_PlayerAI> ().RedCard = 20;
 						}
 						timers [35] = 1;
 					}
