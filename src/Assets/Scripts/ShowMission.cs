@@ -64,37 +64,37 @@ public class ShowMission : MonoBehaviour {
 			int time=AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1];
 			
 			if (AWE_trueGlobal.GameModeType==1) {
-				int nummm=0;
+				int goalSum=0;
 				if (A_MapPoints.PointSelected<=20) {
-					nummm=Random.Range(3,6);
+					goalSum=Random.Range(3,6);
 				}else if (A_MapPoints.PointSelected<=40) {
-					nummm=Random.Range(4,7);
+					goalSum=Random.Range(4,7);
 				}else {
-					nummm=Random.Range(5,8);
+					goalSum=Random.Range(5,8);
 				}
 				
-				AWE_trueGlobal.team1_TargPoints=Random.Range(1,nummm);
-				AWE_trueGlobal.team2_TargPoints=nummm-AWE_trueGlobal.team1_TargPoints;
+				AWE_trueGlobal.team1_TargPoints=Random.Range(1,goalSum);
+				AWE_trueGlobal.team2_TargPoints=goalSum-AWE_trueGlobal.team1_TargPoints;
 				
 				if (AWE_trueGlobal.team1_TargPoints<AWE_trueGlobal.team2_TargPoints) {
 					AWE_trueGlobal.team1_TargPoints=AWE_trueGlobal.team2_TargPoints;
 					
-					AWE_trueGlobal.team2_TargPoints=nummm-AWE_trueGlobal.team1_TargPoints;
+					AWE_trueGlobal.team2_TargPoints=goalSum-AWE_trueGlobal.team1_TargPoints;
 				}
 				
-				AWE_trueGlobal.team1_TargSmall1=(int)Mathf.RoundToInt((AWE_trueGlobal.team1_TargPoints)*0.32f);
-				AWE_trueGlobal.team2_TargSmall1=(int)Mathf.RoundToInt((AWE_trueGlobal.team2_TargPoints)*0.32f);
-				AWE_trueGlobal.team1_TargSmall2=(int)Mathf.RoundToInt((AWE_trueGlobal.team2_TargPoints)*0.52f);
-				AWE_trueGlobal.team2_TargSmall2=(int)Mathf.RoundToInt((AWE_trueGlobal.team1_TargPoints)*0.52f);
+				AWE_trueGlobal.team1_TargSmall1=Mathf.RoundToInt(AWE_trueGlobal.team1_TargPoints*0.32f);
+				AWE_trueGlobal.team2_TargSmall1=Mathf.RoundToInt(AWE_trueGlobal.team2_TargPoints*0.32f);
+				AWE_trueGlobal.team1_TargSmall2=Mathf.RoundToInt(AWE_trueGlobal.team2_TargPoints*0.52f);
+				AWE_trueGlobal.team2_TargSmall2=Mathf.RoundToInt(AWE_trueGlobal.team1_TargPoints*0.52f);
 			}else if (AWE_trueGlobal.GameModeType==0 || AWE_trueGlobal.GameModeType==4 || AWE_trueGlobal.GameModeType==5) {
 				
 				
 				if (AWE_trueGlobal.GameModeType==4) {
 					
 					AWE_trueGlobal.team1_TargSmall1=Mathf.RoundToInt(Random.Range((time+1)*0.8f,(time+1)*1.3f+1));
-					AWE_trueGlobal.team2_TargSmall1=(int)0;
+					AWE_trueGlobal.team2_TargSmall1=0;
 					AWE_trueGlobal.team1_TargSmall2=Mathf.RoundToInt(Random.Range((time+1)*1.3f+1,(time+1)*2.3f+1));
-					AWE_trueGlobal.team2_TargSmall2=(int)0;
+					AWE_trueGlobal.team2_TargSmall2=0;
 					
 				}else if (AWE_trueGlobal.GameModeType==5) {
 					
@@ -138,16 +138,16 @@ public class ShowMission : MonoBehaviour {
 				AWE_trueGlobal.team2_TargSmall2=Random.Range(4,6);
 			}
 			
-			bool isxxx=AWE_trueGlobal.GameModeType==4 || AWE_trueGlobal.GameModeType==5 || AWE_trueGlobal.GameModeType==6 || AWE_trueGlobal.GameModeType==7 || AWE_trueGlobal.GameModeType==8;
+			bool specialMode=AWE_trueGlobal.GameModeType==4 || AWE_trueGlobal.GameModeType==5 || AWE_trueGlobal.GameModeType==6 || AWE_trueGlobal.GameModeType==7 || AWE_trueGlobal.GameModeType==8;
 			
 			
 			if (AWE_trueGlobal.MapMenuMode==0) {
-					if (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1]<=1 && !isxxx) {
+					if (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1]<=1 && !specialMode) {
 						AWE_trueGlobal.team1_TargSmall1=500;
 						AWE_trueGlobal.team2_TargSmall1=500;
 						AWE_trueGlobal.team1_TargSmall2=500;
 						AWE_trueGlobal.team2_TargSmall2=500;
-					}else if (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1]==2 && !isxxx) {
+					}else if (AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1]==2 && !specialMode) {
 						AWE_trueGlobal.team1_TargSmall2=500;
 						AWE_trueGlobal.team2_TargSmall2=500;
 					}
@@ -222,23 +222,23 @@ public class ShowMission : MonoBehaviour {
 				}
 			}else if (AWE_trueGlobal.GameModeType==7) {
 				
-				float timexxx=(float)(AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3]-700)/2f+1.5f;
-				AWE_trueGlobal.fireball_need=Mathf.RoundToInt(8f*timexxx/1.5f);
+				float matchMinutes=(AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3]-700)/2f+1.5f;
+				AWE_trueGlobal.fireball_need=Mathf.RoundToInt(8f*matchMinutes/1.5f);
 			}else if (AWE_trueGlobal.GameModeType==8) {
-				float timexxx=AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];			
+				float timeCode=AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];			
 				
-				if (timexxx>=800f && timexxx<900) {
-					AWE_trueGlobal.min=1+Mathf.RoundToInt((timexxx-800f)/2f-0.1f);
-					if ((timexxx-800f)/2f==Mathf.RoundToInt((timexxx-800f)/2f)) {
+				if (timeCode>=800f && timeCode<900) {
+					AWE_trueGlobal.min=1+Mathf.RoundToInt((timeCode-800f)/2f-0.1f);
+					if ((timeCode-800f)/2f==Mathf.RoundToInt((timeCode-800f)/2f)) {
 						AWE_trueGlobal.sec=0;
 					}else {
 						AWE_trueGlobal.sec=30;
 					}
 				}
 				
-				if (timexxx>=700f && timexxx<800) {
-					AWE_trueGlobal.min=1+Mathf.RoundToInt((timexxx-700f)/2f+0.1f);
-					if ((timexxx-700f)/2f==Mathf.RoundToInt((timexxx-700f)/2f)) {
+				if (timeCode>=700f && timeCode<800) {
+					AWE_trueGlobal.min=1+Mathf.RoundToInt((timeCode-700f)/2f+0.1f);
+					if ((timeCode-700f)/2f==Mathf.RoundToInt((timeCode-700f)/2f)) {
 						AWE_trueGlobal.sec=30;
 					}else {
 						AWE_trueGlobal.sec=0;
@@ -248,11 +248,11 @@ public class ShowMission : MonoBehaviour {
 				AWE_trueGlobal.speedPl_count=0;
 				AWE_trueGlobal.addspeed_count=0;
 				AWE_trueGlobal.speedPl_countxxx=0;
-				float sss=AWE_trueGlobal.min;
+				float minutes=AWE_trueGlobal.min;
 				if (AWE_trueGlobal.sec>0) {
-					sss+=0.5f;
+					minutes+=0.5f;
 				}
-				AWE_trueGlobal.speedPl_need=Mathf.RoundToInt(20*sss);
+				AWE_trueGlobal.speedPl_need=Mathf.RoundToInt(20*minutes);
 			}
 			
 			Debug.Log("__________ GameModeType="+AWE_trueGlobal.GameModeType);
@@ -537,15 +537,15 @@ public class ShowMission : MonoBehaviour {
 			for (int i=0;i<AWE_trueGlobal.AITournamentAbils[A_MapPoints.PointSelected].Length;i++) {
 				
 				if (i<5) {
-					int indexi=AWE_trueGlobal.AITournamentAbils[A_MapPoints.PointSelected][i];
-					if (indexi>=0) {
-						if (indexi>=100) {indexi-=100;}
-						if (indexi>=100) {indexi-=100;}
-						if (indexi>=100) {indexi-=100;}
+					int abilId=AWE_trueGlobal.AITournamentAbils[A_MapPoints.PointSelected][i];
+					if (abilId>=0) {
+						if (abilId>=100) {abilId-=100;}
+						if (abilId>=100) {abilId-=100;}
+						if (abilId>=100) {abilId-=100;}
 						
 						skills_bg.SetVisible(true);
 						
-						skills[i].GetComponent<GUITexture>().texture=texturesskills[indexi];
+						skills[i].GetComponent<GUITexture>().texture=texturesskills[abilId];
 						skills[i].SetVisible(true);
 					}else {
 						if (i==0) skills_bg.SetVisible(false);
