@@ -191,7 +191,7 @@ public class A_AbilProc : MonoBehaviour
         if (AWE_trueGlobal.SelectedAbilsCount7[InstrumentSlot - 1] > 0)
         {
             InstrumentType = AWE_trueGlobal.SelectedAbilsType7[InstrumentSlot - 1];
-            if (InstrumentType == 6 && turnSlowMo <= 0.0)
+            if (InstrumentType == 6 && turnSlowMo <= 0f)
             {
                 SendMultiplayerInstrument = InstrumentType;
                 turnSlowMo = 7;
@@ -799,7 +799,7 @@ public class A_AbilProc : MonoBehaviour
 
         timer.SetActive(AWE_trueGlobal.GameModeType == 0 || AWE_trueGlobal.GameModeType == 3 || AWE_trueGlobal.GameModeType == 4 || AWE_trueGlobal.GameModeType == 5 || AWE_trueGlobal.GameModeType == 6 || AWE_trueGlobal.GameModeType == 7 || AWE_trueGlobal.GameModeType == 8);
         TimerLabel.SetVisible(AWE_trueGlobal.GameModeType == 0 || AWE_trueGlobal.GameModeType == 3 || AWE_trueGlobal.GameModeType == 4 || AWE_trueGlobal.GameModeType == 5 || AWE_trueGlobal.GameModeType == 6 || AWE_trueGlobal.GameModeType == 7 || AWE_trueGlobal.GameModeType == 8);
-        int Timer = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1];
+        int minutesCode = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][1];
 
         if (AWE_trueGlobal.GameModeType == 0 || AWE_trueGlobal.GameModeType == 3 || AWE_trueGlobal.GameModeType == 4 || AWE_trueGlobal.GameModeType == 5 || AWE_trueGlobal.GameModeType == 6 || AWE_trueGlobal.GameModeType == 7 || AWE_trueGlobal.GameModeType == 8)
         {
@@ -807,13 +807,13 @@ public class A_AbilProc : MonoBehaviour
             {
                 if (AWE_trueGlobal.GameModeType == 7 || AWE_trueGlobal.GameModeType == 6 || AWE_trueGlobal.GameModeType == 5 || AWE_trueGlobal.GameModeType == 4)
                 {
-                    float sp = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];
-                    if (sp >= 700 && sp < 800)
+                    float timeCode = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];
+                    if (timeCode >= 700 && timeCode < 800)
                     {
-                        AWE_trueGlobal.min = 1 + Mathf.RoundToInt(((sp - 700) / 2) + 0.1f);
+                        AWE_trueGlobal.min = 1 + Mathf.RoundToInt(((timeCode - 700) / 2) + 0.1f);
 
 
-                        if ((sp - 700) / 2 == Mathf.RoundToInt((sp - 700) / 2))
+                        if ((timeCode - 700) / 2 == Mathf.RoundToInt((timeCode - 700) / 2))
                         {
                             AWE_trueGlobal.sec = 30;
                         }
@@ -825,13 +825,13 @@ public class A_AbilProc : MonoBehaviour
                 }
                 else if (AWE_trueGlobal.GameModeType == 8)
                 {
-                    float sp = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];
-                    if (sp >= 800 && sp < 900)
+                    float timeCode = AWE_trueGlobal.TournamentTypeTime[A_MapPoints.PointSelected][3];
+                    if (timeCode >= 800 && timeCode < 900)
                     {
-                        AWE_trueGlobal.min = 1 + Mathf.RoundToInt((sp - 800) / 2 - 0.1f);
+                        AWE_trueGlobal.min = 1 + Mathf.RoundToInt((timeCode - 800) / 2 - 0.1f);
 
 
-                        if ((sp - 800) / 2 == Mathf.RoundToInt((sp - 800) / 2))
+                        if ((timeCode - 800) / 2 == Mathf.RoundToInt((timeCode - 800) / 2))
                         {
                             AWE_trueGlobal.sec = 0;
                         }
@@ -840,12 +840,12 @@ public class A_AbilProc : MonoBehaviour
                             AWE_trueGlobal.sec = 30;
                         }
                     }
-                    if (sp >= 700 && sp < 800)
+                    if (timeCode >= 700 && timeCode < 800)
                     {
-                        AWE_trueGlobal.min = 1 + Mathf.RoundToInt(((sp - 700) / 2) + 0.1f);
+                        AWE_trueGlobal.min = 1 + Mathf.RoundToInt(((timeCode - 700) / 2) + 0.1f);
 
 
-                        if ((sp - 700) / 2 == Mathf.RoundToInt((sp - 700) / 2))
+                        if ((timeCode - 700) / 2 == Mathf.RoundToInt((timeCode - 700) / 2))
                         {
                             AWE_trueGlobal.sec = 30;
                         }
@@ -855,24 +855,24 @@ public class A_AbilProc : MonoBehaviour
                         }
                     }
                 }
-                else if (Timer == -1)
+                else if (minutesCode == -1)
                 {
                     AWE_trueGlobal.min = 0;
                     AWE_trueGlobal.sec = 45;
                 }
-                else if (Timer == 0)
+                else if (minutesCode == 0)
                 {
                     AWE_trueGlobal.min = 1;
                     AWE_trueGlobal.sec = 0;
                 }
-                else if (Timer == 1)
+                else if (minutesCode == 1)
                 {
                     AWE_trueGlobal.min = 1;
                     AWE_trueGlobal.sec = 30;
                 }
                 else
                 {
-                    AWE_trueGlobal.min = Timer;
+                    AWE_trueGlobal.min = minutesCode;
                     AWE_trueGlobal.sec = 0;
                 }
 
@@ -1216,11 +1216,11 @@ public  void addcanon()
         {
             UpdateVisual = false;
             
-                int x = 0; int y = 0; float a = 0; float b = 0;
-                x = _team1_cntry; x = x % 15; a = x; a = (float)x / 15;
-                a *= 0.99609375f;
-                x = _team1_cntry; x = x / 15; b = x; b = 1 - (float)x * 0.25f;
-                Team1_Mtrl.mainTextureOffset = new Vector2(a, b);
+                float offsetX = 0; float offsetY = 0;
+                offsetX = (float)(_team1_cntry % 15) / 15;
+                offsetX *= 0.99609375f;
+                offsetY = 1 - (_team1_cntry / 15) * 0.25f;
+                Team1_Mtrl.mainTextureOffset = new Vector2(offsetX, offsetY);
 				foreach (GameObject team1 in GameObject.FindGameObjectsWithTag("team1"))
 				{
 				team1.transform.GetChild(4).gameObject.SetActive(_team1_hat!=-1);
@@ -1237,10 +1237,10 @@ public  void addcanon()
 				if (_team1_hat==7) Team1Hat_Mtrl.mainTextureOffset = new Vector2(0.875f, 0);
 				}
 
-                x = _team2_cntry; x = x % 15; a = x; a = (float)x / 15;
-                a *= 0.99609375f;
-                x = _team2_cntry;  x = x / 15; b = x; b = 1 - (float)x * 0.25f;
-                Team2_Mtrl.mainTextureOffset = new Vector2(a, b);
+                offsetX = (float)(_team2_cntry % 15) / 15;
+                offsetX *= 0.99609375f;
+                offsetY = 1 - (_team2_cntry / 15) * 0.25f;
+                Team2_Mtrl.mainTextureOffset = new Vector2(offsetX, offsetY);
 			foreach (GameObject team2 in GameObject.FindGameObjectsWithTag("team2"))
 			{
 			team2.transform.GetChild(4).gameObject.SetActive(_team2_hat!=-1);
@@ -1319,8 +1319,8 @@ public  void addcanon()
                 
                 if (KubokGenBalls>5)
                     {
-                    int xxx = GameObject.FindGameObjectsWithTag("Ball").Length;
-                    if (xxx<9)
+                    int ballCount = GameObject.FindGameObjectsWithTag("Ball").Length;
+                    if (ballCount<9)
 					{
 					for (int i=0;i<2;i++)
 					{
@@ -1490,10 +1490,10 @@ public  void addcanon()
                 {
                     InstrumentType = AWE_trueGlobal.SelectedAbilsType7[InstrumentSlot - 1];
 					
-					int toZerovalue=0;
-					toZerovalue=PlayerPrefs.GetInt("Task0",0);
-					toZerovalue+=1;
-					PlayerPrefs.SetInt("Task0",toZerovalue);
+					int task0Count=0;
+					task0Count=PlayerPrefs.GetInt("Task0",0);
+					task0Count+=1;
+					PlayerPrefs.SetInt("Task0",task0Count);
 					
                     if (InstrumentType == 0)
                     {
@@ -1512,19 +1512,19 @@ public  void addcanon()
 
                         foreach (GameObject team1 in GameObject.FindGameObjectsWithTag("team1"))
                         {
-                            float TempTemp = AWE.FindDistance2D_opt(new Vector2(team1.transform.position.x, team1.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
-                            if (tempDist > TempTemp)
+                            float dist = AWE.FindDistance2D_opt(new Vector2(team1.transform.position.x, team1.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
+                            if (tempDist > dist)
                             {
-                                tempDist = TempTemp;
+                                tempDist = dist;
                                 tempGuy = team1;
                             }
                         }
                         foreach (GameObject team2 in GameObject.FindGameObjectsWithTag("team2"))
                         {
-                            float TempTemp = AWE.FindDistance2D_opt(new Vector2(team2.transform.position.x, team2.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
-                            if (tempDist > TempTemp)
+                            float dist = AWE.FindDistance2D_opt(new Vector2(team2.transform.position.x, team2.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
+                            if (tempDist > dist)
                             {
-                                tempDist = TempTemp;
+                                tempDist = dist;
                                 tempGuy = team2;
                             }
                         }
@@ -1552,19 +1552,19 @@ public  void addcanon()
 
                         foreach (GameObject team1 in GameObject.FindGameObjectsWithTag("team1"))
                         {
-                            float TempTemp = AWE.FindDistance2D_opt(new Vector2(team1.transform.position.x, team1.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
-                            if (tempDist > TempTemp)
+                            float dist = AWE.FindDistance2D_opt(new Vector2(team1.transform.position.x, team1.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
+                            if (tempDist > dist)
                             {
-                                tempDist = TempTemp;
+                                tempDist = dist;
                                 tempGuy = team1;
                             }
                         }
                         foreach (GameObject team2 in GameObject.FindGameObjectsWithTag("team2"))
                         {
-                            float TempTemp = AWE.FindDistance2D_opt(new Vector2(team2.transform.position.x, team2.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
-                            if (tempDist > TempTemp)
+                            float dist = AWE.FindDistance2D_opt(new Vector2(team2.transform.position.x, team2.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
+                            if (tempDist > dist)
                             {
-                                tempDist = TempTemp;
+                                tempDist = dist;
                                 tempGuy = team2;
                             }
                         }
@@ -1647,10 +1647,10 @@ public  void addcanon()
                         GameObject tempGuy = null;
                         foreach (GameObject team1 in GameObject.FindGameObjectsWithTag("Ball"))
                         {
-                            float TempTemp = AWE.FindDistance2D_opt(new Vector2(team1.transform.position.x, team1.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
-                            if (tempDist > TempTemp)
+                            float dist = AWE.FindDistance2D_opt(new Vector2(team1.transform.position.x, team1.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
+                            if (tempDist > dist)
                             {
-                                tempDist = TempTemp;
+                                tempDist = dist;
                                 tempGuy = team1;
                             }
                         }
@@ -1702,19 +1702,19 @@ public  void addcanon()
                         GameObject tempGuy = null;
                         foreach (GameObject team1 in GameObject.FindGameObjectsWithTag("team1"))
                         {
-                            float TempTemp = AWE.FindDistance2D_opt(new Vector2(team1.transform.position.x, team1.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
-                            if (tempDist > TempTemp)
+                            float dist = AWE.FindDistance2D_opt(new Vector2(team1.transform.position.x, team1.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
+                            if (tempDist > dist)
                             {
-                                tempDist = TempTemp;
+                                tempDist = dist;
                                 tempGuy = team1;
                             }
                         }
                         foreach (GameObject team2 in GameObject.FindGameObjectsWithTag("team2"))
                         {
-                            float TempTemp = AWE.FindDistance2D_opt(new Vector2(team2.transform.position.x, team2.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
-                            if (tempDist > TempTemp)
+                            float dist = AWE.FindDistance2D_opt(new Vector2(team2.transform.position.x, team2.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
+                            if (tempDist > dist)
                             {
-                                tempDist = TempTemp;
+                                tempDist = dist;
                                 tempGuy = team2;
                             }
                         }
@@ -1751,19 +1751,19 @@ public  void addcanon()
                         GameObject tempGuy = null;
                         foreach (GameObject team1 in GameObject.FindGameObjectsWithTag("team1"))
                         {
-                            float TempTemp = AWE.FindDistance2D_opt(new Vector2(team1.transform.position.x, team1.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
-                            if (tempDist > TempTemp)
+                            float dist = AWE.FindDistance2D_opt(new Vector2(team1.transform.position.x, team1.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
+                            if (tempDist > dist)
                             {
-                                tempDist = TempTemp;
+                                tempDist = dist;
                                 tempGuy = team1;
                             }
                         }
                         foreach (GameObject team2 in GameObject.FindGameObjectsWithTag("team2"))
                         {
-                            float TempTemp = AWE.FindDistance2D_opt(new Vector2(team2.transform.position.x, team2.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
-                            if (tempDist > TempTemp)
+                            float dist = AWE.FindDistance2D_opt(new Vector2(team2.transform.position.x, team2.transform.position.z), new Vector2(PlaneIntersect.Cursor3D.x, PlaneIntersect.Cursor3D.z));
+                            if (tempDist > dist)
                             {
-                                tempDist = TempTemp;
+                                tempDist = dist;
                                 tempGuy = team2;
                             }
                         }
@@ -2924,12 +2924,12 @@ public  void addcanon()
                         currentstars = stars;
                         if (levelValue < stars)
                         {
-                            int taskz = 0;
-                            taskz = PlayerPrefs.GetInt("Task1", 0);
-                            if (taskz < 15)
+                            int task1Count = 0;
+                            task1Count = PlayerPrefs.GetInt("Task1", 0);
+                            if (task1Count < 15)
                             {
-                                taskz += currentstars - levelValue;
-                                PlayerPrefs.SetInt("Task1", taskz);
+                                task1Count += currentstars - levelValue;
+                                PlayerPrefs.SetInt("Task1", task1Count);
                             }
 
                             AWE_trueGlobal.LevelsGRID[A_MapPoints.PointSelected] = stars;
@@ -2995,12 +2995,12 @@ public  void addcanon()
                     AWE_trueGlobal.happyTeam1 = 4 * 5;
                     AWE_trueGlobal.happyTeam2 = 4 * 5;
                     AWE_trueGlobal.WinsCounter++;
-                    bool allteamsredcart = false;
+                    bool anyWithoutRedCard = false;
                     foreach (GameObject team1 in GameObject.FindGameObjectsWithTag("team1"))
                     {
                         if (team1.GetComponent<A_PlayerAI>().RedCard == 0)
                         {
-                            allteamsredcart = true;
+                            anyWithoutRedCard = true;
                             break;
                         }
                     }
@@ -3008,11 +3008,11 @@ public  void addcanon()
                     {
                         if (team2.GetComponent<A_PlayerAI>().RedCard == 0)
                         {
-                            allteamsredcart = true;
+                            anyWithoutRedCard = true;
                             break;
                         }
                     }
-                    if (!allteamsredcart && !AWE.AchivesGained[11])
+                    if (!anyWithoutRedCard && !AWE.AchivesGained[11])
                     {
                         if (AWE.Freemium) AWE_trueGlobal.ChangeMoneyStars(Mathf.Abs(AWE_trueGlobal.AchiveBringStars[6]));
                         AWE_trueGlobal.OpenedAbilPoints += 1;
@@ -3730,12 +3730,12 @@ public  void addcanon()
             {
                 for (int a = 0; a < AbilButtons.Length; a++)
                 {
-                    string a111 = AbilButtons[a].GetComponent<UnityEngine.GUITexture>().texture.name;
-                    string[] asty = a111.Split('_');
+                    string textureName = AbilButtons[a].GetComponent<UnityEngine.GUITexture>().texture.name;
+                    string[] nameParts = textureName.Split('_');
 
-                    if (int.Parse(asty[1]) < 24)
+                    if (int.Parse(nameParts[1]) < 24)
                     {
-                        RecvAndroidMessage.CurrentSkills[int.Parse(asty[1])] = RecvAndroidMessage.CurrentSkills[int.Parse(asty[1])] + AWE_trueGlobal.SelectedAbilsCount7[a];
+                        RecvAndroidMessage.CurrentSkills[int.Parse(nameParts[1])] = RecvAndroidMessage.CurrentSkills[int.Parse(nameParts[1])] + AWE_trueGlobal.SelectedAbilsCount7[a];
                     }
                 }
                 RecvAndroidMessage.saveskills();
