@@ -645,10 +645,10 @@ public class AWE_multiplayer : MonoBehaviour {
 			GameObject[] BallCopy=GameObject.FindGameObjectsWithTag("Ball");
 			int BallCount=BallCopy.Length;
 			stream.SendNext(BallCount);
-			foreach(GameObject distance_temp in BallCopy)
+			foreach(GameObject ball in BallCopy)
 			{
-				A_Ball BallScript=distance_temp.GetComponent<A_Ball>();
-				Vector3 pos=distance_temp.transform.position;
+				A_Ball BallScript=ball.GetComponent<A_Ball>();
+				Vector3 pos=ball.transform.position;
 				stream.SendNext(pos);
 				stream.SendNext(BallScript.Dir);
 				stream.SendNext(BallScript.HitMeTimer);
@@ -660,10 +660,10 @@ public class AWE_multiplayer : MonoBehaviour {
 			stream.SendNext(TornadoCount);
 			if(TornadoCount>0)
 			{
-				foreach(GameObject distance_tornado in TornadoCopy)
+				foreach(GameObject tornado in TornadoCopy)
 				{
-					A_Tornado TornadoScript=distance_tornado.GetComponent<A_Tornado>();
-					stream.SendNext(distance_tornado.transform.position);
+					A_Tornado TornadoScript=tornado.GetComponent<A_Tornado>();
+					stream.SendNext(tornado.transform.position);
 					stream.SendNext(TornadoScript.Rotationne);
 					stream.SendNext(TornadoScript.RotationneSlow);
 					stream.SendNext(TornadoScript.TimeToGoAway);
@@ -723,10 +723,10 @@ public class AWE_multiplayer : MonoBehaviour {
 				for(int i=0;i<BallCount-BallInfoCount;i++)
 				{
 					BallCopy=GameObject.FindGameObjectsWithTag("Ball");
-					foreach(GameObject distance_temp in BallCopy)
+					foreach(GameObject ball in BallCopy)
 					{
-						if(distance_temp.GetComponent<A_Ball>().MyFire!=null)DestroyImmediate(distance_temp.GetComponent<A_Ball>().MyFire.gameObject);
-						DestroyImmediate(distance_temp);
+						if(ball.GetComponent<A_Ball>().MyFire!=null)DestroyImmediate(ball.GetComponent<A_Ball>().MyFire.gameObject);
+						DestroyImmediate(ball);
 						break;
 					}
 				}
@@ -737,15 +737,15 @@ public class AWE_multiplayer : MonoBehaviour {
 				Instantiate(BallPref,new Vector3(0,2.5f,0),Quaternion.Euler(-90,0,0));
 			}
 			BallCopy=GameObject.FindGameObjectsWithTag("Ball");
-			foreach(GameObject distance_temp in BallCopy)
+			foreach(GameObject ball in BallCopy)
 			{
-				A_Ball BallScript=distance_temp.GetComponent<A_Ball>();
+				A_Ball BallScript=ball.GetComponent<A_Ball>();
 				Vector3 pos=(Vector3)stream.ReceiveNext();
 				BallScript.recivePosMultiplayer=pos;
 				BallScript.Dir=(Vector3)stream.ReceiveNext();
-				float BallBurning=BallScript.HitMeTimer;
+				float WasHitMeTimer=BallScript.HitMeTimer;
 				BallScript.HitMeTimer=(float)stream.ReceiveNext();
-				if(BallBurning<0.65f && BallScript.HitMeTimer>0.75f)AWE_coreCalc.Punch_Sound(distance_temp.transform.position);
+				if(WasHitMeTimer<0.65f && BallScript.HitMeTimer>0.75f)AWE_coreCalc.Punch_Sound(ball.transform.position);
 				float BallNowBurro=(float)stream.ReceiveNext();
 				if(BallNowBurro!=0 || pos.y>0.65f)BallScript.Burning=BallNowBurro;
 			}
@@ -753,22 +753,22 @@ public class AWE_multiplayer : MonoBehaviour {
 			int TornadoCount=(int)stream.ReceiveNext();
 			
 			GameObject[] TornadoCopy=GameObject.FindGameObjectsWithTag("Tornado");
-			foreach(GameObject distance_tornado in TornadoCopy)
+			foreach(GameObject tornado in TornadoCopy)
 			{
 				if(TornadoCount>0)
 				{
 					TornadoCount--;
-					A_Tornado Tornado_Script=distance_tornado.GetComponent<A_Tornado>();
+					A_Tornado Tornado_Script=tornado.GetComponent<A_Tornado>();
 					Vector3 pos=(Vector3)stream.ReceiveNext();
-					if(Mathf.Abs(pos.x-distance_tornado.transform.position.x)<0.14f)
+					if(Mathf.Abs(pos.x-tornado.transform.position.x)<0.14f)
 					{
-						if(Mathf.Abs(pos.z-distance_tornado.transform.position.z)<0.14f)
+						if(Mathf.Abs(pos.z-tornado.transform.position.z)<0.14f)
 						{
-							pos+=distance_tornado.transform.position;
+							pos+=tornado.transform.position;
 							pos*=0.5f;
 						}
 					}
-					distance_tornado.transform.position=pos;
+					tornado.transform.position=pos;
 					Tornado_Script.Rotationne=(float)stream.ReceiveNext();
 					Tornado_Script.RotationneSlow=(float)stream.ReceiveNext();
 					Tornado_Script.TimeToGoAway=(float)stream.ReceiveNext();
@@ -803,8 +803,8 @@ public class AWE_multiplayer : MonoBehaviour {
 		
 		float Mdis=100;
 		GameObject target=null;
-		GameObject[] BALL_cop = GameObject.FindGameObjectsWithTag("team1");//определение ближайшего игрока
-		foreach(GameObject distance_temp in BALL_cop)
+		GameObject[] players = GameObject.FindGameObjectsWithTag("team1");//определение ближайшего игрока
+		foreach(GameObject distance_temp in players)
 		{
 			float Dist=AWE.FindDistance2D_opt(new Vector2(distance_temp.transform.position.x,distance_temp.transform.position.z),new Vector2(x,y));
 			if(Mdis>Dist){
@@ -812,8 +812,8 @@ public class AWE_multiplayer : MonoBehaviour {
 				target=distance_temp;
 			}
 		}
-		BALL_cop = GameObject.FindGameObjectsWithTag("team2");//определение ближайшего игрока
-		foreach(GameObject distance_temp in BALL_cop)
+		players = GameObject.FindGameObjectsWithTag("team2");//определение ближайшего игрока
+		foreach(GameObject distance_temp in players)
 		{
 			float Dist=AWE.FindDistance2D_opt(new Vector2(distance_temp.transform.position.x,distance_temp.transform.position.z),new Vector2(x,y));
 			if(Mdis>Dist){
@@ -836,8 +836,8 @@ public class AWE_multiplayer : MonoBehaviour {
 		
 		float Mdis=100;
 		GameObject target=null;
-		GameObject[] BALL_cop = GameObject.FindGameObjectsWithTag("team1");//определение ближайшего игрока
-		foreach(GameObject distance_temp in BALL_cop)
+		GameObject[] players = GameObject.FindGameObjectsWithTag("team1");//определение ближайшего игрока
+		foreach(GameObject distance_temp in players)
 		{
 			float Dist=AWE.FindDistance2D_opt(new Vector2(distance_temp.transform.position.x,distance_temp.transform.position.z),new Vector2(x,y));
 			if(Mdis>Dist){
@@ -845,8 +845,8 @@ public class AWE_multiplayer : MonoBehaviour {
 				target=distance_temp;
 			}
 		}
-		BALL_cop = GameObject.FindGameObjectsWithTag("team2");//определение ближайшего игрока
-		foreach(GameObject distance_temp in BALL_cop)
+		players = GameObject.FindGameObjectsWithTag("team2");//определение ближайшего игрока
+		foreach(GameObject distance_temp in players)
 		{
 			float Dist=AWE.FindDistance2D_opt(new Vector2(distance_temp.transform.position.x,distance_temp.transform.position.z),new Vector2(x,y));
 			if(Mdis>Dist){
@@ -858,9 +858,9 @@ public class AWE_multiplayer : MonoBehaviour {
 		if(target!=null && !target.GetComponent<A_PlayerAI>().InSpeed)
 		{
 			Instantiate(SpeedPrefFX,new Vector3(x,0.051925637f,y+0.02f),Quaternion.Euler(0,0,0));
-			GameObject shld;
-			shld = Instantiate(SpedPref,new Vector3(x,0.051925637f,y+0.02f),Quaternion.Euler(-90,0,0)) as GameObject;
-			shld.GetComponent<A_SpeedUp>().MeAttachedTo=target;
+			GameObject speedUp;
+			speedUp = Instantiate(SpedPref,new Vector3(x,0.051925637f,y+0.02f),Quaternion.Euler(-90,0,0)) as GameObject;
+			speedUp.GetComponent<A_SpeedUp>().MeAttachedTo=target;
 			target.GetComponent<A_PlayerAI>().InSpeed=true;
 		}
 	}
@@ -912,8 +912,8 @@ public class AWE_multiplayer : MonoBehaviour {
 		
 		float Mdis=100;
 		GameObject target=null;
-		GameObject[] BALL_cop = GameObject.FindGameObjectsWithTag("team1");
-		foreach(GameObject distance_temp in BALL_cop)
+		GameObject[] players = GameObject.FindGameObjectsWithTag("team1");
+		foreach(GameObject distance_temp in players)
 		{
 			float Dist=AWE.FindDistance2D_opt(new Vector2(distance_temp.transform.position.x,distance_temp.transform.position.z),new Vector2(x,y));
 			if(Mdis>Dist){
@@ -921,8 +921,8 @@ public class AWE_multiplayer : MonoBehaviour {
 				target=distance_temp;
 			}
 		}
-		BALL_cop = GameObject.FindGameObjectsWithTag("team2");
-		foreach(GameObject distance_temp in BALL_cop)
+		players = GameObject.FindGameObjectsWithTag("team2");
+		foreach(GameObject distance_temp in players)
 		{
 			float Dist=AWE.FindDistance2D_opt(new Vector2(distance_temp.transform.position.x,distance_temp.transform.position.z),new Vector2(x,y));
 			if(Mdis>Dist){
@@ -942,8 +942,8 @@ public class AWE_multiplayer : MonoBehaviour {
 
 		float Mdis=100;
 		GameObject target=null;
-		GameObject[] BALL_cop = GameObject.FindGameObjectsWithTag("team1");
-		foreach(GameObject distance_temp in BALL_cop)
+		GameObject[] players = GameObject.FindGameObjectsWithTag("team1");
+		foreach(GameObject distance_temp in players)
 		{
 			float Dist=AWE.FindDistance2D_opt(new Vector2(distance_temp.transform.position.x,distance_temp.transform.position.z),new Vector2(x,y));
 			if(Mdis>Dist){
@@ -951,8 +951,8 @@ public class AWE_multiplayer : MonoBehaviour {
 				target=distance_temp;
 			}
 		}
-		BALL_cop = GameObject.FindGameObjectsWithTag("team2");
-		foreach(GameObject distance_temp in BALL_cop)
+		players = GameObject.FindGameObjectsWithTag("team2");
+		foreach(GameObject distance_temp in players)
 		{
 			float Dist=AWE.FindDistance2D_opt(new Vector2(distance_temp.transform.position.x,distance_temp.transform.position.z),new Vector2(x,y));
 			if(Mdis>Dist){
