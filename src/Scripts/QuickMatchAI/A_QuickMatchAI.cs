@@ -90,8 +90,8 @@ public class A_QuickMatchAI : MonoBehaviour
         }
         else
         {
-            for (int num = 0; num < 50; num++)
-                timers[num] = 0.1f;
+            for (int i = 0; i < 50; i++)
+                timers[i] = 0.1f;
 
             empty90 = Quaternion.Euler(-90, 0, 0);
             empty = Quaternion.Euler(0, 0, 0);
@@ -99,17 +99,17 @@ public class A_QuickMatchAI : MonoBehaviour
         }
 
 
-        int id2 = 0;
+        int picks = 0;
         for (int id = 0; id < AWE_trueGlobal.SlotsOpened - 1; id++)
         {
-            id2++;
-            if (id2 == 4)
+            picks++;
+            if (picks == 4)
                 break;
 
-            int id3 = Random.Range(0, 24);
-            if (AWE_trueGlobal.ProfileOpenedAbilities[id3])
+            int abil = Random.Range(0, 24);
+            if (AWE_trueGlobal.ProfileOpenedAbilities[abil])
             {
-                RandomAbils[id] = id3;
+                RandomAbils[id] = abil;
             }
             else
             {
@@ -123,17 +123,17 @@ public class A_QuickMatchAI : MonoBehaviour
     {
         if ((AWE_trueGlobal.Pause == false) && (AWE_trueGlobal.BeginMatch == true) && (AWE_trueGlobal.WinLose == 0))
         {
-            for (int num = 0; num < 50; num++)
-                if (timers[num] > 0)
+            for (int i = 0; i < 50; i++)
+                if (timers[i] > 0)
                 {
-                    timers[num] -= Time.deltaTime;
+                    timers[i] -= Time.deltaTime;
                 }
 
-            for (int num = 0; num < 5; num++)
+            for (int slot = 0; slot < 5; slot++)
             {
-                if (RandomAbils[num] != -1)
+                if (RandomAbils[slot] != -1)
                 {
-                    int id = RandomAbils[num];
+                    int id = RandomAbils[slot];
 
                     if (id == 0)
                     {
@@ -154,14 +154,14 @@ public class A_QuickMatchAI : MonoBehaviour
                             {
                                 if (_team2.GetComponent<A_PlayerAI>().Gates != _team2.GetComponent<A_PlayerAI>().GatesAllay)
                                 {
-                                    GameObject qw2 = Instantiate(ShldPref, team2, empty90) as GameObject;
-                                    qw2.GetComponent<A_Shield>().MeAttachedTo = _team2;
+                                    GameObject shield = Instantiate(ShldPref, team2, empty90) as GameObject;
+                                    shield.GetComponent<A_Shield>().MeAttachedTo = _team2;
                                     _team2.GetComponent<A_PlayerAI>().InShield = true;
                                 }
                                 else if (Random.Range(0, 12) > 10)
                                 {
-                                    GameObject qw2 = Instantiate(ShldPref, team2, empty90) as GameObject;
-                                    qw2.GetComponent<A_Shield>().MeAttachedTo = _team2;
+                                    GameObject shield = Instantiate(ShldPref, team2, empty90) as GameObject;
+                                    shield.GetComponent<A_Shield>().MeAttachedTo = _team2;
                                     _team2.GetComponent<A_PlayerAI>().InShield = true;
                                 }
                             }
@@ -175,8 +175,8 @@ public class A_QuickMatchAI : MonoBehaviour
                         {
                             find_team2();
                             Instantiate(SpeedPrefFX, team2, empty);
-                            GameObject qw2 = Instantiate(SpeedPref, team2, empty90) as GameObject;
-                            qw2.GetComponent<A_SpeedUp>().MeAttachedTo = _team2;
+                            GameObject speedUp = Instantiate(SpeedPref, team2, empty90) as GameObject;
+                            speedUp.GetComponent<A_SpeedUp>().MeAttachedTo = _team2;
                             _team2.GetComponent<A_PlayerAI>().InSpeed = true;
 
 
@@ -401,8 +401,8 @@ public class A_QuickMatchAI : MonoBehaviour
                                 _team2.transform.GetChild(7).gameObject.SetActive(true);
                                 _team2.transform.GetChild(8).gameObject.SetActive(true);
 
-                                GameObject qw2 = Instantiate(SpartaPref, team2, empty) as GameObject;
-                                qw2.GetComponent<_A_sparta>().MeAttachedTo = _team2;
+                                GameObject sparta = Instantiate(SpartaPref, team2, empty) as GameObject;
+                                sparta.GetComponent<_A_sparta>().MeAttachedTo = _team2;
                             }
                             timers[34] = 2.5f;
                         }

@@ -131,9 +131,9 @@ public class A_quickMatch_AI : MonoBehaviour {
 		{
 		if(AWE_trueGlobal.AITournamentAbils[lev][j] != -1)
 		{
-			int l = AWE_trueGlobal.AITournamentAbils[lev][j];
+			int abil = AWE_trueGlobal.AITournamentAbils[lev][j];
 			
-			if(l == 0)//mine 
+			if(abil == 0)//mine 
 			{
 				if(timers[0] <=0)
 				{
@@ -144,7 +144,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 					timers[0] = 2.0f;
 				}
 			}
-			else if(l == 1)//shield
+			else if(abil == 1)//shield
 			{
 				if(timers[1] <=0)
 				{
@@ -154,15 +154,15 @@ public class A_quickMatch_AI : MonoBehaviour {
 					{
 						if(_team2.GetComponent<A_PlayerAI>().Gates !=_team2.GetComponent<A_PlayerAI>().GatesAllay)
 						{
-							GameObject d = (GameObject)Instantiate(ShldPref, team2, empty90);
-			   				d.GetComponent<A_Shield>().MeAttachedTo = _team2;
+							GameObject shield = (GameObject)Instantiate(ShldPref, team2, empty90);
+			   				shield.GetComponent<A_Shield>().MeAttachedTo = _team2;
 							_team2.GetComponent<A_PlayerAI>().InShield = true;						
 						}
 						else
 						{if(Random.Range(0, 12) > 10)
 							{
-							GameObject d = (GameObject)Instantiate(ShldPref, team2, empty90);
-			   				d.GetComponent<A_Shield>().MeAttachedTo = _team2;
+							GameObject shield = (GameObject)Instantiate(ShldPref, team2, empty90);
+			   				shield.GetComponent<A_Shield>().MeAttachedTo = _team2;
 							_team2.GetComponent<A_PlayerAI>().InShield = true;						
 							}
 						}
@@ -170,7 +170,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 					timers[1] = 3.5f;
 				}
 			}
-			else if(l == 2)//speedup 
+			else if(abil == 2)//speedup 
 			{
 				if(timers[2] <=0)
 				{
@@ -178,15 +178,15 @@ public class A_quickMatch_AI : MonoBehaviour {
 					
 					Instantiate(SpeedPrefFX, team2, empty);
 					
-					GameObject d = (GameObject)Instantiate(SpeedPref, team2, empty90);
-			   		d.GetComponent<A_SpeedUp>().MeAttachedTo = _team2;
+					GameObject speedUp = (GameObject)Instantiate(SpeedPref, team2, empty90);
+			   		speedUp.GetComponent<A_SpeedUp>().MeAttachedTo = _team2;
 					_team2.GetComponent<A_PlayerAI>().InSpeed = true;
 					
 					timers[2] = 9.0f;
 				}
 			}
 			
-			else if(l == 18)//cow
+			else if(abil == 18)//cow
 			{
 				if(timers[3] <=0)
 				{
@@ -198,7 +198,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 			
 			
 			
-			else if(l == 100)//autominer  
+			else if(abil == 100)//autominer  
 			{
 				if(timers[4] <=0)
 				{
@@ -215,7 +215,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 			
 			
 			
-			else if(l == 3)//glue 
+			else if(abil == 3)//glue 
 			{
 				if(timers[6] <=0)
 				{
@@ -233,7 +233,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 			
 			
 			
-			else if(l == 8)//fire
+			else if(abil == 8)//fire
 			{
 				if(timers[7] <=0)
 				{
@@ -244,7 +244,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 					timers[7] = 2.5f;
 				}
 			}
-			else if(l == 103)//autoglue 
+			else if(abil == 103)//autoglue 
 			{
 				if(timers[8] <=0)
 				{
@@ -254,7 +254,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 			}
 			
 			
-			else if(l == 7)//metor
+			else if(abil == 7)//metor
 			{
 				if(timers[9] <=0)
 				{
@@ -271,7 +271,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 					}
 				}
 			}
-			else if(l == 5)//autoset
+			else if(abil == 5)//autoset
 			{
 				if(timers[10]  <=0)
 				{
@@ -296,7 +296,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 				}
 			}
 			
-			else if(l == 11)//rain
+			else if(abil == 11)//rain
 			{
 				if(timers[13] <=0)
 				{
@@ -306,7 +306,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 				}
 			}
 			
-			else if(l == 107)//meteorshower 
+			else if(abil == 107)//meteorshower 
 			{
 				if(timers[14] <=0)
 				{
@@ -314,9 +314,9 @@ public class A_quickMatch_AI : MonoBehaviour {
 					{
 						if(Random.Range(0, 5) > 2)
 						{
-							Vector3 ball1 = g.transform.position + new Vector3(1, 1.5f, 0.5f);
-							Instantiate(MeteorPref, ball1, Quaternion.Euler(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360)));
-							Instantiate(MeteorSmokePref, ball1, empty);
+							Vector3 where = g.transform.position + new Vector3(1, 1.5f, 0.5f);
+							Instantiate(MeteorPref, where, Quaternion.Euler(Random.Range(0, 360), Random.Range(0, 360), Random.Range(0, 360)));
+							Instantiate(MeteorSmokePref, where, empty);
 							
 							break;
 						}
@@ -326,7 +326,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 				}
 			}
 			
-			else if(l == 105)//sett
+			else if(abil == 105)//sett
 			{
 				if(timers[15] <=0)
 				{
@@ -365,7 +365,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 				}
 			}
 			
-			else if(l == 203)//autoglue 
+			else if(abil == 203)//autoglue 
 			{
 				if(timers[20]  <=0)
 				{
@@ -377,7 +377,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 			
 			
 			
-			else if(l == 10)//firewall
+			else if(abil == 10)//firewall
 			{
 				if(timers[21] <=0)
 				{
@@ -387,7 +387,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 					timers[21] = 8;
 				}
 			}
-			else if(l == 12)//red card
+			else if(abil == 12)//red card
 			{
 				if(timers[22] <=0)
 				{
@@ -401,7 +401,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 				}
 			}
 			
-			else if(l == 15)//cage
+			else if(abil == 15)//cage
 			{
 				if(timers[23] <=0)
 				{
@@ -413,7 +413,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 				}
 			}
 			
-			else if(l == 13)//fan
+			else if(abil == 13)//fan
 			{
 				if(timers[24]  <=0)
 				{
@@ -459,7 +459,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 				}
 			}
 			
-			else if(l == 16)//cannonball
+			else if(abil == 16)//cannonball
 			{
 				if(timers[29] <=0)
 				{
@@ -468,35 +468,35 @@ public class A_quickMatch_AI : MonoBehaviour {
 					timers[29] = 22.0f;
 				}
 			}
-			else if(l == 112)//combo 
+			else if(abil == 112)//combo 
 			{
 				if(timers[30] <=0)
 				{
-					int h = 0;
+					int seen = 0;
 					foreach (GameObject g in GameObject.FindGameObjectsWithTag("team1"))
 					{
-						h++;
-						if(h == 7)break;
+						seen++;
+						if(seen == 7)break;
 						
 						g.GetComponent<A_PlayerAI>().RedCard = 20;
 						g.transform.GetChild(5).gameObject.SetActive(true);
 					}
-					h = 0;
+					seen = 0;
 					foreach (GameObject g in GameObject.FindGameObjectsWithTag("team2"))
 					{
-						h++;
-						if(h == 7)
+						seen++;
+						if(seen == 7)
 						{
 							if(Random.Range(0, 10) > 3 && g.GetComponent<A_PlayerAI>().InShield == false)
 							{
-								GameObject d = (GameObject)Instantiate(ShldPref, g.transform.position, empty90);
-				   				d.GetComponent<A_Shield>().MeAttachedTo = g;
+								GameObject shield = (GameObject)Instantiate(ShldPref, g.transform.position, empty90);
+				   				shield.GetComponent<A_Shield>().MeAttachedTo = g;
 								g.GetComponent<A_PlayerAI>().InShield = true;
 							}
 							if(Random.Range(0, 10) > 4 && g.GetComponent<A_PlayerAI>().InSpeed == false)
 							{
-								GameObject d = (GameObject)Instantiate(SpeedPref, g.transform.position, empty90);
-				   				d.GetComponent<A_SpeedUp>().MeAttachedTo = g;
+								GameObject speedUp = (GameObject)Instantiate(SpeedPref, g.transform.position, empty90);
+				   				speedUp.GetComponent<A_SpeedUp>().MeAttachedTo = g;
 								g.GetComponent<A_PlayerAI>().InSpeed = true;
 							}
 							break;
@@ -513,7 +513,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 			
 			
 			
-			else if(l == 9)//portal 
+			else if(abil == 9)//portal 
 			{
 				if(timers[31] <=0)
 				{
@@ -529,7 +529,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 				}
 			}
 			
-			else if(l == 19)//ufo
+			else if(abil == 19)//ufo
 			{
 				if(timers[32] <=0)
 				{
@@ -553,7 +553,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 				}
 			}
 			
-			else if(l == 20)//plane
+			else if(abil == 20)//plane
 			{
 				if(timers[33] <=0)
 				{
@@ -564,7 +564,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 				}
 			}
 			
-			else if(l == 14)//sparta
+			else if(abil == 14)//sparta
 			{
 				if(timers[34] <=0)
 				{
@@ -579,15 +579,15 @@ public class A_quickMatch_AI : MonoBehaviour {
 						_team2.transform.GetChild(8).gameObject.SetActive(true);
 						
 						
-						GameObject d = (GameObject)Instantiate(SpartaPref, team2, empty);
-						d.GetComponent<_A_sparta>().MeAttachedTo = _team2;
+						GameObject sparta = (GameObject)Instantiate(SpartaPref, team2, empty);
+						sparta.GetComponent<_A_sparta>().MeAttachedTo = _team2;
 					}
 					
 					timers[34] = 2.5f;
 				}
 			}
 			
-			else if(l == 212)//gates
+			else if(abil == 212)//gates
 			{
 				if(timers[35] <=0)
 				{
@@ -611,7 +611,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 				}
 			}
 			
-			else if(l == 101)//shield AUTO
+			else if(abil == 101)//shield AUTO
 			{
 				if(timers[36] <=0)
 				{
@@ -621,8 +621,8 @@ public class A_quickMatch_AI : MonoBehaviour {
 					{
 						if(_team2.GetComponent<A_PlayerAI>().Gates !=_team2.GetComponent<A_PlayerAI>().GatesAllay)
 						{
-							GameObject d = (GameObject)Instantiate(ShldPref, team2, empty90);
-			   				d.GetComponent<A_Shield>().MeAttachedTo = _team2;
+							GameObject shield = (GameObject)Instantiate(ShldPref, team2, empty90);
+			   				shield.GetComponent<A_Shield>().MeAttachedTo = _team2;
 							_team2.GetComponent<A_PlayerAI>().InShield = true;						
 						}
 					}
@@ -631,8 +631,8 @@ public class A_quickMatch_AI : MonoBehaviour {
 					{
 						if(_team1.GetComponent<A_PlayerAI>().Gates !=_team1.GetComponent<A_PlayerAI>().GatesAllay)
 						{
-							GameObject d = (GameObject)Instantiate(ShldPref, team1, empty90);
-			   				d.GetComponent<A_Shield>().MeAttachedTo = _team1;
+							GameObject shield = (GameObject)Instantiate(ShldPref, team1, empty90);
+			   				shield.GetComponent<A_Shield>().MeAttachedTo = _team1;
 							_team1.GetComponent<A_PlayerAI>().InShield = true;						
 						}
 					}
@@ -640,7 +640,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 				}
 			}
 			
-			else if(l == 21)//rocket
+			else if(abil == 21)//rocket
 			{
 				if(timers[37]  <=0)
 				{
@@ -649,7 +649,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 					timers[37] = 32f;
 				}
 			}
-			else if(l == 115)//CAGE AUTOMATIC
+			else if(abil == 115)//CAGE AUTOMATIC
 			{
 				if(timers[38] <=0)
 				{
@@ -669,7 +669,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 			}
 			
 			
-			else if(l == 118)//cows A LOT
+			else if(abil == 118)//cows A LOT
 			{
 				if(timers[39] <=0)
 				{
@@ -687,7 +687,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 				}
 			}
 			
-			else if(l == 23)//turret
+			else if(abil == 23)//turret
 			{
 				if(timers[37]  <=0)
 				{
@@ -696,7 +696,7 @@ public class A_quickMatch_AI : MonoBehaviour {
 					timers[37] = 18f;
 				}
 			}
-			else if(l == 312 && timers[35] <=0)//match zx: teleb !
+			else if(abil == 312 && timers[35] <=0)//match zx: teleb !
 			{
 				
 				foreach (GameObject g in GameObject.FindGameObjectsWithTag("team1"))

@@ -9,17 +9,17 @@ public class A_shadow : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	Vector3 x = transform.parent.position;
+	Vector3 pos = transform.parent.position;
 	Color color = Color.black;
-	color.a = 0.85f - x.y;
+	color.a = 0.85f - pos.y;
 	if(color.a < 0.2f) color.a = 0.2f;
 	 renderer.material.color = color;
 	
 		
 		
-		x.y = 0.007f;
+		pos.y = 0.007f;
 		
-		transform.position = x;
+		transform.position = pos;
 		transform.rotation = empty;
 		
 		
