@@ -10,9 +10,9 @@ public class A_Turret : MonoBehaviour
         transform.GetChild(2).gameObject.SetActive(false);
         Landed = false;
         grav = 5;
-        Vector3 v_1 = transform.position;
-        v_1.y = 1.1f;
-        transform.position = v_1;
+        Vector3 pos = transform.position;
+        pos.y = 1.1f;
+        transform.position = pos;
         reloading = 0.5f;
         Qleft = Quaternion.Euler(0, 0, 0);
         Qright = Quaternion.Euler(0, 180, 0);
@@ -182,8 +182,7 @@ public class A_Turret : MonoBehaviour
                 }
                 if (Target != null) {
                     RotToTarg = AWE.GetAngle2D(transform.position.x, transform.position.z, Target.transform.position.x, Target.transform.position.z);
-                    float me = RotToTarg + AWE.PI05;
-                    AWE.AngularInterpol_RAD(ref RotCrnt, me, 30);
+                    AWE.AngularInterpol_RAD(ref RotCrnt, RotToTarg + AWE.PI05, 30);
                     transform.rotation = Quaternion.Euler(0, RotCrnt / AWE.PI * 180f, 0);
                     if (reloading == 0)
                     {
@@ -191,20 +190,20 @@ public class A_Turret : MonoBehaviour
                         if (KozhenThirdIsPopad == 2) {
                             KozhenThirdIsPopad = 0;
                             if (FlyingPlayer) {
-                                A_PlayerFAN cs = Target.GetComponent<A_PlayerFAN>();
-                                cs.fly = 1;
-                                cs.BlockedTime =0.25f;
-                                cs.ExplosionDir = new Vector3(Random.Range(-0.4f, 0.4f), Random.Range(0.5f, 0.7f), Random.Range(-0.4f, 0.4f));
+                                A_PlayerFAN fan = Target.GetComponent<A_PlayerFAN>();
+                                fan.fly = 1;
+                                fan.BlockedTime =0.25f;
+                                fan.ExplosionDir = new Vector3(Random.Range(-0.4f, 0.4f), Random.Range(0.5f, 0.7f), Random.Range(-0.4f, 0.4f));
                                 if (Random.Range(0, 10) > 8) {
                                     A_AbilProc.RequreWhee = true;
                                     A_AbilProc.ExplosionWhere = Target.transform.position;
                                 }
                             } else {
-                                A_PlayerAI af = Target.GetComponent<A_PlayerAI>();
-                                if (!af.InShield) {
-                                    af.fly = 1;
-                                    af.BlockedTime = 0.25f;
-                                    af.ExplosionDir = new Vector3(Random.Range(-0.4f, 0.4f), Random.Range(0.5f, 0.7f), Random.Range(-0.4f, 0.4f));
+                                A_PlayerAI player = Target.GetComponent<A_PlayerAI>();
+                                if (!player.InShield) {
+                                    player.fly = 1;
+                                    player.BlockedTime = 0.25f;
+                                    player.ExplosionDir = new Vector3(Random.Range(-0.4f, 0.4f), Random.Range(0.5f, 0.7f), Random.Range(-0.4f, 0.4f));
                                     if (Random.Range(0, 10) > 8) {
                                         A_AbilProc.RequreWhee = true;
                                         A_AbilProc.ExplosionWhere = Target.transform.position;
@@ -225,8 +224,8 @@ public class A_Turret : MonoBehaviour
                         Vector3 dir = Target.transform.position - transform.position;
                         dir.Normalize();
                         dir.y = 0;
-                        GameObject gg = (GameObject)Instantiate(bullet, transform.position + new Vector3(Random.Range(-0.025f, 0.025f), 0.13f, Random.Range(-0.025f, 0.025f)), Quaternion.Euler(0, (RotToTarg + AWE.PI05) / AWE.PI * 180f, 0));
-                        gg.GetComponent<A_TurretBlt>().DirMove = dir * 0.2f;
+                        GameObject shot = (GameObject)Instantiate(bullet, transform.position + new Vector3(Random.Range(-0.025f, 0.025f), 0.13f, Random.Range(-0.025f, 0.025f)), Quaternion.Euler(0, (RotToTarg + AWE.PI05) / AWE.PI * 180f, 0));
+                        shot.GetComponent<A_TurretBlt>().DirMove = dir * 0.2f;
                     }
                 }
             } else {

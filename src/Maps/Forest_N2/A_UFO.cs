@@ -75,10 +75,10 @@ public class A_UFO : MonoBehaviour {
                         if (g.transform.position.x < targX + 0.1f) {
                             if (g.transform.position.z > transform.position.z - 0.1f) {
                                 if (g.transform.position.z < transform.position.z + 0.1f) {
-                                    A_PlayerFAN pai = g.GetComponent<A_PlayerFAN>();
-                                    pai.fly = 1;
-                                    pai.ExplosionDir = new Vector3(0, 0.3f, 0);
-                                    pai.ExplosionDir.x = (targX - g.transform.position.x) * 0.1f;
+                                    A_PlayerFAN fan = g.GetComponent<A_PlayerFAN>();
+                                    fan.fly = 1;
+                                    fan.ExplosionDir = new Vector3(0, 0.3f, 0);
+                                    fan.ExplosionDir.x = (targX - g.transform.position.x) * 0.1f;
                                     if (g.transform.position.y > 0.6f) {
                                         if (g.GetComponent<A_PlayerFAN>().Flaggy != null)
                                         {
@@ -96,10 +96,10 @@ public class A_UFO : MonoBehaviour {
                         if (g.transform.position.x < targX + 0.1f) {
                             if (g.transform.position.z > transform.position.z - 0.1f) {
                                 if (g.transform.position.z < transform.position.z + 0.1f) {
-                                    A_PlayerFAN pai = g.GetComponent<A_PlayerFAN>();
-                                    pai.fly = 1;
-                                    pai.ExplosionDir = new Vector3(0, 0.3f, 0);
-                                    pai.ExplosionDir.x = (targX - g.transform.position.x) * 0.1f;
+                                    A_PlayerFAN fan = g.GetComponent<A_PlayerFAN>();
+                                    fan.fly = 1;
+                                    fan.ExplosionDir = new Vector3(0, 0.3f, 0);
+                                    fan.ExplosionDir.x = (targX - g.transform.position.x) * 0.1f;
                                     if (g.transform.position.y > 0.6f) {
                                         if (g.GetComponent<A_PlayerFAN>().Flaggy != null)
                                         {
@@ -117,9 +117,9 @@ public class A_UFO : MonoBehaviour {
                         if (g.transform.position.x < targX + 0.1f) {
                             if (g.transform.position.z > transform.position.z - 0.1f) {
                                 if (g.transform.position.z < transform.position.z + 0.1f) {
-                                    A_Cow pai = g.GetComponent<A_Cow>();
-                                    pai.Landed = false;
-                                    pai.grav = -0.27f;
+                                    A_Cow cow = g.GetComponent<A_Cow>();
+                                    cow.Landed = false;
+                                    cow.grav = -0.27f;
                                     if (g.transform.position.y > 0.6f) {
                                         AWE_trueGlobal.Ach_CowsInUfoCnt++;
                                         Destroy(g);

@@ -20,7 +20,7 @@ public class A_Meteor : MonoBehaviour
             if (pos.y < 0)
             {
                 pos.y = 0;
-                GameObject sc = (GameObject)Instantiate(CraterPref, pos, Quaternion.Euler(-90, Random.Range(0, 360), 0));
+                Instantiate(CraterPref, pos, Quaternion.Euler(-90, Random.Range(0, 360), 0));
                 pos.y = -0.07f;
                 A_AbilProc.Explosion(pos, 0.4f, 0.1f * 320, true, 2);
                 A_AbilProc.DestructArea(pos, 0.125f + 0.045f, false);

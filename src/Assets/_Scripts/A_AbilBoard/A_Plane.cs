@@ -39,7 +39,7 @@ public class A_Plane : MonoBehaviour
                     if (transform.position.x > targetXpass - 0.55f)
                     {
                         BombsDroped = BombsDroped + 1;
-                        GameObject sc = (GameObject)Instantiate(BombPrefab, new Vector3(targetXpass - 0.55f, 0.8603432f, transform.position.z - 0.05f), Quaternion.Euler(0, -32, 0));
+                        Instantiate(BombPrefab, new Vector3(targetXpass - 0.55f, 0.8603432f, transform.position.z - 0.05f), Quaternion.Euler(0, -32, 0));
 
                     }
                 }
@@ -49,7 +49,7 @@ public class A_Plane : MonoBehaviour
                     if (transform.position.x > targetXpass - 0.27f)
                     {
                         BombsDroped = BombsDroped + 1;
-                        GameObject sc = (GameObject)Instantiate(BombPrefab, new Vector3(targetXpass - 0.27f, 0.8603432f, transform.position.z + 0.03f), Quaternion.Euler(0, -32, 0));
+                        Instantiate(BombPrefab, new Vector3(targetXpass - 0.27f, 0.8603432f, transform.position.z + 0.03f), Quaternion.Euler(0, -32, 0));
 
                     }
                 }
@@ -59,7 +59,7 @@ public class A_Plane : MonoBehaviour
                     if (transform.position.x > targetXpass)
                     {
                         BombsDroped = BombsDroped + 1;
-                        GameObject sc = (GameObject)Instantiate(BombPrefab, new Vector3(targetXpass, 0.8603432f, transform.position.z), Quaternion.Euler(0, -32, 0));
+                        Instantiate(BombPrefab, new Vector3(targetXpass, 0.8603432f, transform.position.z), Quaternion.Euler(0, -32, 0));
 
                     }
                 }
@@ -69,7 +69,7 @@ public class A_Plane : MonoBehaviour
                     if (transform.position.x > targetXpass + 0.22f)
                     {
                         BombsDroped = BombsDroped + 1;
-                        GameObject sc = (GameObject)Instantiate(BombPrefab, new Vector3(targetXpass + 0.22f, 0.8603432f, transform.position.z - 0.02f), Quaternion.Euler(0, -32, 0));
+                        Instantiate(BombPrefab, new Vector3(targetXpass + 0.22f, 0.8603432f, transform.position.z - 0.02f), Quaternion.Euler(0, -32, 0));
 
                     }
                 }
@@ -79,7 +79,7 @@ public class A_Plane : MonoBehaviour
                     if (transform.position.x > targetXpass + 0.51f)
                     {
                         BombsDroped = BombsDroped + 1;
-                        GameObject sc = (GameObject)Instantiate(BombPrefab, new Vector3(targetXpass + 0.51f, 0.8603432f, transform.position.z + 0.04f), Quaternion.Euler(0, -32, 0));
+                        Instantiate(BombPrefab, new Vector3(targetXpass + 0.51f, 0.8603432f, transform.position.z + 0.04f), Quaternion.Euler(0, -32, 0));
 
                     }
                 }
