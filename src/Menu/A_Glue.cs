@@ -5,13 +5,13 @@ public class A_Glue : MonoBehaviour
     public float hidingTimer = 0;
     public AudioClip Put;
 
-    float Zcoord = -0.01f;
+    float Ycoord = -0.01f;
 
     void Start()
     {
         AudioSource.PlayClipAtPoint(Put, transform.position, 1.2f);
-        Zcoord = -0.01f;
-        transform.position = new Vector3(transform.position.x, Zcoord, transform.position.z);
+        Ycoord = -0.01f;
+        transform.position = new Vector3(transform.position.x, Ycoord, transform.position.z);
     }
 
 	// Update is called once per frame
@@ -21,7 +21,7 @@ public class A_Glue : MonoBehaviour
             hidingTimer += Time.deltaTime;
             if (hidingTimer < 6f)
             {
-                AWE.Fade(ref Zcoord, 0, 0.02f);
+                AWE.Fade(ref Ycoord, 0, 0.02f);
                 foreach (var _pl in GameObject.FindGameObjectsWithTag("team1"))
                 {
                     if (_pl.transform.position.x > transform.position.x - 0.13f)
@@ -142,13 +142,13 @@ public class A_Glue : MonoBehaviour
             }
             else
             {
-                AWE.Fade(ref Zcoord, -0.01f, 0.005f);
-                if (Zcoord == -0.01f)
+                AWE.Fade(ref Ycoord, -0.01f, 0.005f);
+                if (Ycoord == -0.01f)
                 {
                     Destroy(this.gameObject);
                 }
             }
-            transform.position = new Vector3(transform.position.x, Zcoord, transform.position.z);
+            transform.position = new Vector3(transform.position.x, Ycoord, transform.position.z);
         }
 	}
 }

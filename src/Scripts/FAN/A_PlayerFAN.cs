@@ -240,11 +240,11 @@ public class A_PlayerFAN : MonoBehaviour
 				Vector2 pointas = new Vector2(0,0);
 				foreach(GameObject BallMe in GameObject.FindGameObjectsWithTag("Ball"))
 				{
-					float best2 = AWE.FindDistance2D_opt(new Vector2(pos.x,pos.z),new Vector2(BallMe.transform.position.x,BallMe.transform.position.z));
+					float dist = AWE.FindDistance2D_opt(new Vector2(pos.x,pos.z),new Vector2(BallMe.transform.position.x,BallMe.transform.position.z));
 					
-					if (best2 < best)
+					if (dist < best)
 					{
-						best = best2;
+						best = dist;
 						pointas.x = BallMe.transform.position.x;
 						pointas.y = BallMe.transform.position.z;
 						targetBall = BallMe;

@@ -24,14 +24,14 @@ public class A_public : MonoBehaviour
 			grav=0.17f;
 		}
 		
-		Vector3 h;
-		h=transform.position;
-		h.y+=grav*Time.deltaTime;
+		Vector3 pos;
+		pos=transform.position;
+		pos.y+=grav*Time.deltaTime;
 		grav-=Time.deltaTime;
 		
-		if (h.y<Position) {h.y=Position;}
+		if (pos.y<Position) {pos.y=Position;}
 		
-		transform.position=h;
+		transform.position=pos;
 		
 	}
 }

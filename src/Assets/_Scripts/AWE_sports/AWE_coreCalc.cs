@@ -121,10 +121,10 @@ void GenRandomLevel()
 
 
 	//destroy objects meant only for PC
-		GameObject[] clientO = GameObject.FindGameObjectsWithTag("PConly");
+		GameObject[] pcOnly = GameObject.FindGameObjectsWithTag("PConly");
 
-		foreach(GameObject tnc in clientO)
-			Destroy(tnc);
+		foreach(GameObject pcObject in pcOnly)
+			Destroy(pcObject);
   }
 
 

@@ -90,9 +90,9 @@ public class A_MapPoints : MonoBehaviour
        else
        {
     
-           GameObject[] g1 = GameObject.FindGameObjectsWithTag("MapPoint");
+           GameObject[] mapPoints = GameObject.FindGameObjectsWithTag("MapPoint");
            int i=0;
-           foreach(GameObject sc in g1)
+           foreach(GameObject sc in mapPoints)
            {
                sc.transform.GetChild(0).GetComponent<AWE_gui>().SetVisible(false);
                sc.transform.GetChild(0).GetComponent<AWE_guiProc_button>().SelfUpdateEveryFrame = false;
@@ -122,9 +122,9 @@ public class A_MapPoints : MonoBehaviour
 
         if (activity_windows_show.isVisible || giftwindows4.isVisible || giftwindows3.isVisible || giftwindows2.isVisible || giftwindows0.isVisible || giftwindows1.isVisible || showmission.isVisible || MONTEZ_WIN_FREEMIUM.isVisible || MONTEZ_WIN.isVisible || STORE_WIN.isVisible || ACHIVE_WIN.isVisible || ABIL_WIN.isVisible || CONFIRM_WIN.isVisible || GARDER_WIN.isVisible || NotAllAbilsUsedWin.isVisible)
         {
-            GameObject[] g1 = GameObject.FindGameObjectsWithTag("MapPoint");
+            GameObject[] mapPoints = GameObject.FindGameObjectsWithTag("MapPoint");
 
-            foreach (GameObject sc in g1)
+            foreach (GameObject sc in mapPoints)
             {
                 sc.transform.GetChild(0).GetComponent<AWE_gui>().SetVisible(false);
             }
